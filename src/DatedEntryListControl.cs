@@ -1,0 +1,1001 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Data;
+using System.Windows.Forms;
+
+
+/// <summary>
+/// Panel listing the rows of a caller-supplied DataTable. Each list item's Tag holds the DataRow it
+/// shows. Update_Set, RemoveItem and Get_CurrentName cast that Tag without a check, so every added
+/// item must get its row.
+/// </summary>
+public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
+{
+
+	/// <summary>
+	/// These image keys must match the names given to mainImageList (same resource ids), or
+	/// ImageKey shows no icon.
+	/// </summary>
+	private static readonly System.Drawing.Color g_MiddleColor = System.Drawing.Color.Black;
+	private static readonly string gImageKey_Red = ResourceStrings.cld(1387454312);
+	private static readonly string gImageKey_Green = ResourceStrings.cld(1387454236);
+	private static readonly string gImageKey_Normal = ResourceStrings.cld(1387454208);
+
+
+	private Man.Windows.Tools.CategoryColorStyle gTheme;
+	private DataTable gRoot;
+	private string gCurrent;
+	private System.Windows.Forms.ColumnHeader hNAME;
+	private System.Windows.Forms.ColumnHeader hSTATUS;
+	private System.Windows.Forms.Timer ms_t;
+	private System.ComponentModel.IContainer components;
+	private ColorBarPanel tHEMA;
+	private System.Windows.Forms.ToolStrip mainToolbar;
+	private System.Windows.Forms.ToolStripSeparator ToolStripSeparator1;
+	private System.Windows.Forms.ToolStripButton sbNEW;
+	private System.Windows.Forms.ToolStripButton sbUPDATE;
+	private System.Windows.Forms.ToolStripSeparator ToolStripSeparator3;
+	private System.Windows.Forms.ToolStripButton sbDELETE;
+	private EntryListView lV;
+	private System.Windows.Forms.ImageList mainImageList;
+	private System.Windows.Forms.ContextMenuStrip ContextMenuStrip1;
+	private System.Windows.Forms.ToolStripMenuItem tsmNEW;
+	private System.Windows.Forms.ToolStripMenuItem tsmUPDATE;
+	private System.Windows.Forms.ToolStripSeparator ToolStripSeparator2;
+	private System.Windows.Forms.ToolStripMenuItem tsmDELETE;
+	private System.Windows.Forms.ImageList mainToolbar_images;
+	public DatedEntryListControl()
+	{
+
+		//この呼び出しは、Windows フォーム デザイナで必要です。
+		gm_InitializeComponent();
+
+		lV.Dock = System.Windows.Forms.DockStyle.Fill;
+		tHEMA.mp(System.Drawing.Color.FromArgb((int)(255), (int)(255), (int)(255)));
+		tHEMA.mq(System.Drawing.Color.FromArgb((int)(255), (int)(255), (int)(192)));
+		tHEMA.mp(CategoryColors.cuw);
+		lV.ContextMenuStrip = this.ContextMenuStrip1;
+		tHEMA.mp(CategoryColors.cuv);
+		this.hNAME = lV.Columns.Add(ResourceStrings.cld(1387433017), ResourceStrings.cld(1387454334));
+		this.hSTATUS = lV.Columns.Add(ResourceStrings.cld(1387442356), ResourceStrings.cld(1387454307));
+		lV.SmallImageList = this.mainImageList;
+
+		this.Load += new System.EventHandler(Action_Form_Load);
+		lV.bze(new ItemHandler(Action_lV_FETCH_CELL));
+		lV.bzg(new ItemHandler(Action_lV_CELL_COMMITTING));
+		lV.SelectedIndexChanged += new System.EventHandler(Action_lV_SelectedIndexChanged);
+		this.sbNEW.Click += new System.EventHandler(Action_sbNEW_Click);
+		this.sbUPDATE.Click += new System.EventHandler(Action_sbUPDATE_Click);
+		this.sbDELETE.Click += new System.EventHandler(Action_sbDELETE_Click);
+		this.tsmNEW.Click += new System.EventHandler(Action_sbNEW_Click);
+		this.tsmUPDATE.Click += new System.EventHandler(Action_sbUPDATE_Click);
+		this.tsmDELETE.Click += new System.EventHandler(Action_sbDELETE_Click);
+
+		Set_ToolbarImages();
+
+	}
+
+
+	internal Man.Windows.Tools.CategoryColorStyle GetCategoryStyle()
+	{
+		return this.gTheme;
+	}
+	internal void SetCategoryStyle(Man.Windows.Tools.CategoryColorStyle value_)
+	{
+		this.gTheme = value_;
+		Set_Theme(this.gTheme);
+	}
+	internal System.Data.DataTable GetEntries()
+	{
+		return this.gRoot;
+	}
+	/// <summary>
+	/// The table is kept by reference, so adding, editing and deleting change the caller's table
+	/// directly. The view is rebuilt at once.
+	/// </summary>
+	internal void SetEntries(System.Data.DataTable value_)
+	{
+		this.gRoot = value_;
+		RefreshView();
+	}
+	/// <summary>
+	/// Returns the selected row's key column value, not its shown text. It is empty when nothing is
+	/// selected, and the cached gCurrent is refreshed too.
+	/// </summary>
+	internal string GetSelectedKey()
+	{
+		this.gCurrent = Get_CurrentName();
+		return this.gCurrent;
+	}
+	/// <summary>
+	/// If no row has this key, the current selection stays as it is.
+	/// </summary>
+	internal void SetSelectedKey(string value_)
+	{
+		this.gCurrent = value_;
+		Set_CurrentName(this.gCurrent);
+	}
+
+
+	/// <summary>
+	/// Adds a row only when the dialog is not cancelled. The dialog opens preset to today. Year,
+	/// month and day may each be left empty.
+	/// </summary>
+	private void New_Set()
+	{
+		string tName_ = string.Empty;
+		int? tYear = null;
+		int? tMonth = null;
+		int? tDay = null;
+
+		EntryDateDialog tForm = new EntryDateDialog();
+		try
+		{
+			System.DateTime dayTime = System.DateTime.Now;
+			tForm.bim(dayTime.Year, dayTime.Month, dayTime.Day);
+			if (System.Windows.Forms.DialogResult.Cancel == tForm.ShowDialog(this))
+			{
+				return;
+			}
+			tName_ = tForm.eeo();
+			tYear = tForm.eep();
+			tMonth = tForm.bin();
+			tDay = tForm.bio();
+		}
+		finally
+		{
+			// The values are read before Dispose, so the dialog must not be used after this.
+			tForm.Dispose();
+		}
+
+		string stdYear;
+		string stdMonth;
+		string stdDay;
+
+		string arcNote;
+
+		if (tYear.HasValue)
+		{
+			int asintYear = tYear.Value;
+			stdYear = asintYear.ToString(ResourceStrings.cld(1387435523));
+		}
+		else
+		{
+			stdYear = string.Empty;
+		}
+		if (tMonth.HasValue)
+		{
+			int asintMonth = tMonth.Value;
+			stdMonth = asintMonth.ToString(ResourceStrings.cld(1387435528));
+		}
+		else
+		{
+			stdMonth = string.Empty;
+		}
+		if (tDay.HasValue)
+		{
+			int asintDay = tDay.Value;
+			stdDay = asintDay.ToString(ResourceStrings.cld(1387435528));
+		}
+		else
+		{
+			stdDay = string.Empty;
+		}
+
+
+		arcNote = stdYear + ResourceStrings.cld(1387435621) + stdMonth + ResourceStrings.cld(1387435621) + stdDay;
+		// Strips only trailing '/' characters, so empty trailing parts add nothing to the shown
+		// text. An empty middle part is not collapsed.
+		arcNote = arcNote.TrimEnd('/');
+
+		string tLabel = ErrorReporter.bmt(this.gRoot, ColumnNames.bmg);
+		DataRow sDock = this.gRoot.NewRow();
+		sDock[ColumnNames.bmg] = tLabel;
+		sDock[ColumnNames.bmh] = tName_;
+		sDock[ResourceStrings.cld(1387454261)] = stdYear;
+		sDock[ResourceStrings.cld(1387454266)] = stdMonth;
+		sDock[ResourceStrings.cld(1387440516)] = stdDay;
+		this.gRoot.Rows.Add(sDock);
+
+		System.Windows.Forms.ListViewItem obliqueItem = this.lV.bzc(true, new string[] { tName_, arcNote });
+		obliqueItem.ForeColor = g_MiddleColor;
+		// Starts with the normal look. The next timer tick recolours it against today's date.
+		obliqueItem.ImageKey = gImageKey_Normal;
+		obliqueItem.Tag = sDock;
+
+		lV.eiw();
+	}
+
+	private void Update_Set()
+	{
+		if (this.lV.SelectedItems.Count == 0)
+		{
+			return;
+		}
+
+		System.Windows.Forms.ListViewItem pdInfoItem = this.lV.SelectedItems[0];
+		System.Data.DataRow aDTableDrvFinderRow = (System.Data.DataRow)pdInfoItem.Tag;
+		string tName_ = aDTableDrvFinderRow[ColumnNames.bmh].ToString();
+		string stdYear = aDTableDrvFinderRow[ResourceStrings.cld(1387454261)].ToString();
+		string stdMonth = aDTableDrvFinderRow[ResourceStrings.cld(1387454266)].ToString();
+		string stdDay = aDTableDrvFinderRow[ResourceStrings.cld(1387440516)].ToString();
+
+		int? tYear = null;
+		int? tMonth = null;
+		int? tDay = null;
+
+		// Text that fails to parse leaves that part null, so the dialog opens with it unset.
+		if (0 < stdYear.Length)
+		{
+			try
+			{
+				tYear = System.Convert.ToInt32(stdYear);
+			}
+			catch
+			{
+;
+			}
+		}
+		if (0 < stdMonth.Length)
+		{
+			try
+			{
+				tMonth = System.Convert.ToInt32(stdMonth);
+			}
+			catch
+			{
+;
+			}
+		}
+		if (0 < stdDay.Length)
+		{
+			try
+			{
+				tDay = System.Convert.ToInt32(stdDay);
+			}
+			catch
+			{
+;
+			}
+		}
+
+		using (EntryDateDialog pdForm = new EntryDateDialog())
+		{
+			pdForm.bim(tName_);
+			pdForm.bim(tYear, tMonth, tDay);
+			if (System.Windows.Forms.DialogResult.Cancel == pdForm.ShowDialog(this))
+			{
+				return;
+			}
+			tName_ = pdForm.eeo();
+			tYear = pdForm.eep();
+			tMonth = pdForm.bin();
+			tDay = pdForm.bio();
+		}
+
+		stdYear = string.Empty;
+		stdMonth = string.Empty;
+		stdDay = string.Empty;
+
+		if (tYear.HasValue)
+		{
+			int asintYear = tYear.Value;
+			stdYear = asintYear.ToString(ResourceStrings.cld(1387435523));
+		}
+		if (tMonth.HasValue)
+		{
+			int asintMonth = tMonth.Value;
+			stdMonth = asintMonth.ToString(ResourceStrings.cld(1387435528));
+		}
+		if (tDay.HasValue)
+		{
+			int asintDay = tDay.Value;
+			stdDay = asintDay.ToString(ResourceStrings.cld(1387435528));
+		}
+
+
+		string notef = stdYear + ResourceStrings.cld(1387435621) + stdMonth + ResourceStrings.cld(1387435621) + stdDay;
+		string arcNote = notef;
+		arcNote = arcNote.TrimEnd('/');
+
+		// The row is changed in place, so the caller's table sees the edit without a re-add.
+		aDTableDrvFinderRow[ColumnNames.bmh] = tName_;
+		aDTableDrvFinderRow[ResourceStrings.cld(1387454261)] = stdYear;
+		aDTableDrvFinderRow[ResourceStrings.cld(1387454266)] = stdMonth;
+		aDTableDrvFinderRow[ResourceStrings.cld(1387440516)] = stdDay;
+		this.lV.bzc(pdInfoItem, new string[] { tName_, arcNote });
+		pdInfoItem.ForeColor = g_MiddleColor;
+		pdInfoItem.ImageKey = gImageKey_Normal;
+		pdInfoItem.Tag = aDTableDrvFinderRow;
+
+		lV.eiw();
+
+	}
+
+	/// <summary>
+	/// Any dialog result other than Cancel goes on to delete. Returns false when nothing is
+	/// selected or the user cancels.
+	/// </summary>
+	internal bool DeleteSelectedEntry()
+	{
+		if (0 == this.lV.SelectedItems.Count)
+		{
+			return false;
+		}
+
+		System.Windows.Forms.ListViewItem pdInfoItem = this.lV.SelectedItems[0];
+		if (null == pdInfoItem)
+		{
+			return false;
+		}
+
+		string sRIGHT7 = pdInfoItem.Text;
+		string message = string.Empty;
+		message += ResourceStrings.cld(1387433224) + sRIGHT7 + ResourceStrings.cld(1387433264);
+		message += ResourceStrings.cld(1387433169);
+		if (System.Windows.Forms.DialogResult.Cancel == ErrorReporter.efk(this, message))
+		{
+			return false;
+		}
+
+		bool result = RemoveItem(pdInfoItem);
+		if (result)
+		{
+			lV.eiw();
+		}
+		return result;
+	}
+
+	internal bool RemoveCheckedItems(System.Windows.Forms.ListView.CheckedListViewItemCollection itemCollection)
+	{
+
+		// Walks backwards because the checked collection shrinks as items are removed. Going
+		// forward would skip items.
+		for (int i = itemCollection.Count - 1; 0 <= i; i--)
+		{
+			System.Windows.Forms.ListViewItem aItem = itemCollection[i];
+			if (false == RemoveItem(aItem))
+			{
+				return false;
+			}
+		}
+
+		return true;
+
+	}
+
+	internal bool RemoveItems(System.Windows.Forms.ListViewItem[] itemCollection)
+	{
+
+		for (int i = itemCollection.Length - 1; 0 <= i; i--)
+		{
+			System.Windows.Forms.ListViewItem aItem = itemCollection[i];
+			if (false == RemoveItem(aItem))
+			{
+				return false;
+			}
+		}
+
+		return true;
+	}
+
+	/// <summary>
+	/// The list item is removed before its row. The index is captured first so the neighbour can be
+	/// selected. For example, with 3 items and the last one (index 2) removed, index 1 is selected;
+	/// removing index 0 selects the new index 0.
+	/// </summary>
+	internal bool RemoveItem(System.Windows.Forms.ListViewItem itemCollection)
+	{
+
+		System.Data.DataRow aDTableDrvFinderRow = (System.Data.DataRow)itemCollection.Tag;
+		int intIndex = itemCollection.Index;
+		this.lV.Items.Remove(itemCollection);
+		this.gRoot.Rows.Remove(aDTableDrvFinderRow);
+
+		int intCount = this.lV.Items.Count;
+		if (0 < intCount)
+		{
+			if (intIndex < intCount)
+			{
+				SelectListViewItem(this.lV.Items[intIndex]);
+			}
+			else
+			{
+				SelectListViewItem(this.lV.Items[intIndex - 1]);
+			}
+		}
+
+		return true;
+
+	}
+
+	private void Action_Form_Load(object sender, System.EventArgs e)
+	{
+
+		// The designer host also raises Load, so no timer runs while designing.
+		if (this.DesignMode)
+		{
+			return;
+		}
+
+		ms_t = new System.Windows.Forms.Timer();
+		ms_t.Tick += new System.EventHandler(On_TimerTick);
+		ms_t.Start();
+
+	}
+
+	/// <summary>
+	/// Recolours every item on each tick: red with the red icon when the entry is before now, the
+	/// green icon when equal, normal otherwise.
+	/// </summary>
+	private void On_TimerTick(object sender, System.EventArgs e)
+	{
+
+		System.DateTime tDate = System.DateTime.Now;
+		string strValue = tDate.ToString(ResourceStrings.cld(1387435971));
+
+		for (int i = 0; i < lV.Items.Count; i++)
+		{
+			System.Windows.Forms.ListViewItem aItem = lV.Items[i];
+			if (null != aItem.Tag)
+			{
+				System.Data.DataRow row = (System.Data.DataRow)aItem.Tag;
+				string tName_ = row[ResourceStrings.cld(1387433017)].ToString();
+				string stdYear = row[ResourceStrings.cld(1387454261)].ToString();
+				string stdMonth = row[ResourceStrings.cld(1387454266)].ToString();
+				string stdDay = row[ResourceStrings.cld(1387440516)].ToString();
+
+				int intYear = 0;
+				int intMonth = 0;
+				int intDay = 0;
+
+				if (0 < stdYear.Length && int.TryParse(stdYear, out intYear))
+				{
+					stdYear = intYear.ToString(ResourceStrings.cld(1387435523));
+				}
+				if (0 < stdMonth.Length && int.TryParse(stdMonth, out intMonth))
+				{
+					stdMonth = intMonth.ToString(ResourceStrings.cld(1387435528));
+				}
+				if (0 < stdDay.Length && int.TryParse(stdDay, out intDay))
+				{
+					stdDay = intDay.ToString(ResourceStrings.cld(1387435528));
+				}
+
+				// The comparison is textual. It follows date order only while each part is padded
+				// the same way as strValue and joined with the same separator.
+				string sLEFT10 = stdYear + ResourceStrings.cld(1387435621) + stdMonth + ResourceStrings.cld(1387435621) + stdDay;
+				int intCompare = string.Compare(sLEFT10, strValue);
+				if (0 > intCompare)
+				{
+					aItem.ForeColor = System.Drawing.Color.Red;
+					aItem.ImageKey = gImageKey_Red;
+				}
+				else if (0 == intCompare)
+				{
+					aItem.ForeColor = g_MiddleColor;
+					aItem.ImageKey = gImageKey_Green;
+				}
+				else
+				{
+					aItem.ForeColor = g_MiddleColor;
+					aItem.ImageKey = gImageKey_Normal;
+				}
+			}
+		}
+
+	}
+
+	/// <summary>
+	/// The toolbar and context menu share these handlers, so both paths behave alike.
+	/// </summary>
+	private void Action_sbNEW_Click(object sender, System.EventArgs e)
+	{
+		try
+		{
+			this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
+			New_Set();
+		}
+		catch
+		{
+;
+		}
+		finally
+		{
+			this.Cursor = System.Windows.Forms.Cursors.Default;
+		}
+	}
+
+	private void Action_sbUPDATE_Click(object sender, System.EventArgs e)
+	{
+		try
+		{
+			this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
+			Update_Set();
+		}
+		catch
+		{
+;
+		}
+		finally
+		{
+			this.Cursor = System.Windows.Forms.Cursors.Default;
+		}
+	}
+
+	private void Action_sbDELETE_Click(object sender, System.EventArgs e)
+	{
+		try
+		{
+			this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
+			DeleteSelectedEntry();
+		}
+		catch
+		{
+;
+		}
+		finally
+		{
+			this.Cursor = System.Windows.Forms.Cursors.Default;
+		}
+	}
+
+	/// <summary>
+	/// A list-view event opens the edit dialog. Errors go to ErrorReporter instead of being
+	/// dropped.
+	/// </summary>
+	private void Action_lV_FETCH_CELL(object sender, ItemEventArgs e)
+	{
+		try
+		{
+			this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
+			Update_Set();
+		}
+		catch (System.Exception ex)
+		{
+			ErrorReporter.bmt(this, ex);
+		}
+		finally
+		{
+			this.Cursor = System.Windows.Forms.Cursors.Default;
+		}
+	}
+
+	/// <summary>
+	/// A list-view event runs the confirmed delete.
+	/// </summary>
+	private void Action_lV_CELL_COMMITTING(object sender, ItemEventArgs e)
+	{
+		try
+		{
+			this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
+			DeleteSelectedEntry();
+		}
+		catch (System.Exception ex)
+		{
+			ErrorReporter.bmt(this, ex);
+		}
+		finally
+		{
+			this.Cursor = System.Windows.Forms.Cursors.Default;
+		}
+	}
+
+	private void Action_lV_SelectedIndexChanged(object sender, System.EventArgs e)
+	{
+		try
+		{
+			this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
+			Enable_Changed();
+		}
+		catch (System.Exception ex)
+		{
+			ErrorReporter.bmt(this, ex);
+		}
+		finally
+		{
+			this.Cursor = System.Windows.Forms.Cursors.Default;
+		}
+	}
+
+	/// <summary>
+	/// Replaces the designer images with the keyed images, so toolbar and menu show the same icon
+	/// for each action.
+	/// </summary>
+	private void Set_ToolbarImages()
+	{
+		this.sbNEW.Image = this.mainToolbar_images.Images[ResourceStrings.cld(1387430763)];
+		this.sbUPDATE.Image = this.mainToolbar_images.Images[ResourceStrings.cld(1387430673)];
+		this.sbDELETE.Image = this.mainToolbar_images.Images[ResourceStrings.cld(1387432019)];
+		this.tsmNEW.Image = this.mainToolbar_images.Images[ResourceStrings.cld(1387430763)];
+		this.tsmUPDATE.Image = this.mainToolbar_images.Images[ResourceStrings.cld(1387430673)];
+		this.tsmDELETE.Image = this.mainToolbar_images.Images[ResourceStrings.cld(1387432019)];
+	}
+
+	private void Set_Theme(Man.Windows.Tools.CategoryColorStyle ThemeIndex)
+	{
+		System.Drawing.Color tBackColor = CategoryColors.cux(ThemeIndex);
+		tHEMA.mq(tBackColor);
+		return;
+	}
+
+	/// <summary>
+	/// Items are cleared before the null check, so a null table leaves an empty list. EndUpdate
+	/// runs in finally even on that early return.
+	/// </summary>
+	private void RefreshView()
+	{
+		try
+		{
+			lV.BeginUpdate();
+			lV.Items.Clear();
+			if (null == this.gRoot)
+			{
+				return;
+			}
+			// Rows are listed in the order of the sort expression, not table order.
+			foreach (System.Data.DataRow row in this.gRoot.Select(string.Empty, ResourceStrings.cld(1387454254)))
+			{
+				string tName_ = row[ResourceStrings.cld(1387433017)].ToString();
+				string stdYear = row[ResourceStrings.cld(1387454261)].ToString();
+				string stdMonth = row[ResourceStrings.cld(1387454266)].ToString();
+				string stdDay = row[ResourceStrings.cld(1387440516)].ToString();
+
+				int intYear = 0;
+				int intMonth = 0;
+				int intDay = 0;
+
+				// Numeric text is reformatted with the display padding. Non-numeric text is shown
+				// unchanged.
+				if (0 < stdYear.Length && int.TryParse(stdYear, out intYear))
+				{
+					stdYear = intYear.ToString(ResourceStrings.cld(1387435523));
+				}
+				if (0 < stdMonth.Length && int.TryParse(stdMonth, out intMonth))
+				{
+					stdMonth = intMonth.ToString(ResourceStrings.cld(1387435528));
+				}
+				if (0 < stdDay.Length && int.TryParse(stdDay, out intDay))
+				{
+					stdDay = intDay.ToString(ResourceStrings.cld(1387435528));
+				}
+
+				string arcNote = stdYear + ResourceStrings.cld(1387435621) + stdMonth + ResourceStrings.cld(1387435621) + stdDay;
+				string notef = arcNote;
+				arcNote = notef.TrimEnd('/');
+
+				System.Windows.Forms.ListViewItem aItem = this.lV.bzc(false, new string[] { tName_, arcNote });
+				aItem.ForeColor = g_MiddleColor;
+				aItem.ImageKey = gImageKey_Normal;
+				aItem.Tag = row;
+
+			}
+			lV.eiw();
+			Enable_Changed();
+		}
+		finally
+		{
+			lV.EndUpdate();
+		}
+	}
+
+	private string Get_CurrentName()
+	{
+		if (0 == this.lV.SelectedItems.Count)
+		{
+			return string.Empty;
+		}
+
+		System.Windows.Forms.ListViewItem sListViewItem = this.lV.SelectedItems[0];
+		System.Data.DataRow sDock = (System.Data.DataRow)sListViewItem.Tag;
+		string tTree = sDock[ColumnNames.bmg].ToString();
+
+		return tTree;
+	}
+
+	private void Set_CurrentName(string pstrName)
+	{
+		for (int i = 0; i < this.lV.Items.Count; i++)
+		{
+			System.Windows.Forms.ListViewItem aItem = this.lV.Items[i];
+			System.Data.DataRow drv = (System.Data.DataRow)aItem.Tag;
+			string tName_ = drv[ColumnNames.bmg].ToString();
+			if (pstrName == tName_)
+			{
+				this.SelectListViewItem(aItem);
+				return;
+			}
+		}
+	}
+
+	private void SelectListViewItem(System.Windows.Forms.ListViewItem aItem)
+	{
+		aItem.Selected = true;
+		aItem.Focused = true;
+		this.lV.EnsureVisible(aItem.Index);
+	}
+
+	/// <summary>
+	/// Edit and delete need a selection. New stays enabled at all times.
+	/// </summary>
+	private void Enable_Changed()
+	{
+		bool pblnEnabled = false;
+		if (0 < this.lV.SelectedItems.Count)
+		{
+			pblnEnabled = true;
+		}
+		this.sbUPDATE.Enabled = pblnEnabled;
+		this.sbDELETE.Enabled = pblnEnabled;
+		this.tsmUPDATE.Enabled = pblnEnabled;
+		this.tsmDELETE.Enabled = pblnEnabled;
+	}
+
+	/// <summary>
+	/// components owns both image lists and the context menu, so they are freed here.
+	/// </summary>
+	protected override void Dispose(bool disposing)
+	{
+		if (disposing && (components != null))
+		{
+			components.Dispose();
+		}
+		base.Dispose(disposing);
+	}
+
+
+	private void gm_InitializeComponent()
+	{
+
+		components = new System.ComponentModel.Container();
+		System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(DatedEntryListControl));
+		this.mainToolbar = new System.Windows.Forms.ToolStrip();
+		this.ToolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
+		this.sbNEW = new System.Windows.Forms.ToolStripButton();
+		this.sbUPDATE = new System.Windows.Forms.ToolStripButton();
+		this.ToolStripSeparator3 = new System.Windows.Forms.ToolStripSeparator();
+		this.sbDELETE = new System.Windows.Forms.ToolStripButton();
+		this.mainImageList = new System.Windows.Forms.ImageList(this.components);
+		this.ContextMenuStrip1 = new System.Windows.Forms.ContextMenuStrip(this.components);
+		this.tsmNEW = new System.Windows.Forms.ToolStripMenuItem();
+		this.tsmUPDATE = new System.Windows.Forms.ToolStripMenuItem();
+		this.ToolStripSeparator2 = new System.Windows.Forms.ToolStripSeparator();
+		this.tsmDELETE = new System.Windows.Forms.ToolStripMenuItem();
+		this.lV = new EntryListView();
+		this.tHEMA = new ColorBarPanel();
+		this.mainToolbar_images = new System.Windows.Forms.ImageList(this.components);
+		this.mainToolbar.SuspendLayout();
+		this.ContextMenuStrip1.SuspendLayout();
+		this.SuspendLayout();
+		//
+		//mainToolbar
+		//
+		this.mainToolbar.GripStyle = System.Windows.Forms.ToolStripGripStyle.Hidden;
+		this.mainToolbar.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+			this.ToolStripSeparator1,
+			this.sbNEW,
+			this.sbUPDATE,
+			this.ToolStripSeparator3,
+			this.sbDELETE });
+		this.mainToolbar.Location = new System.Drawing.Point((int)(0), (int)(24));
+		this.mainToolbar.Name = ResourceStrings.cld(1387454151);
+		this.mainToolbar.RenderMode = System.Windows.Forms.ToolStripRenderMode.System;
+		this.mainToolbar.Size = new System.Drawing.Size(150, 25);
+		this.mainToolbar.TabIndex = 1;
+		this.mainToolbar.Text = ResourceStrings.cld(1387431049);
+		//
+		//ToolStripSeparator1
+		//
+		this.ToolStripSeparator1.Name = ResourceStrings.cld(1387442728);
+		this.ToolStripSeparator1.Size = new System.Drawing.Size(6, 25);
+		//
+		//sbNEW
+		//
+		this.sbNEW.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
+		this.sbNEW.Image = ((System.Drawing.Image)(resources.GetObject(ResourceStrings.cld(1387430540))));
+		this.sbNEW.ImageTransparentColor = System.Drawing.Color.Magenta;
+		this.sbNEW.Name = ResourceStrings.cld(1387430584);
+		this.sbNEW.Size = new System.Drawing.Size(23, 22);
+		this.sbNEW.Text = ResourceStrings.cld(1387433236);
+		//
+		//sbUPDATE
+		//
+		this.sbUPDATE.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
+		this.sbUPDATE.Image = ((System.Drawing.Image)(resources.GetObject(ResourceStrings.cld(1387430570))));
+		this.sbUPDATE.ImageTransparentColor = System.Drawing.Color.Magenta;
+		this.sbUPDATE.Name = ResourceStrings.cld(1387430465);
+		this.sbUPDATE.Size = new System.Drawing.Size(23, 22);
+		this.sbUPDATE.Text = ResourceStrings.cld(1387430526);
+		//
+		//ToolStripSeparator3
+		//
+		this.ToolStripSeparator3.Name = ResourceStrings.cld(1387442936);
+		this.ToolStripSeparator3.Size = new System.Drawing.Size(6, 25);
+		//
+		//sbDELETE
+		//
+		this.sbDELETE.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
+		this.sbDELETE.Image = ((System.Drawing.Image)(resources.GetObject(ResourceStrings.cld(1387430499))));
+		this.sbDELETE.ImageTransparentColor = System.Drawing.Color.Magenta;
+		this.sbDELETE.Name = ResourceStrings.cld(1387430428);
+		this.sbDELETE.Size = new System.Drawing.Size(23, 22);
+		this.sbDELETE.Text = ResourceStrings.cld(1387432145);
+		//
+		//mainImageList
+		//
+		this.mainImageList.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject(ResourceStrings.cld(1387432091))));
+		this.mainImageList.TransparentColor = System.Drawing.Color.Transparent;
+		this.mainImageList.Images.SetKeyName(0, ResourceStrings.cld(1387454312));
+		this.mainImageList.Images.SetKeyName(1, ResourceStrings.cld(1387454208));
+		this.mainImageList.Images.SetKeyName(2, ResourceStrings.cld(1387454236));
+		//
+		//ContextMenuStrip1
+		//
+		this.ContextMenuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+			this.tsmNEW,
+			this.tsmUPDATE,
+			this.ToolStripSeparator2,
+			this.tsmDELETE });
+		this.ContextMenuStrip1.Name = ResourceStrings.cld(1387454207);
+		this.ContextMenuStrip1.RenderMode = System.Windows.Forms.ToolStripRenderMode.System;
+		this.ContextMenuStrip1.Size = new System.Drawing.Size(153, 98);
+		//
+		//tsmNEW
+		//
+		this.tsmNEW.Name = ResourceStrings.cld(1387430134);
+		this.tsmNEW.Size = new System.Drawing.Size(152, 22);
+		this.tsmNEW.Text = ResourceStrings.cld(1387430136);
+		//
+		//tsmUPDATE
+		//
+		this.tsmUPDATE.Name = ResourceStrings.cld(1387430037);
+		this.tsmUPDATE.Size = new System.Drawing.Size(152, 22);
+		this.tsmUPDATE.Text = ResourceStrings.cld(1387454096);
+		//
+		//ToolStripSeparator2
+		//
+		this.ToolStripSeparator2.Name = ResourceStrings.cld(1387454093);
+		this.ToolStripSeparator2.Size = new System.Drawing.Size(149, 6);
+		//
+		//tsmDELETE
+		//
+		this.tsmDELETE.Name = ResourceStrings.cld(1387433877);
+		this.tsmDELETE.ShortcutKeyDisplayString = ResourceStrings.cld(1387430073);
+		this.tsmDELETE.Size = new System.Drawing.Size(152, 22);
+		this.tsmDELETE.Text = ResourceStrings.cld(1387430063);
+		//
+		//lV
+		//
+		this.lV.FullRowSelect = true;
+		this.lV.HeaderStyle = System.Windows.Forms.ColumnHeaderStyle.Nonclickable;
+		this.lV.HideSelection = false;
+		this.lV.Location = new System.Drawing.Point((int)(4), (int)(56));
+		this.lV.bzc(70);
+		this.lV.MultiSelect = false;
+		this.lV.Name = ResourceStrings.cld(1387454115);
+		this.lV.Size = new System.Drawing.Size(121, 88);
+		this.lV.TabIndex = 2;
+		this.lV.UseCompatibleStateImageBehavior = false;
+		this.lV.View = System.Windows.Forms.View.Details;
+		//
+		//tHEMA
+		//
+		this.tHEMA.Dock = System.Windows.Forms.DockStyle.Top;
+		this.tHEMA.Location = new System.Drawing.Point((int)(0), (int)(0));
+		this.tHEMA.Name = ResourceStrings.cld(1387454046);
+		this.tHEMA.Size = new System.Drawing.Size(150, 24);
+		this.tHEMA.TabIndex = 0;
+		this.tHEMA.mp(ResourceStrings.cld(1387446040));
+		//
+		//mainToolbar_images
+		//
+		this.mainToolbar_images.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject(ResourceStrings.cld(1387446071))));
+		this.mainToolbar_images.TransparentColor = System.Drawing.Color.Transparent;
+		this.mainToolbar_images.Images.SetKeyName(0, ResourceStrings.cld(1387430763));
+		this.mainToolbar_images.Images.SetKeyName(1, ResourceStrings.cld(1387430673));
+		this.mainToolbar_images.Images.SetKeyName(2, ResourceStrings.cld(1387432019));
+		//
+		//DatedEntryListControl
+		//
+		this.AutoScaleDimensions = new System.Drawing.SizeF((float)(6), (float)(12));
+		this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+		this.Controls.Add(this.lV);
+		this.Controls.Add(this.mainToolbar);
+		this.Controls.Add(this.tHEMA);
+		this.Name = ResourceStrings.cld(1387454031);
+		this.mainToolbar.ResumeLayout(false);
+		this.mainToolbar.PerformLayout();
+		this.ContextMenuStrip1.ResumeLayout(false);
+		this.ResumeLayout(false);
+		this.PerformLayout();
+
+	}
+
+}
+/// <summary>
+/// Two-tone divider line: a dark gray pixel row over a white one, fixed at 2 pixels high.
+/// </summary>
+public sealed class SeparatorControl : System.Windows.Forms.UserControl
+{
+
+	public SeparatorControl()
+	{
+
+		//この呼び出しは、Windows フォーム デザイナで必要です。
+		gmyLine_InitializeComponent();
+
+		// 初期化を InitializeComponent() 呼び出しの後に追加します。
+		this.pLeft.Height = 1;
+		// Overrides the designer's 8-pixel panels so that each panel is one pixel tall.
+		this.pRight.Height = 1;
+		this.pLeft.BackColor = System.Drawing.Color.DarkGray;
+		this.pRight.BackColor = System.Drawing.Color.White;
+		this.Height = 2;
+		// Kept out of the tab order since it holds nothing to focus.
+		this.TabStop = false;
+
+	}
+
+	/// <summary>
+	/// Resets the height on every resize, so docking or anchoring cannot stretch the line.
+	/// </summary>
+	private void Action_Resize(object sender, System.EventArgs e)
+	{
+		this.Height = 2;
+		return;
+	}
+
+	//UserControl は Dispose をオーバーライドしてコンポーネント一覧をクリーンアップします。
+	protected override void Dispose(bool disposing)
+	{
+		if (disposing && (components != null))
+		{
+			components.Dispose();
+		}
+		base.Dispose(disposing);
+	}
+
+	//メモ : 以下のプロシージャは、Windows フォーム デザイナで必要です。
+	//Windows フォーム デザイナを使用して変更できます。
+	//コード エディタを使って変更しないでください。
+	private System.ComponentModel.IContainer components;
+	// メモ : 以下のプロシージャは Windows フォーム デザイナで必要です。
+	// Windows フォーム デザイナを使用して変更してください。 
+	// コード エディタを使用して変更しないでください。
+	private System.Windows.Forms.Panel pLeft;
+	private System.Windows.Forms.Panel pRight;
+	private void gmyLine_InitializeComponent()
+	{
+		this.pLeft = new System.Windows.Forms.Panel();
+		this.pRight = new System.Windows.Forms.Panel();
+		this.SuspendLayout();
+		//
+		//pLeft
+		//
+		this.pLeft.Dock = System.Windows.Forms.DockStyle.Top;
+		this.pLeft.Location = new System.Drawing.Point((int)(0), (int)(0));
+		this.pLeft.Name = ResourceStrings.cld(1387444550);
+		this.pLeft.Size = new System.Drawing.Size(150, 8);
+		this.pLeft.TabIndex = 0;
+		//
+		//pRight
+		//
+		this.pRight.Dock = System.Windows.Forms.DockStyle.Top;
+		this.pRight.Location = new System.Drawing.Point((int)(0), (int)(8));
+		this.pRight.Name = ResourceStrings.cld(1387444614);
+		this.pRight.Size = new System.Drawing.Size(150, 8);
+		this.pRight.TabIndex = 1;
+		//
+		//SeparatorControl
+		//
+		this.AutoScaleDimensions = new System.Drawing.SizeF((float)(6), (float)(12));
+		this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+		this.Controls.Add(this.pRight);
+		this.Controls.Add(this.pLeft);
+		this.Name = ResourceStrings.cld(1387454074);
+		this.Resize += new System.EventHandler(Action_Resize);
+		this.ResumeLayout(false);
+
+	}
+}

@@ -1,0 +1,15 @@
+/// <summary>
+/// The item is null until SetSelectedItem is called, so readers must allow for null.
+/// </summary>
+internal sealed class ListItemEventArgs2 : System.EventArgs {
+    private System.Windows.Forms.ListViewItem selectedItem;
+    internal ListItemEventArgs2() {
+        selectedItem = null;
+    }
+    internal System.Windows.Forms.ListViewItem GetSelectedItem() {
+        return selectedItem;
+    }
+    internal void SetSelectedItem(System.Windows.Forms.ListViewItem item) {
+        selectedItem = item;
+    }
+}
