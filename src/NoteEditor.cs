@@ -306,7 +306,7 @@ public sealed partial class NoteEditor : UserControl
                 this.ToolStripMenuItem_Print.Enabled = false;
                 break;
             // Articles take no new entries below or beside them, and only articles enable print.
-            case NodeKind.Article:
+            case NodeKind.Page:
                 this.ToolStripButton_NewParent.Enabled = false;
                 this.ToolStripButton_NewTop.Enabled = false;
                 this.ToolStripButton_Delete.Enabled = true;
@@ -374,7 +374,7 @@ public sealed partial class NoteEditor : UserControl
             // its previous state.
             this.panel_rtf.Enabled = true;
 
-            this.treeviewOperation(NodeKind.Article);
+            this.treeviewOperation(NodeKind.Page);
         }
         catch (Exception ex)
         {   
