@@ -8,12 +8,12 @@ internal static class AppStarter
     static void Main(string[] args)
     {
         //Process 가 존재하는지 확인
-        instanceMutex = new Mutex(false, AppInfo.bvi);
+        instanceMutex = new Mutex(false, AppInfo.AppTitle);
         // With a zero timeout, a second copy finds the named mutex already held, reports it and
         // exits at once.
         if (!(instanceMutex.WaitOne(0, false)))
         {
-            ErrorReporter.bmv(AppInfo.bvi + ResourceStrings.cld(1387456566));
+            ErrorReporter.bmv(AppInfo.AppTitle + ResourceStrings.cld(1387456566));
             return;
         }
         string startArg = null;

@@ -23,6 +23,20 @@ internal sealed class CategoryColors
 
   internal static readonly ContentAlignment DefaultAlignment = ContentAlignment.MiddleCenter;
 
+  /// <summary>Root labels of the page, item and link trees.</summary>
+  internal static readonly string PageRootText = "Pages";
+  internal static readonly string ItemRootText = "Items";
+  internal static readonly string LinkRootText = "Links";
+
+  /// <summary>First colours of the title bars.</summary>
+  internal static readonly Color HeaderBaseColor = Color.White;
+  internal static readonly Color TitleBarColor = Color.FromArgb(192, 192, 255);
+  internal static readonly Color TreeBarColor = Color.FromArgb(192, 192, 255);
+  internal static readonly Color EditorBarColor = Color.FromArgb(192, 192, 255);
+  internal static readonly Color CaptionBarColor = Color.FromArgb(192, 192, 255);
+  internal static readonly Color HighlightColor = Color.White;
+  internal static readonly Color DefaultColor = Color.FromArgb(255, 192, 192);
+
   internal static Color GetCategoryColor(Man.Windows.Tools.CategoryColorStyle style)
   {
     Color c = Color.White;

@@ -493,7 +493,7 @@ public sealed class CategoryPageEditor : UserControl {
 			// false and true pick the insert and add forms of the same tree call.
 			modStructureEditorTree.mAddTextNode(false);
 		} catch (System.Exception exception) {
-			ErrorReporter.Report(this, exception);
+			ErrorReporter.ShowError(this, exception);
 		} finally {
 			Cursor = Cursors.Default;
 		}
@@ -509,7 +509,7 @@ public sealed class CategoryPageEditor : UserControl {
 			Cursor = Cursors.WaitCursor;
 			modStructureEditorTree.mAddTextNode(true);
 		} catch (System.Exception exception) {
-			ErrorReporter.Report(this, exception);
+			ErrorReporter.ShowError(this, exception);
 		} finally {
 			Cursor = Cursors.Default;
 		}
@@ -540,7 +540,7 @@ public sealed class CategoryPageEditor : UserControl {
 				modTextBoxEditorCaption.Text = nodeSelected.Text;
 			}
 		} catch (System.Exception exception) {
-			ErrorReporter.Report(this, exception);
+			ErrorReporter.ShowError(this, exception);
 		} finally {
 			Cursor = Cursors.Default;
 		}
@@ -556,7 +556,7 @@ public sealed class CategoryPageEditor : UserControl {
 			Cursor = Cursors.WaitCursor;
 			modStructureEditorTree.mOpenOutEditor();
 		} catch (System.Exception exception) {
-			ErrorReporter.Report(this, exception);
+			ErrorReporter.ShowError(this, exception);
 		} finally {
 			Cursor = Cursors.Default;
 		}
@@ -572,7 +572,7 @@ public sealed class CategoryPageEditor : UserControl {
 			Cursor = Cursors.WaitCursor;
 			modStructureEditorTree.mDeleteNode();
 		} catch (System.Exception exception) {
-			ErrorReporter.Report(this, exception);
+			ErrorReporter.ShowError(this, exception);
 		} finally {
 			Cursor = Cursors.Default;
 		}
@@ -588,7 +588,7 @@ public sealed class CategoryPageEditor : UserControl {
 			Cursor = Cursors.WaitCursor;
 			modStructureEditorTree.mMoveUpNode();
 		} catch (System.Exception exception) {
-			ErrorReporter.Report(this, exception);
+			ErrorReporter.ShowError(this, exception);
 		} finally {
 			Cursor = Cursors.Default;
 		}
@@ -621,7 +621,7 @@ public sealed class CategoryPageEditor : UserControl {
 				File.WriteAllText(stringFileName, stringText, Encoding.GetEncoding(932));
 			}
 		} catch (System.Exception exception) {
-			ErrorReporter.Report(this, exception);
+			ErrorReporter.ShowError(this, exception);
 		} finally {
 			Cursor = Cursors.Default;
 		}
@@ -735,7 +735,7 @@ public sealed class CategoryPageEditor : UserControl {
 				modeventContentChanged.Invoke(sender, e);
 			}
 		} catch (System.Exception exception) {
-			ErrorReporter.Report(this, exception);
+			ErrorReporter.ShowError(this, exception);
 		} finally {
 			Cursor = Cursors.Default;
 		}
@@ -761,7 +761,7 @@ public sealed class CategoryPageEditor : UserControl {
 			Cursor = Cursors.WaitCursor;
 			modifySetExecutableCommands(NodeKind.Root);
 		} catch (System.Exception exception) {
-			ErrorReporter.Report(this, exception);
+			ErrorReporter.ShowError(this, exception);
 		} finally {
 			Cursor = Cursors.Default;
 		}
@@ -777,7 +777,7 @@ public sealed class CategoryPageEditor : UserControl {
 			Cursor = Cursors.WaitCursor;
 			modifySetExecutableCommands(NodeKind.Category);
 		} catch (System.Exception exception) {
-			ErrorReporter.Report(this, exception);
+			ErrorReporter.ShowError(this, exception);
 		} finally {
 			Cursor = Cursors.Default;
 		}
@@ -802,7 +802,7 @@ public sealed class CategoryPageEditor : UserControl {
 			modPanelEditor.Enabled = true;
 			modifySetExecutableCommands(NodeKind.Page);
 		} catch (System.Exception exception) {
-			ErrorReporter.Report(this, exception);
+			ErrorReporter.ShowError(this, exception);
 		} finally {
 			Cursor = Cursors.Default;
 		}
@@ -820,7 +820,7 @@ public sealed class CategoryPageEditor : UserControl {
 			modRichTextBoxManagerEditor.Text = string.Empty;
 			modPanelEditor.Enabled = false;
 		} catch (System.Exception exception) {
-			ErrorReporter.Report(this, exception);
+			ErrorReporter.ShowError(this, exception);
 		} finally {
 			Cursor = Cursors.Default;
 		}
@@ -836,7 +836,7 @@ public sealed class CategoryPageEditor : UserControl {
 			Cursor = Cursors.WaitCursor;
 			modTextBoxEditorCaption.Text = e.Node.Text;
 		} catch (System.Exception exception) {
-			ErrorReporter.Report(this, exception);
+			ErrorReporter.ShowError(this, exception);
 		} finally {
 			Cursor = Cursors.Default;
 		}
@@ -852,7 +852,7 @@ public sealed class CategoryPageEditor : UserControl {
 			Cursor = Cursors.WaitCursor;
 			modTextBoxTreeCaption.Text = e.Node.Text;
 		} catch (System.Exception exception) {
-			ErrorReporter.Report(this, exception);
+			ErrorReporter.ShowError(this, exception);
 		} finally {
 			Cursor = Cursors.Default;
 		}
@@ -878,7 +878,7 @@ public sealed class CategoryPageEditor : UserControl {
 			// プレビューを表示する
 			modPrintImplement.ShowPrintPreview(this);
 		} catch (System.Exception exception) {
-			ErrorReporter.Report(this, exception);
+			ErrorReporter.ShowError(this, exception);
 		} finally {
 			Cursor = Cursors.Default;
 		}
@@ -909,7 +909,7 @@ public sealed class CategoryPageEditor : UserControl {
 	/// <param name="value">Categoryの色</param>
 	private void modifySetEditorColor(Man.Windows.Tools.CategoryColorStyle value) {
 		// バーの色を設定する。
-		Color color = CategoryColors.GetColor(value);
+		Color color = CategoryColors.GetCategoryColor(value);
 		// Only the mouse-over colour follows the category; the header colours set in the
 		// constructor stay.
 		modRolloverMenuStripToolBarEditor.mpMouseOverColor(color);
@@ -1064,13 +1064,13 @@ public sealed class CategoryPageEditor : UserControl {
 		// テキスト以外を設定する。
 		modPrintImplement.SetLayoutMode(LayoutMode.Vertical);
 		// All spacings and cell sizes share one default value, and the four margins are equal.
-		modPrintImplement.SetRowSpacing(AppInfo.DefaultPrintSpacing);
-		modPrintImplement.SetColumnSpacing(AppInfo.DefaultPrintSpacing);
-		modPrintImplement.SetCellHeight(AppInfo.DefaultPrintSpacing);
-		modPrintImplement.SetCellWidth(AppInfo.DefaultPrintSpacing);
-		modPrintImplement.SetHeaderSpacing(AppInfo.DefaultPrintSpacing);
-		modPrintImplement.SetMargins(new Margins(AppInfo.DefaultPrintMargin, AppInfo.DefaultPrintMargin,
-			AppInfo.DefaultPrintMargin, AppInfo.DefaultPrintMargin));
+		modPrintImplement.SetRowSpacing(AppInfo.PrintSpacing);
+		modPrintImplement.SetColumnSpacing(AppInfo.PrintSpacing);
+		modPrintImplement.SetCellHeight(AppInfo.PrintSpacing);
+		modPrintImplement.SetCellWidth(AppInfo.PrintSpacing);
+		modPrintImplement.SetHeaderSpacing(AppInfo.PrintSpacing);
+		modPrintImplement.SetMargins(new Margins(AppInfo.PrintMargin, AppInfo.PrintMargin,
+			AppInfo.PrintMargin, AppInfo.PrintMargin));
 	}
 
 	/// <summary>

@@ -83,7 +83,7 @@ sealed class ChartContextMenu : Chart
 
         catch (Exception ex)
         {
-            ErrorReporter.bmt(this, ex);
+            ErrorReporter.ShowError(this, ex);
         }
         finally
         {

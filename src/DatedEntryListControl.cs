@@ -54,9 +54,9 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 		lV.Dock = System.Windows.Forms.DockStyle.Fill;
 		tHEMA.mp(System.Drawing.Color.FromArgb((int)(255), (int)(255), (int)(255)));
 		tHEMA.mq(System.Drawing.Color.FromArgb((int)(255), (int)(255), (int)(192)));
-		tHEMA.mp(CategoryColors.cuw);
+		tHEMA.mp(CategoryColors.HighlightColor);
 		lV.ContextMenuStrip = this.ContextMenuStrip1;
-		tHEMA.mp(CategoryColors.cuv);
+		tHEMA.mp(CategoryColors.DefaultColor);
 		this.hNAME = lV.Columns.Add(ResourceStrings.cld(1387433017), ResourceStrings.cld(1387454334));
 		this.hSTATUS = lV.Columns.Add(ResourceStrings.cld(1387442356), ResourceStrings.cld(1387454307));
 		lV.SmallImageList = this.mainImageList;
@@ -189,7 +189,7 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 		// text. An empty middle part is not collapsed.
 		arcNote = arcNote.TrimEnd('/');
 
-		string tLabel = ErrorReporter.bmt(this.gRoot, ColumnNames.bmg);
+		string tLabel = ErrorReporter.NextSerial(this.gRoot, ColumnNames.bmg);
 		DataRow sDock = this.gRoot.NewRow();
 		sDock[ColumnNames.bmg] = tLabel;
 		sDock[ColumnNames.bmh] = tName_;
@@ -334,7 +334,7 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 		string message = string.Empty;
 		message += ResourceStrings.cld(1387433224) + sRIGHT7 + ResourceStrings.cld(1387433264);
 		message += ResourceStrings.cld(1387433169);
-		if (System.Windows.Forms.DialogResult.Cancel == ErrorReporter.efk(this, message))
+		if (System.Windows.Forms.DialogResult.Cancel == ErrorReporter.ConfirmDelete(this, message))
 		{
 			return false;
 		}
@@ -554,7 +554,7 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 		}
 		catch (System.Exception ex)
 		{
-			ErrorReporter.bmt(this, ex);
+			ErrorReporter.ShowError(this, ex);
 		}
 		finally
 		{
@@ -574,7 +574,7 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 		}
 		catch (System.Exception ex)
 		{
-			ErrorReporter.bmt(this, ex);
+			ErrorReporter.ShowError(this, ex);
 		}
 		finally
 		{
@@ -591,7 +591,7 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 		}
 		catch (System.Exception ex)
 		{
-			ErrorReporter.bmt(this, ex);
+			ErrorReporter.ShowError(this, ex);
 		}
 		finally
 		{
@@ -615,7 +615,7 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 
 	private void Set_Theme(Man.Windows.Tools.CategoryColorStyle ThemeIndex)
 	{
-		System.Drawing.Color tBackColor = CategoryColors.cux(ThemeIndex);
+		System.Drawing.Color tBackColor = CategoryColors.GetCategoryColor(ThemeIndex);
 		tHEMA.mq(tBackColor);
 		return;
 	}

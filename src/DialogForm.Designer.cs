@@ -47,7 +47,7 @@ public class DialogForm : DataForm {
             DialogResult = DialogResult.OK;
         } catch (Exception ex) {
             // 例外時はエラーメッセージを表示
-            ErrorReporter.bmt(this, ex);
+            ErrorReporter.ShowError(this, ex);
         } finally {
             this.Cursor = Cursors.Default;
         }

@@ -443,11 +443,11 @@ public sealed class FileListDialog : DialogForm {
                     // 指定フォルダパスの確認 
                     if (!System.IO.Directory.Exists(executeDir)) {
                         // 見つからない場合はメッセージを表示
-                        ErrorReporter.bmv(this, executeDir + " は見つかりませんでした");
+                        ErrorReporter.ShowWarning(this, executeDir + " は見つかりませんでした");
                         continue;
                     }
                     // フォルダを開く
-                    ErrorReporter.efq(executeDir);
+                    ErrorReporter.OpenFolder(executeDir);
 
                 } catch {
                 }
@@ -457,7 +457,7 @@ public sealed class FileListDialog : DialogForm {
 
         } catch (Exception ex) {
             // 例外時はエラーメッセージを表示
-            ErrorReporter.bmt(this, ex);
+            ErrorReporter.ShowError(this, ex);
         } finally {
             this.Cursor = Cursors.Default;
         }
@@ -477,7 +477,7 @@ public sealed class FileListDialog : DialogForm {
             this.listAppendCheck();
         } catch (Exception ex) {
             // 例外時はエラーメッセージを表示
-            ErrorReporter.bmt(this, ex);
+            ErrorReporter.ShowError(this, ex);
         } finally {
             this.Cursor = Cursors.Default;
         }

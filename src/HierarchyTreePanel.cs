@@ -329,7 +329,7 @@ internal sealed class HierarchyTreePanel : UserControl
 
 		NodeData objCategory	= new NodeData();
 		objCategory.SetSerial( strNewSerial );
-		objCategory.SetRelatedSerial( String.Empty );
+		objCategory.SetText( String.Empty );
 
 		ndeLink.Tag				= objCategory;
 
@@ -374,7 +374,7 @@ internal sealed class HierarchyTreePanel : UserControl
 
 		NodeData objCategory	= new NodeData();
 		objCategory.SetSerial( strNewSerial );
-		objCategory.SetRelatedSerial( String.Empty );
+		objCategory.SetText( String.Empty );
 		ndeNode.Tag				= objCategory;
 
 		tvwCategory.SelectedNode= ndeNode;
@@ -839,7 +839,7 @@ internal sealed class HierarchyTreePanel : UserControl
 				
 				NodeData objCategory	 = new NodeData();
 				objCategory.SetSerial( strSerial );
-				objCategory.SetRelatedSerial( strRelateSerial );
+				objCategory.SetText( strRelateSerial );
 
 				ndeAdd.Tag			= objCategory;
 				

@@ -243,7 +243,7 @@ public sealed class ItemEditorForm : DialogForm
 		} catch( Exception loException ) {
 			// The exception is passed to ErrorReporter.bmt and not rethrown, so the dialog stays
 			// open. The finally block still restores the cursor.
-			ErrorReporter.bmt( this, loException );
+			ErrorReporter.ShowError( this, loException );
 		} finally {
 			this.Cursor = Cursors.Default;
 		}
@@ -268,7 +268,7 @@ public sealed class ItemEditorForm : DialogForm
 			//--------------------------------------------------
 			OnRemoveButtonClick( this, poEvent );
 		} catch( Exception loException ) {
-			ErrorReporter.bmt( this, loException );
+			ErrorReporter.ShowError( this, loException );
 		} finally {
 			this.Cursor = Cursors.Default;
 		}
@@ -334,7 +334,7 @@ public sealed class ItemEditorForm : DialogForm
 				RefreshControl();
 			}
 		} catch( Exception loException ) {
-			ErrorReporter.bmt( this, loException );
+			ErrorReporter.ShowError( this, loException );
 		} finally {
 			this.Cursor = Cursors.Default;
 		}
@@ -356,7 +356,7 @@ public sealed class ItemEditorForm : DialogForm
 			//--------------------------------------------------
 			// 控えデータ更新
 			//--------------------------------------------------
-			string lsCode		= ErrorReporter.bmt( moStage, ColumnNames.bmg );
+			string lsCode		= ErrorReporter.NextSerial( moStage, ColumnNames.bmg );
 			// The code is computed over the staged table before the new row is added, so it sees
 			// only the rows that already exist. Group, kana and kanji stay DBNull, which read as
 			// empty strings in GetKindControl.
@@ -382,7 +382,7 @@ public sealed class ItemEditorForm : DialogForm
 			// Focus moves to the kind box so the placeholder kind can be typed over straight away.
 			this.coKindTextBox.Focus();
 		} catch( Exception loException ) {
-			ErrorReporter.bmt( this, loException );
+			ErrorReporter.ShowError( this, loException );
 		} finally {
 			this.Cursor = Cursors.Default;
 		}
@@ -423,7 +423,7 @@ public sealed class ItemEditorForm : DialogForm
 			//--------------------------------------------------
 			this.coKindView.AutoResizeColumns( ColumnHeaderAutoResizeStyle.ColumnContent );
 		} catch( Exception loException ) {
-			ErrorReporter.bmt( this, loException );
+			ErrorReporter.ShowError( this, loException );
 		} finally {
 			this.Cursor = Cursors.Default;
 		}

@@ -29,4 +29,14 @@ internal sealed class LocalizedResources
     {
         _culture01 = value;
     }
+
+    internal static string TEXT_GRID_VERSION
+    {
+        get { return GetResourceManager().GetString("TEXT_GRID_VERSION", GetResourceCulture()); }
+    }
+
+    internal static string Label1_Text
+    {
+        get { return GetResourceManager().GetString("Label1_Text", GetResourceCulture()); }
+    }
 }

@@ -334,7 +334,7 @@ public sealed partial class NoteEditor : UserControl
         }
         catch (Exception ex)
         {   
-            ErrorReporter.Report(this, ex);
+            ErrorReporter.ShowError(this, ex);
         }
         finally
         {   
@@ -353,7 +353,7 @@ public sealed partial class NoteEditor : UserControl
         }
         catch (Exception ex)
         {
-            ErrorReporter.Report(this, ex);
+            ErrorReporter.ShowError(this, ex);
         }
         finally
         {   
@@ -369,7 +369,7 @@ public sealed partial class NoteEditor : UserControl
             this.Cursor = Cursors.WaitCursor;
             // Assigning Rtf raises TextChanged, so roftBox_1_TextChanged writes this content back
             // into whatever node GetActiveNode returns at that moment.
-            this.richTextBox_Edit.Rtf = NodeTagHelper.GetRtf(e.Node.Tag);
+            this.richTextBox_Edit.Rtf = NodeTagHelper.GetText(e.Node.Tag);
             // The panel is enabled only after the RTF loads. If loading throws, the panel keeps
             // its previous state.
             this.panel_rtf.Enabled = true;
@@ -378,7 +378,7 @@ public sealed partial class NoteEditor : UserControl
         }
         catch (Exception ex)
         {   
-            ErrorReporter.Report(this, ex);
+            ErrorReporter.ShowError(this, ex);
         }
         finally
         {   
@@ -399,7 +399,7 @@ public sealed partial class NoteEditor : UserControl
         }
         catch (Exception ex)
         {
-            ErrorReporter.Report(this, ex);
+            ErrorReporter.ShowError(this, ex);
         }
         finally
         {   
@@ -417,7 +417,7 @@ public sealed partial class NoteEditor : UserControl
         }
         catch (Exception ex)
         {
-            ErrorReporter.Report(this, ex);
+            ErrorReporter.ShowError(this, ex);
         }
         finally
         {
@@ -435,7 +435,7 @@ public sealed partial class NoteEditor : UserControl
         }
         catch (Exception ex)
         {
-            ErrorReporter.Report(this, ex);
+            ErrorReporter.ShowError(this, ex);
         }
         finally
         {
@@ -458,7 +458,7 @@ public sealed partial class NoteEditor : UserControl
         }
         catch (Exception ex)
         {
-            ErrorReporter.Report(this, ex);
+            ErrorReporter.ShowError(this, ex);
         }
         finally
         {
@@ -476,7 +476,7 @@ public sealed partial class NoteEditor : UserControl
         }
         catch (Exception ex)
         {
-            ErrorReporter.Report(this, ex);
+            ErrorReporter.ShowError(this, ex);
         }
         finally
         {
@@ -494,7 +494,7 @@ public sealed partial class NoteEditor : UserControl
         }
         catch (Exception ex)
         {
-            ErrorReporter.Report(this, ex);
+            ErrorReporter.ShowError(this, ex);
         }
         finally
         {
@@ -512,7 +512,7 @@ public sealed partial class NoteEditor : UserControl
         }
         catch (Exception ex)
         {
-            ErrorReporter.Report(this, ex);
+            ErrorReporter.ShowError(this, ex);
         }
         finally
         {
@@ -552,7 +552,7 @@ public sealed partial class NoteEditor : UserControl
         }
         catch (Exception ex)
         {
-            ErrorReporter.Report(this, ex);
+            ErrorReporter.ShowError(this, ex);
         }
         finally
         {
@@ -571,8 +571,8 @@ public sealed partial class NoteEditor : UserControl
             TreeNode selNode = this.particularTreeView_1.GetActiveNode();
             if (selNode != null)
             {
-                NodeData tgo = NodeTagHelper.ToNodeData(selNode.Tag);
-                tgo.SetRtf(this.richTextBox_Edit.Rtf);
+                NodeData tgo = NodeTagHelper.GetNodeData(selNode.Tag);
+                tgo.SetText(this.richTextBox_Edit.Rtf);
                 // The tag is reassigned so it holds the updated data even if ToNodeData returns a
                 // new object.
                 selNode.Tag = tgo;
@@ -580,7 +580,7 @@ public sealed partial class NoteEditor : UserControl
         }
         catch (Exception ex)
         {
-            ErrorReporter.Report(this, ex);
+            ErrorReporter.ShowError(this, ex);
         }
         finally
         {
@@ -609,7 +609,7 @@ public sealed partial class NoteEditor : UserControl
         }
         catch (Exception ex)
         {
-            ErrorReporter.Report(this, ex);
+            ErrorReporter.ShowError(this, ex);
         }
         finally
         {

@@ -25,7 +25,7 @@ internal sealed class PathListStorage {
     internal static string ReadListFile() {
         string ret = string.Empty;
         try {
-            string oFile = ErrorReporter.bmu() + AppInfo.bvk + AppInfo.bvo;
+            string oFile = ErrorReporter.GetUserFolder() + AppInfo.SettingsFolder + AppInfo.bvo;
             if (File.Exists(oFile)) {
                 //要素の適応
                 ret = File.ReadAllText(oFile);
@@ -44,7 +44,7 @@ internal sealed class PathListStorage {
 
             //除外されていない行のパスをファイルに記録する
             string sCsv = SerializeTable(oDataView);
-            string oFile = ErrorReporter.bmu() + AppInfo.bvk + AppInfo.bvo;
+            string oFile = ErrorReporter.GetUserFolder() + AppInfo.SettingsFolder + AppInfo.bvo;
             File.WriteAllText(oFile, sCsv);
             //要素を読み取り、DataTableを生成する
             DataTable oTable = ParseListText(sCsv);

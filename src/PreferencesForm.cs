@@ -499,7 +499,7 @@ internal sealed class PreferencesForm : DialogForm
 			LoadSettings();
 		}
 		catch (System.Exception exception) {
-			ErrorReporter.Show(this, exception);
+			ErrorReporter.ShowError(this, exception);
 		}
 	}
 	
@@ -511,7 +511,7 @@ internal sealed class PreferencesForm : DialogForm
 				headingPreviewPanel.Font = e.GetFont();
 			}
 			catch (System.Exception exception) {
-				ErrorReporter.Show(this, exception);
+				ErrorReporter.ShowError(this, exception);
 			}
 			
 		}
@@ -528,7 +528,7 @@ internal sealed class PreferencesForm : DialogForm
 				this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
 				System.Windows.Forms.SaveFileDialog sd = new System.Windows.Forms.SaveFileDialog();
 				try {
-					sd.Title = AppInfo.Title;
+					sd.Title = AppInfo.AppTitle;
 					string fileName = outputFileTextBox.Text;
 					// If the text is not a usable path, FileInfo throws and the dialog opens
 					// without an initial directory.
@@ -554,7 +554,7 @@ internal sealed class PreferencesForm : DialogForm
 				
 			}
 			catch (System.Exception exception) {
-				ErrorReporter.Show(this, exception);
+				ErrorReporter.ShowError(this, exception);
 			}
 			
 		}

@@ -44,7 +44,7 @@ internal sealed class SettingsSchema
 		//--------------------------------------------------
 		// 行数チェック
 		//--------------------------------------------------
-		DataTable loM = loDataSet.Tables[AppInfo.bwm];
+		DataTable loM = loDataSet.Tables[AppInfo.InfoTableName];
 		// The second table must hold exactly one row. Zero rows or several rows make the data set
 		// fail the check before any table or column is compared.
 		if( 1 != loM.Rows.Count ) {
@@ -167,10 +167,10 @@ internal sealed class SettingsSchema
 		//--------------------------------------------------
 		// テーブル定義域創出
 		//--------------------------------------------------
-		DataTable loSettingsTable = loDataSet.Tables.Add( AppInfo.bwh );
+		DataTable loSettingsTable = loDataSet.Tables.Add( AppInfo.NodeTableName );
 		// SchemaMatches iterates these tables and columns, so any table or column added here
 		// becomes required in every data set that is checked.
-		DataTable loMTable = loDataSet.Tables.Add( AppInfo.bwm );
+		DataTable loMTable = loDataSet.Tables.Add( AppInfo.InfoTableName );
 
 		//--------------------------------------------------
 		// カラム作成(設定テーブル)
@@ -203,7 +203,7 @@ internal sealed class SettingsSchema
 		DataRow loRow = loMTable.NewRow();
 		// The second table is seeded with exactly one row, which is the row count SchemaMatches
 		// requires.
-		loRow[ResourceStrings.cld(1387450740)] = CategoryColors.cum;
+		loRow[ResourceStrings.cld(1387450740)] = CategoryColors.PageRootText;
 		loRow[ResourceStrings.cld(1387450723)] = string.Empty;
 		loRow[ResourceStrings.cld(1387450644)] = false;
 		loMTable.Rows.Add( loRow );
@@ -228,13 +228,13 @@ internal sealed class SettingsSchema
 		//--------------------------------------------------
 		// 設定テーブル取得
 		//--------------------------------------------------
-		DataTable loSettingsTable = poDataSet.Tables[AppInfo.bwh];
+		DataTable loSettingsTable = poDataSet.Tables[AppInfo.NodeTableName];
 
 		//--------------------------------------------------
 		// 設定テーブルループ
 		//--------------------------------------------------
 		if( 0 < loSettingsTable.Rows.Count ) {
-			// A row whose key is empty gets its row index as the key, formatted with AppInfo.bxh;
+			// A row whose key is empty gets its row index as the key, formatted with AppInfo.IndexFormat;
 			// the third row gets index 2. DBNull reads as empty through ToString, so a null key is
 			// filled as well. Keys that are already set are kept and are not compared with the
 			// generated ones.
@@ -245,7 +245,7 @@ internal sealed class SettingsSchema
 				//--------------------------------------------------
 				DataRow loRow = loSettingsTable.Rows[li];
 				if( loRow[ResourceStrings.cld(1387430866)].ToString().Length == 0 ) {
-					loRow[ResourceStrings.cld(1387430866)] = li.ToString( AppInfo.bxh );
+					loRow[ResourceStrings.cld(1387430866)] = li.ToString( AppInfo.IndexFormat );
 				}
 			}
 		}

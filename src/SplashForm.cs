@@ -16,7 +16,7 @@ public sealed class SplashForm : Form
     {
         InitializeComponent();
         // Replaces the designer text on the label.
-        versionLabel.Text = AppInfo.bvi + Man.Labo.Interface.Properties.Resources.TEXT_GRID_VERSION;
+        versionLabel.Text = AppInfo.AppTitle + LocalizedResources.TEXT_GRID_VERSION;
         StartPosition = FormStartPosition.CenterScreen;
         TopMost = true;
         ShowInTaskbar = false;
@@ -62,7 +62,7 @@ public sealed class SplashForm : Form
         versionLabel.Name = "lblVersion";
         versionLabel.Size = new Size(368, 16);
         versionLabel.TabIndex = 0;
-        versionLabel.Text = Man.Labo.Interface.Properties.Resources.Label1_Text;
+        versionLabel.Text = LocalizedResources.Label1_Text;
         versionLabel.TextAlign = ContentAlignment.MiddleLeft;
         AutoScaleDimensions = new SizeF(6F, 12F);
         AutoScaleMode = AutoScaleMode.Font;

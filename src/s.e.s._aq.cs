@@ -167,9 +167,9 @@ internal sealed class ImportWizard : WizardBase {
                 System.Data.DataRow row;
                 for (i = 0; i < nodes.Count; i++) {
                     node = (System.Windows.Forms.TreeNode)nodes[i];
-                    key = NodeTagHelper.GetKey(node.Tag);
+                    key = NodeTagHelper.GetSerial(node.Tag);
                     name = node.Text;
-                    path = NodeTagHelper.GetPath(node.Tag);
+                    path = NodeTagHelper.GetText(node.Tag);
                     level = node.Level;
                     imageKey = node.ImageKey;
                     row = list.NewRow();
