@@ -145,7 +145,7 @@ internal sealed class GridRenderer {
                     buffer.GetItems()[slot] = lines[n];
                     slot++;
                 }
-                result.GetList().dix(buffer);
+                result.GetList().Add(buffer);
             }
             if (0 < remainder) {
                 StringBuffer rest = new StringBuffer();
@@ -163,7 +163,7 @@ internal sealed class GridRenderer {
                     rest.GetItems()[slot] = lines[n];
                     slot++;
                 }
-                result.GetList().dix(rest);
+                result.GetList().Add(rest);
             }
         }
         return result;
@@ -227,7 +227,7 @@ internal sealed class GridRenderer {
                     buffer.GetItems()[slot] = lines[n];
                     slot++;
                 }
-                result.GetList().dix(buffer);
+                result.GetList().Add(buffer);
             }
             if (0 < remainder) {
                 StringBuffer rest = new StringBuffer();
@@ -242,7 +242,7 @@ internal sealed class GridRenderer {
                     rest.GetItems()[slot] = lines[n];
                     slot++;
                 }
-                result.GetList().dix(rest);
+                result.GetList().Add(rest);
             }
         }
         return result;

@@ -2126,7 +2126,7 @@ internal sealed class MainForm : DataForm
             printDialog.SetTextColor(this.previewForm.GetTextColor());
             printDialog.SetBackColor(Color.White);
             printDialog.SetTextFont(this.previewForm.GetTextFont());
-            printDialog.SetBuffers(holder.GetList());
+            printDialog.SetPages(holder.GetList());
             // System.Drawing.Printing.Margins takes left, right, top and bottom.
             printDialog.SetMargins(new System.Drawing.Printing.Margins(AppInfo.PrintMargin, AppInfo.PrintMargin, AppInfo.PrintMargin, AppInfo.PrintMargin));
             printDialog.ShowDialog(this);

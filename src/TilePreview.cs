@@ -300,7 +300,7 @@ internal sealed class TilePreview : System.Windows.Forms.Panel
 
                 int currentPositionIndex = this.YCalculateCurrentPositions - 1;
                 // The stored position is one-based and the list is indexed from zero.
-                _uSeries = this._uSeriesGroup.GetList().dix(currentPositionIndex);
+                _uSeries = this._uSeriesGroup.GetList().GetItem(currentPositionIndex);
             }
 
             // The count is refreshed on every paint so GetItemCount follows changes made to the
