@@ -52,11 +52,11 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 		gm_InitializeComponent();
 
 		lV.Dock = System.Windows.Forms.DockStyle.Fill;
-		tHEMA.mp(System.Drawing.Color.FromArgb((int)(255), (int)(255), (int)(255)));
-		tHEMA.mq(System.Drawing.Color.FromArgb((int)(255), (int)(255), (int)(192)));
-		tHEMA.mp(CategoryColors.cuw);
+		tHEMA.SetInnerColor(System.Drawing.Color.FromArgb((int)(255), (int)(255), (int)(255)));
+		tHEMA.SetOuterColor(System.Drawing.Color.FromArgb((int)(255), (int)(255), (int)(192)));
+		tHEMA.SetInnerColor(CategoryColors.cuw);
 		lV.ContextMenuStrip = this.ContextMenuStrip1;
-		tHEMA.mp(CategoryColors.cuv);
+		tHEMA.SetInnerColor(CategoryColors.cuv);
 		this.hNAME = lV.Columns.Add(ResourceStrings.cld(1387433017), ResourceStrings.cld(1387454334));
 		this.hSTATUS = lV.Columns.Add(ResourceStrings.cld(1387442356), ResourceStrings.cld(1387454307));
 		lV.SmallImageList = this.mainImageList;
@@ -616,7 +616,7 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 	private void Set_Theme(Man.Windows.Tools.CategoryColorStyle ThemeIndex)
 	{
 		System.Drawing.Color tBackColor = CategoryColors.cux(ThemeIndex);
-		tHEMA.mq(tBackColor);
+		tHEMA.SetOuterColor(tBackColor);
 		return;
 	}
 
@@ -886,7 +886,7 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 		this.tHEMA.Name = ResourceStrings.cld(1387454046);
 		this.tHEMA.Size = new System.Drawing.Size(150, 24);
 		this.tHEMA.TabIndex = 0;
-		this.tHEMA.mp(ResourceStrings.cld(1387446040));
+		this.tHEMA.SetCaption(ResourceStrings.cld(1387446040));
 		//
 		//mainToolbar_images
 		//
