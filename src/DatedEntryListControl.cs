@@ -204,7 +204,7 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 		obliqueItem.ImageKey = gImageKey_Normal;
 		obliqueItem.Tag = sDock;
 
-		lV.eiw();
+		lV.AutoResizeColumns(ColumnHeaderAutoResizeStyle.ColumnContent);
 	}
 
 	private void Update_Set()
@@ -309,7 +309,7 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 		pdInfoItem.ImageKey = gImageKey_Normal;
 		pdInfoItem.Tag = aDTableDrvFinderRow;
 
-		lV.eiw();
+		lV.AutoResizeColumns(ColumnHeaderAutoResizeStyle.ColumnContent);
 
 	}
 
@@ -342,7 +342,7 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 		bool result = RemoveItem(pdInfoItem);
 		if (result)
 		{
-			lV.eiw();
+			lV.AutoResizeColumns(ColumnHeaderAutoResizeStyle.ColumnContent);
 		}
 		return result;
 	}
@@ -545,7 +545,7 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 	/// A list-view event opens the edit dialog. Errors go to ErrorReporter instead of being
 	/// dropped.
 	/// </summary>
-	private void Action_lV_FETCH_CELL(object sender, ItemEventArgs e)
+	private void Action_lV_FETCH_CELL(object sender, ListItemEventArgs2 e)
 	{
 		try
 		{
@@ -565,7 +565,7 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 	/// <summary>
 	/// A list-view event runs the confirmed delete.
 	/// </summary>
-	private void Action_lV_CELL_COMMITTING(object sender, ItemEventArgs e)
+	private void Action_lV_CELL_COMMITTING(object sender, ListItemEventArgs2 e)
 	{
 		try
 		{
@@ -671,7 +671,7 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 				aItem.Tag = row;
 
 			}
-			lV.eiw();
+			lV.AutoResizeColumns(ColumnHeaderAutoResizeStyle.ColumnContent);
 			Enable_Changed();
 		}
 		finally

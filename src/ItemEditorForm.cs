@@ -255,7 +255,7 @@ public sealed class ItemEditorForm : DialogForm
 	//       by  イベント引数
 	// 戻値：なし
 	//----------------------------------------------------------------
-	private void OnKindViewItemActivate( object poSource, ItemEventArgs poEvent )
+	private void OnKindViewItemActivate( object poSource, ListItemEventArgs2 poEvent )
 	{
 		try {
 			//--------------------------------------------------
@@ -697,7 +697,7 @@ public sealed class ItemEditorForm : DialogForm
 		//
 		// coInputPanelBox
 		//
-		this.coInputPanelBox.dfr(System.Drawing.Color.LightSlateGray);
+		this.coInputPanelBox.SetPanelColor(System.Drawing.Color.LightSlateGray);
 		this.coInputPanelBox.Controls.Add(this.coInputPanel);
 		this.coInputPanelBox.Location = new System.Drawing.Point(156, 4);
 		this.coInputPanelBox.Name = ResourceStrings.cld(1387450551);

@@ -1,0 +1,2 @@
+/// <summary>How ColorSelector offers its colours; Palette is a drop-down of fixed colours.</summary>
+internal enum ColorSelectorMode { Palette }
