@@ -568,16 +568,16 @@ internal sealed class PreferencesForm : DialogForm
 		// The table needs at least one row; an empty table throws here, and PreferencesForm_Load
 		// reports the error.
 		System.Data.DataRow row = GetDataTable().Rows[0];
-		bool addSpaceBarVisBoolean = System.Convert.ToBoolean(row[SettingNames.AddSpaceBarVisible]);
-		bool spaceBarTypeBoolean = System.Convert.ToBoolean(row[SettingNames.SpaceBarType]);
-		string headingTextColorString = System.Convert.ToString(row[SettingNames.HeadingTextColor]);
-		string spaceBarString = System.Convert.ToString(row[SettingNames.SpaceBar]);
-		string headingFontString = System.Convert.ToString(row[SettingNames.HeadingFont]);
-		string rowShadingStyleString = System.Convert.ToString(row[SettingNames.RowShadingStyle]);
-		string rowShadingPatternStyleString = System.Convert.ToString(row[SettingNames.RowShadingPatternStyle]);
-		string cellShadingStyleString = System.Convert.ToString(row[SettingNames.CellShadingStyle]);
-		string cellShadingPatternStyleString = System.Convert.ToString(row[SettingNames.CellShadingPatternStyle]);
-		string outputFileString = System.Convert.ToString(row[SettingNames.OutputFile]);
+		bool addSpaceBarVisBoolean = System.Convert.ToBoolean(row[SettingNames.ShowPreview]);
+		bool spaceBarTypeBoolean = System.Convert.ToBoolean(row[SettingNames.Landscape]);
+		string headingTextColorString = System.Convert.ToString(row[SettingNames.TextColor]);
+		string spaceBarString = System.Convert.ToString(row[SettingNames.ShowMode]);
+		string headingFontString = System.Convert.ToString(row[SettingNames.TextFont]);
+		string rowShadingStyleString = System.Convert.ToString(row[SettingNames.NodeColorStyle]);
+		string rowShadingPatternStyleString = System.Convert.ToString(row[SettingNames.ItemColorStyle]);
+		string cellShadingStyleString = System.Convert.ToString(row[SettingNames.LinkColorStyle]);
+		string cellShadingPatternStyleString = System.Convert.ToString(row[SettingNames.TagColorStyle]);
+		string outputFileString = System.Convert.ToString(row[SettingNames.ColumnDataPath]);
 		bool autoOpenBoolean = System.Convert.ToBoolean(row[SettingNames.AutoOpen]);
 		// Every value is converted before any control changes, so a bad value leaves all controls
 		// at their constructor defaults.
@@ -652,16 +652,16 @@ internal sealed class PreferencesForm : DialogForm
 		string cellShadingPatternStyleString = GetSelectedStyle(cellShadingPatternComboBox);
 		string outputFileString = outputFileTextBox.Text;
 		bool autoOpenBoolean = !suppressOpenCheckBox.Checked;
-		SetValue(SettingNames.AddSpaceBarVisible, addSpaceBarVisBoolean);
-		SetValue(SettingNames.SpaceBarType, spaceBarTypeBoolean);
-		SetValue(SettingNames.HeadingTextColor, headingTextColorString);
-		SetValue(SettingNames.SpaceBar, spaceBarString);
-		SetValue(SettingNames.HeadingFont, headingFontString);
-		SetValue(SettingNames.RowShadingStyle, rowShadingStyleString);
-		SetValue(SettingNames.RowShadingPatternStyle, rowShadingPatternStyleString);
-		SetValue(SettingNames.CellShadingStyle, cellShadingStyleString);
-		SetValue(SettingNames.CellShadingPatternStyle, cellShadingPatternStyleString);
-		SetValue(SettingNames.OutputFile, outputFileString);
+		SetValue(SettingNames.ShowPreview, addSpaceBarVisBoolean);
+		SetValue(SettingNames.Landscape, spaceBarTypeBoolean);
+		SetValue(SettingNames.TextColor, headingTextColorString);
+		SetValue(SettingNames.ShowMode, spaceBarString);
+		SetValue(SettingNames.TextFont, headingFontString);
+		SetValue(SettingNames.NodeColorStyle, rowShadingStyleString);
+		SetValue(SettingNames.ItemColorStyle, rowShadingPatternStyleString);
+		SetValue(SettingNames.LinkColorStyle, cellShadingStyleString);
+		SetValue(SettingNames.TagColorStyle, cellShadingPatternStyleString);
+		SetValue(SettingNames.ColumnDataPath, outputFileString);
 		SetValue(SettingNames.AutoOpen, autoOpenBoolean);
 	}
 	
