@@ -54,9 +54,9 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 		lV.Dock = System.Windows.Forms.DockStyle.Fill;
 		tHEMA.SetInnerColor(System.Drawing.Color.FromArgb((int)(255), (int)(255), (int)(255)));
 		tHEMA.SetOuterColor(System.Drawing.Color.FromArgb((int)(255), (int)(255), (int)(192)));
-		tHEMA.SetInnerColor(CategoryColors.cuw);
+		tHEMA.SetInnerColor(CategoryColors.HighlightColor);
 		lV.ContextMenuStrip = this.ContextMenuStrip1;
-		tHEMA.SetInnerColor(CategoryColors.cuv);
+		tHEMA.SetInnerColor(CategoryColors.DefaultColor);
 		this.hNAME = lV.Columns.Add(ResourceStrings.cld(1387433017), ResourceStrings.cld(1387454334));
 		this.hSTATUS = lV.Columns.Add(ResourceStrings.cld(1387442356), ResourceStrings.cld(1387454307));
 		lV.SmallImageList = this.mainImageList;
@@ -189,7 +189,7 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 		// text. An empty middle part is not collapsed.
 		arcNote = arcNote.TrimEnd('/');
 
-		string tLabel = ErrorReporter.bmt(this.gRoot, ColumnNames.bmg);
+		string tLabel = ErrorReporter.NextSerial(this.gRoot, ColumnNames.bmg);
 		DataRow sDock = this.gRoot.NewRow();
 		sDock[ColumnNames.bmg] = tLabel;
 		sDock[ColumnNames.bmh] = tName_;
@@ -334,7 +334,7 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 		string message = string.Empty;
 		message += ResourceStrings.cld(1387433224) + sRIGHT7 + ResourceStrings.cld(1387433264);
 		message += ResourceStrings.cld(1387433169);
-		if (System.Windows.Forms.DialogResult.Cancel == ErrorReporter.efk(this, message))
+		if (System.Windows.Forms.DialogResult.Cancel == ErrorReporter.ConfirmDelete(this, message))
 		{
 			return false;
 		}
@@ -554,7 +554,7 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 		}
 		catch (System.Exception ex)
 		{
-			ErrorReporter.bmt(this, ex);
+			ErrorReporter.ShowError(this, ex);
 		}
 		finally
 		{
@@ -574,7 +574,7 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 		}
 		catch (System.Exception ex)
 		{
-			ErrorReporter.bmt(this, ex);
+			ErrorReporter.ShowError(this, ex);
 		}
 		finally
 		{
@@ -591,7 +591,7 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 		}
 		catch (System.Exception ex)
 		{
-			ErrorReporter.bmt(this, ex);
+			ErrorReporter.ShowError(this, ex);
 		}
 		finally
 		{
@@ -615,7 +615,7 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 
 	private void Set_Theme(Man.Windows.Tools.CategoryColorStyle ThemeIndex)
 	{
-		System.Drawing.Color tBackColor = CategoryColors.cux(ThemeIndex);
+		System.Drawing.Color tBackColor = CategoryColors.GetCategoryColor(ThemeIndex);
 		tHEMA.SetOuterColor(tBackColor);
 		return;
 	}
@@ -912,90 +912,4 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 
 	}
 
-}
-/// <summary>
-/// Two-tone divider line: a dark gray pixel row over a white one, fixed at 2 pixels high.
-/// </summary>
-public sealed class SeparatorControl : System.Windows.Forms.UserControl
-{
-
-	public SeparatorControl()
-	{
-
-		//この呼び出しは、Windows フォーム デザイナで必要です。
-		gmyLine_InitializeComponent();
-
-		// 初期化を InitializeComponent() 呼び出しの後に追加します。
-		this.pLeft.Height = 1;
-		// Overrides the designer's 8-pixel panels so that each panel is one pixel tall.
-		this.pRight.Height = 1;
-		this.pLeft.BackColor = System.Drawing.Color.DarkGray;
-		this.pRight.BackColor = System.Drawing.Color.White;
-		this.Height = 2;
-		// Kept out of the tab order since it holds nothing to focus.
-		this.TabStop = false;
-
-	}
-
-	/// <summary>
-	/// Resets the height on every resize, so docking or anchoring cannot stretch the line.
-	/// </summary>
-	private void Action_Resize(object sender, System.EventArgs e)
-	{
-		this.Height = 2;
-		return;
-	}
-
-	//UserControl は Dispose をオーバーライドしてコンポーネント一覧をクリーンアップします。
-	protected override void Dispose(bool disposing)
-	{
-		if (disposing && (components != null))
-		{
-			components.Dispose();
-		}
-		base.Dispose(disposing);
-	}
-
-	//メモ : 以下のプロシージャは、Windows フォーム デザイナで必要です。
-	//Windows フォーム デザイナを使用して変更できます。
-	//コード エディタを使って変更しないでください。
-	private System.ComponentModel.IContainer components;
-	// メモ : 以下のプロシージャは Windows フォーム デザイナで必要です。
-	// Windows フォーム デザイナを使用して変更してください。 
-	// コード エディタを使用して変更しないでください。
-	private System.Windows.Forms.Panel pLeft;
-	private System.Windows.Forms.Panel pRight;
-	private void gmyLine_InitializeComponent()
-	{
-		this.pLeft = new System.Windows.Forms.Panel();
-		this.pRight = new System.Windows.Forms.Panel();
-		this.SuspendLayout();
-		//
-		//pLeft
-		//
-		this.pLeft.Dock = System.Windows.Forms.DockStyle.Top;
-		this.pLeft.Location = new System.Drawing.Point((int)(0), (int)(0));
-		this.pLeft.Name = ResourceStrings.cld(1387444550);
-		this.pLeft.Size = new System.Drawing.Size(150, 8);
-		this.pLeft.TabIndex = 0;
-		//
-		//pRight
-		//
-		this.pRight.Dock = System.Windows.Forms.DockStyle.Top;
-		this.pRight.Location = new System.Drawing.Point((int)(0), (int)(8));
-		this.pRight.Name = ResourceStrings.cld(1387444614);
-		this.pRight.Size = new System.Drawing.Size(150, 8);
-		this.pRight.TabIndex = 1;
-		//
-		//SeparatorControl
-		//
-		this.AutoScaleDimensions = new System.Drawing.SizeF((float)(6), (float)(12));
-		this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-		this.Controls.Add(this.pRight);
-		this.Controls.Add(this.pLeft);
-		this.Name = ResourceStrings.cld(1387454074);
-		this.Resize += new System.EventHandler(Action_Resize);
-		this.ResumeLayout(false);
-
-	}
 }
