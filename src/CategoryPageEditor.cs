@@ -35,29 +35,29 @@ public sealed class CategoryPageEditor : UserControl {
 		modPanelTreeTitleBreak.Height = 1;
 
 		// 既定の色を設定する。
-		modRolloverMenuStripHeader.mpHeaderColor(Color.FromArgb(255, 255, 255));
-		modRolloverMenuStripHeader.mpMouseOverColor(Color.FromArgb(192, 192, 255));
-		modRolloverMenuStripToolBarEditor.mpHeaderColor(Color.FromArgb(255, 255, 255));
-		modRolloverMenuStripToolBarEditor.mpMouseOverColor(Color.FromArgb(192, 192, 255));
-		modRolloverMenuStripToolBarTools.mpHeaderColor(Color.FromArgb(255, 255, 255));
-		modRolloverMenuStripToolBarTools.mpMouseOverColor(Color.FromArgb(192, 192, 255));
-		modRolloverMenuStripCaption.mpHeaderColor(Color.FromArgb(255, 255, 255));
-		modRolloverMenuStripCaption.mpMouseOverColor(Color.FromArgb(192, 192, 255));
+		modRolloverMenuStripHeader.SetInnerColor(Color.FromArgb(255, 255, 255));
+		modRolloverMenuStripHeader.SetOuterColor(Color.FromArgb(192, 192, 255));
+		modRolloverMenuStripToolBarEditor.SetInnerColor(Color.FromArgb(255, 255, 255));
+		modRolloverMenuStripToolBarEditor.SetOuterColor(Color.FromArgb(192, 192, 255));
+		modRolloverMenuStripToolBarTools.SetInnerColor(Color.FromArgb(255, 255, 255));
+		modRolloverMenuStripToolBarTools.SetOuterColor(Color.FromArgb(192, 192, 255));
+		modRolloverMenuStripCaption.SetInnerColor(Color.FromArgb(255, 255, 255));
+		modRolloverMenuStripCaption.SetOuterColor(Color.FromArgb(192, 192, 255));
 
 		// デザインを開始する。
-		modRolloverMenuStripHeader.mpHeaderColor(CategoryColors.HeaderBaseColor);
-		modRolloverMenuStripToolBarEditor.mpHeaderColor(CategoryColors.HeaderBaseColor);
-		modRolloverMenuStripToolBarTools.mpHeaderColor(CategoryColors.HeaderBaseColor);
-		modRolloverMenuStripCaption.mpHeaderColor(CategoryColors.HeaderBaseColor);
-		modRolloverMenuStripToolBarEditor.mpHeaderColor(CategoryColors.TitleBarColor);
-		modRolloverMenuStripHeader.mpHeaderColor(CategoryColors.TreeBarColor);
-		modRolloverMenuStripToolBarTools.mpHeaderColor(CategoryColors.EditorBarColor);
-		modRolloverMenuStripCaption.mpHeaderColor(CategoryColors.CaptionBarColor);
+		modRolloverMenuStripHeader.SetInnerColor(CategoryColors.HeaderBaseColor);
+		modRolloverMenuStripToolBarEditor.SetInnerColor(CategoryColors.HeaderBaseColor);
+		modRolloverMenuStripToolBarTools.SetInnerColor(CategoryColors.HeaderBaseColor);
+		modRolloverMenuStripCaption.SetInnerColor(CategoryColors.HeaderBaseColor);
+		modRolloverMenuStripToolBarEditor.SetInnerColor(CategoryColors.TitleBarColor);
+		modRolloverMenuStripHeader.SetInnerColor(CategoryColors.TreeBarColor);
+		modRolloverMenuStripToolBarTools.SetInnerColor(CategoryColors.EditorBarColor);
+		modRolloverMenuStripCaption.SetInnerColor(CategoryColors.CaptionBarColor);
 
 		// アイコンを設定する。
 		modStructureEditorTree.mSetRootImageKey(ResourceStrings.GetString(1387433372));
 		modStructureEditorTree.mSetPageImageKey(ResourceStrings.GetString(1387446138));
-		modStructureEditorTree.mSetImageList(modImageListRolloverMenuStrip);
+		modStructureEditorTree.SetImageList(modImageListRolloverMenuStrip);
 
 		// 入力可能文字数を設定する。
 		modTextBoxTreeCaption.MaxLength = AppInfo.MaxCaptionLength;
@@ -235,7 +235,7 @@ public sealed class CategoryPageEditor : UserControl {
 	internal System.Windows.Forms.TreeNode GetSelectedNode() {
 
 		// コントロールから取得して応答します。
-		return modStructureEditorTree.mGetNode();
+		return modStructureEditorTree.GetSelectedNode();
 	}
 
 	/// <summary>
@@ -245,7 +245,7 @@ public sealed class CategoryPageEditor : UserControl {
 	internal System.Data.DataTable GetPageTable() {
 
 		// ツリーコントロールから取得する。
-		modDataCatalog = modStructureEditorTree.mGetDataTable();
+		modDataCatalog = modStructureEditorTree.GetDataTable();
 
 		// 応答します。
 		return modDataCatalog;
@@ -264,16 +264,16 @@ public sealed class CategoryPageEditor : UserControl {
 			// エディタを初期化する
 			ResetEditor();
 			// BeginUpdate stops the tree from repainting for each node while it is rebuilt.
-			modStructureEditorTree.mpGetTree().BeginUpdate();
+			modStructureEditorTree.GetTreeView().BeginUpdate();
 
 			// データテーブルの設定を行います。
-			this.modStructureEditorTree.mSetDataTable(modDataCatalog);
+			this.modStructureEditorTree.SetDataTable(modDataCatalog);
 
 			// カタログツリーの作成
-			this.modStructureEditorTree.mSetDataTree(this.GetSelectedNode(), modDataCatalog);
+			this.modStructureEditorTree.SetTreeViewSourceData(this.GetSelectedNode(), modDataCatalog);
 		} finally {
 			// EndUpdate is in finally so the tree resumes painting even when rebuilding throws.
-			modStructureEditorTree.mpGetTree().EndUpdate();
+			modStructureEditorTree.GetTreeView().EndUpdate();
 		}
 	}
 
@@ -283,7 +283,7 @@ public sealed class CategoryPageEditor : UserControl {
 	/// <returns>選択パス</returns>
 	internal string GetSelectedPath() {
 		// コントロールから取得する。
-		modStringSelectedPath = this.modStructureEditorTree.mGetSelectedPath();
+		modStringSelectedPath = this.modStructureEditorTree.GetSelectedNodePath();
 
 		return modStringSelectedPath;
 	}
@@ -297,10 +297,10 @@ public sealed class CategoryPageEditor : UserControl {
 		this.modStringSelectedPath = value;
 
 		// コントロールの更新をする。
-		this.modStructureEditorTree.mSetSelectedPath(modStringSelectedPath);
+		this.modStructureEditorTree.SetSelectedNodePath(modStringSelectedPath);
 		// The path must select a node, because the result is used without a null check.
 		// EnsureVisible expands the node's parents and scrolls it into view.
-		TreeNode nodeSelected = this.modStructureEditorTree.mGetSelectNode();
+		TreeNode nodeSelected = this.modStructureEditorTree.GetActiveNode();
 		nodeSelected.EnsureVisible();
 	}
 
@@ -409,7 +409,7 @@ public sealed class CategoryPageEditor : UserControl {
 	/// </summary>
 	/// <returns>カタログコントロール</returns>
 	internal System.Windows.Forms.Control GetTreeControl() {
-		return modStructureEditorTree.mpGetTree();
+		return modStructureEditorTree.GetTreeView();
 	}
 
 	/// <summary>
@@ -428,7 +428,7 @@ public sealed class CategoryPageEditor : UserControl {
 		this.SetNodeExpanded(false);
 
 		// ツリー
-		modStructureEditorTree.mpGetTree().SelectedNode = this.GetSelectedNode();
+		modStructureEditorTree.GetTreeView().SelectedNode = this.GetSelectedNode();
 
 		// 実行可能コマンドを設定する。
 		modifySetExecutableCommands(NodeKind.Root);
@@ -455,7 +455,7 @@ public sealed class CategoryPageEditor : UserControl {
 	/// <param name="path">選択パス</param>
 	/// <param name="key">ページのキー</param>
 	internal void SelectPage(string path, string key) {
-		modStructureEditorTree.mSetSelectedPath(path);
+		modStructureEditorTree.SetSelectedNodePath(path);
 		modStructureEditorTree.mSelectNode(true, ResourceStrings.GetString(1387456882), key);
 	}
 
@@ -476,7 +476,7 @@ public sealed class CategoryPageEditor : UserControl {
 		// A table set before the control loaded is built into the tree again here. With no table,
 		// the tree is left as it is.
 		if (modDataCatalog != null) {
-			modStructureEditorTree.mSetDataTree(this.GetSelectedNode(), modDataCatalog);
+			modStructureEditorTree.SetTreeViewSourceData(this.GetSelectedNode(), modDataCatalog);
 		}
 	}
 
@@ -491,7 +491,7 @@ public sealed class CategoryPageEditor : UserControl {
 		try {
 			Cursor = Cursors.WaitCursor;
 			// false and true pick the insert and add forms of the same tree call.
-			modStructureEditorTree.mAddTextNode(false);
+			modStructureEditorTree.AddCategory(false);
 		} catch (System.Exception exception) {
 			ErrorReporter.ShowError(this, exception);
 		} finally {
@@ -507,7 +507,7 @@ public sealed class CategoryPageEditor : UserControl {
 	private void modToolStripMenuItemContextMenuCatalogTextNodeAddition_Click(object sender, EventArgs e) {
 		try {
 			Cursor = Cursors.WaitCursor;
-			modStructureEditorTree.mAddTextNode(true);
+			modStructureEditorTree.AddCategory(true);
 		} catch (System.Exception exception) {
 			ErrorReporter.ShowError(this, exception);
 		} finally {
@@ -530,7 +530,7 @@ public sealed class CategoryPageEditor : UserControl {
 			}
 
 			// 選択ノードの種類に応じて見出しを更新する。
-			TreeNode nodeSelected = modStructureEditorTree.mGetSelectNode();
+			TreeNode nodeSelected = modStructureEditorTree.GetActiveNode();
 			// The image key gives the node kind. A root's text goes to the tree caption box and a
 			// page's to the editor caption box; other kinds change neither.
 			string stringImageKey = nodeSelected.ImageKey;
@@ -634,7 +634,7 @@ public sealed class CategoryPageEditor : UserControl {
 	/// <param name="e">イベント引数</param>
 	private void modTextBoxTreeCaption_TextChanged(object sender, EventArgs e) {
 		// Every edit in the tree caption box renames the node from mGetNode at once.
-		modStructureEditorTree.mGetNode().Text = modTextBoxTreeCaption.Text;
+		modStructureEditorTree.GetSelectedNode().Text = modTextBoxTreeCaption.Text;
 	}
 
 	/// <summary>
@@ -643,7 +643,7 @@ public sealed class CategoryPageEditor : UserControl {
 	/// <param name="sender">送信者</param>
 	/// <param name="e">イベント引数</param>
 	private void modTextBoxEditorCaption_TextChanged(object sender, EventArgs e) {
-		TreeNode nodeSelected = modStructureEditorTree.mGetSelectNode();
+		TreeNode nodeSelected = modStructureEditorTree.GetActiveNode();
 		// Nothing is renamed without a selected node. When the selected node is the one from
 		// mGetNode, the tree caption box owns its text, so this box leaves it alone.
 		if (nodeSelected == null || this.GetSelectedNode() == nodeSelected) {
@@ -719,7 +719,7 @@ public sealed class CategoryPageEditor : UserControl {
 			Cursor = Cursors.WaitCursor;
 
 			// ノードに本文を保存する。
-			TreeNode nodeSelected = modStructureEditorTree.mGetSelectNode();
+			TreeNode nodeSelected = modStructureEditorTree.GetActiveNode();
 			if (nodeSelected != null) {
 				// Every change stores the full editor text on the selected node, so the tree holds
 				// the current page text after each keystroke.
@@ -870,8 +870,8 @@ public sealed class CategoryPageEditor : UserControl {
 			// ノードのタイトルを取得する
 			string stringText = string.Empty;
 			// With no selected node the title stays empty and the preview still opens.
-			if (modStructureEditorTree.mGetSelectNode() != null) {
-				stringText = modStructureEditorTree.mGetSelectNode().Text;
+			if (modStructureEditorTree.GetActiveNode() != null) {
+				stringText = modStructureEditorTree.GetActiveNode().Text;
 			}
 			modMethodPrintSetting(stringText, modRichTextBoxManagerEditor.Text, modRichTextBoxManagerEditor.Font);
 
@@ -912,16 +912,16 @@ public sealed class CategoryPageEditor : UserControl {
 		Color color = CategoryColors.GetCategoryColor(value);
 		// Only the mouse-over colour follows the category; the header colours set in the
 		// constructor stay.
-		modRolloverMenuStripToolBarEditor.mpMouseOverColor(color);
-		modRolloverMenuStripHeader.mpMouseOverColor(color);
-		modRolloverMenuStripToolBarTools.mpMouseOverColor(color);
-		modRolloverMenuStripCaption.mpMouseOverColor(color);
+		modRolloverMenuStripToolBarEditor.SetOuterColor(color);
+		modRolloverMenuStripHeader.SetOuterColor(color);
+		modRolloverMenuStripToolBarTools.SetOuterColor(color);
+		modRolloverMenuStripCaption.SetOuterColor(color);
 
 		// カテゴリのアイコンを差し替える。
-		modStructureEditorTree.mGetImageList().Images.RemoveByKey(CategoryTree2.CategoryImageKey);
+		modStructureEditorTree.GetImageList().Images.RemoveByKey(CategoryTree2.CategoryImageKey);
 		ImageLibrary library = new ImageLibrary();
 		Image image = library.GetCategoryColorImage(value);
-		modStructureEditorTree.mGetImageList().Images.Add(CategoryTree2.CategoryImageKey, image);
+		modStructureEditorTree.GetImageList().Images.Add(CategoryTree2.CategoryImageKey, image);
 		// Nodes are refreshed so they redraw with the replaced image.
 		modStructureEditorTree.mRefreshImages();
 	}
@@ -932,7 +932,7 @@ public sealed class CategoryPageEditor : UserControl {
 	/// <param name="kind">ノードの種類</param>
 	private void modifySetExecutableCommands(NodeKind kind) {
 		// With nothing selected, every tree command is disabled, whatever kind was passed.
-		if (modStructureEditorTree.mGetSelectNode() == null) {
+		if (modStructureEditorTree.GetActiveNode() == null) {
 			modToolStripButtonToolBarCatalogTextNodeInsertion.Enabled = false;
 			modToolStripButtonToolBarCatalogTextNodeAddition.Enabled = false;
 			modToolStripButtonToolBarOpenOutEditor.Enabled = false;
@@ -1306,7 +1306,7 @@ public sealed class CategoryPageEditor : UserControl {
 		this.modRichTextBoxToolBarEditor.Location = new System.Drawing.Point(0, 50);
 		this.modRichTextBoxToolBarEditor.Name = "modRichTextBoxToolBarEditor";
 		this.modRichTextBoxToolBarEditor.RenderMode = System.Windows.Forms.ToolStripRenderMode.System;
-		this.modRichTextBoxToolBarEditor.SetRichEditBox((RtfEditor)null);
+		this.modRichTextBoxToolBarEditor.SetRtfEditor((RtfEditor)null);
 		this.modRichTextBoxToolBarEditor.Size = new System.Drawing.Size(424, 29);
 		this.modRichTextBoxToolBarEditor.TabIndex = 4;
 		this.modRichTextBoxToolBarEditor.Text = "richTextBoxToolBar1";
@@ -1339,7 +1339,7 @@ public sealed class CategoryPageEditor : UserControl {
 		this.modRolloverMenuStripCaption.Name = "modRolloverMenuStripCaption";
 		this.modRolloverMenuStripCaption.Size = new System.Drawing.Size(48, 25);
 		this.modRolloverMenuStripCaption.TabIndex = 1;
-		this.modRolloverMenuStripCaption.mpImageKey(ResourceStrings.GetString(1387446039));
+		this.modRolloverMenuStripCaption.SetCaption(ResourceStrings.GetString(1387446039));
 		// 
 		// modPanelBreak
 		// 
@@ -1357,7 +1357,7 @@ public sealed class CategoryPageEditor : UserControl {
 		this.modRolloverMenuStripToolBarTools.Name = ResourceStrings.GetString(1387456645);
 		this.modRolloverMenuStripToolBarTools.Size = new System.Drawing.Size(424, 24);
 		this.modRolloverMenuStripToolBarTools.TabIndex = 0;
-		this.modRolloverMenuStripToolBarTools.mpImageKey(ResourceStrings.GetString(1387446138));
+		this.modRolloverMenuStripToolBarTools.SetCaption(ResourceStrings.GetString(1387446138));
 		// 
 		// modPanelTree
 		// 
@@ -1372,7 +1372,7 @@ public sealed class CategoryPageEditor : UserControl {
 		// 
 		// modStructureEditorTree
 		// 
-		this.modStructureEditorTree.mSetDataTable(null);
+		this.modStructureEditorTree.SetDataTable(null);
 		this.modStructureEditorTree.mSetAllowLabelEdit(false);
 		this.modStructureEditorTree.mSetAllowNodeDrag(false);
 		this.modStructureEditorTree.Location = new System.Drawing.Point(4, 56);
@@ -1476,7 +1476,7 @@ public sealed class CategoryPageEditor : UserControl {
 		this.modRolloverMenuStripHeader.Name = "modRolloverMenuStripHeader";
 		this.modRolloverMenuStripHeader.Size = new System.Drawing.Size(200, 24);
 		this.modRolloverMenuStripHeader.TabIndex = 0;
-		this.modRolloverMenuStripHeader.mpImageKey(ResourceStrings.GetString(1387456674));
+		this.modRolloverMenuStripHeader.SetCaption(ResourceStrings.GetString(1387456674));
 		// 
 		// modPanelTreeTitle
 		// 
@@ -1506,7 +1506,7 @@ public sealed class CategoryPageEditor : UserControl {
 		this.modRolloverMenuStripToolBarEditor.Name = "modRolloverMenuStripToolBarEditor";
 		this.modRolloverMenuStripToolBarEditor.Size = new System.Drawing.Size(52, 26);
 		this.modRolloverMenuStripToolBarEditor.TabIndex = 0;
-		this.modRolloverMenuStripToolBarEditor.mpImageKey(ResourceStrings.GetString(1387446102));
+		this.modRolloverMenuStripToolBarEditor.SetCaption(ResourceStrings.GetString(1387446102));
 		// 
 		// modPanelTreeTitleBreak
 		// 

@@ -1009,7 +1009,7 @@ internal sealed class GridRenderer {
             string padding = RepeatString(level, indent);
             string kind = row[ResourceStrings.cld(1387430804)].ToString();
             string link = folderName + ResourceStrings.cld(1387435621) + fileName;
-            if (CategoryTree2.ob == kind) {
+            if (CategoryTree2.PageImageKey == kind) {
                 items.Append(ResourceStrings.cld(1387449042) + padding + ResourceStrings.cld(1387449032) + link + ResourceStrings.cld(1387449080) + pageTitle + ResourceStrings.cld(1387448978));
             } else {
                 items.Append(ResourceStrings.cld(1387449042) + padding + pageTitle + ResourceStrings.cld(1387448970));
@@ -1134,7 +1134,7 @@ internal sealed class GridRenderer {
             for (int i = 0; i < table.Rows.Count; i++) {
                 DataRow row = table.Rows[i];
                 string kind = row[ResourceStrings.cld(1387430804)].ToString();
-                if (CategoryTree2.ob == kind) {
+                if (CategoryTree2.PageImageKey == kind) {
                     string pageTitle = row[ResourceStrings.cld(1387449320)].ToString();
                     string body = row[ResourceStrings.cld(1387431575)].ToString();
                     string pageHtml = BuildHtmlPage(pageTitle, body);

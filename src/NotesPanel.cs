@@ -164,7 +164,7 @@ public sealed class NotesPanel : UserControl
 		//------------------------------------------------------
 		this.coTextBox.AcceptsReturn		= true;
 		this.coTextBox.AcceptsTab			= true;
-		this.coTextBox.blt( false );
+		this.coTextBox.SetAllowAdditionalShortcutKey( false );
 		this.coTextBox.Location				= new System.Drawing.Point( 4, 28 );
 		this.coTextBox.Multiline			= true;
 		this.coTextBox.Name					= ResourceStrings.cld(1387450756);
