@@ -347,14 +347,16 @@ internal sealed class CategoryTree2 : UserControl
     return node;
   }
 
-  /// <summary>A new node with a fresh serial at index under parent, shown and selected.</summary>
+  /// <summary>A new node with a fresh serial and a default name at index under parent, shown and selected.</summary>
   private TreeNode AddNode(TreeNode parent, int index, string kind, string text)
   {
     NodeData data = new NodeData();
     // The table is written first, so the serial is new among every node of the tree.
     data.SetSerial(ErrorReporter.NextSerial(this.GetDataTable(), ResourceStrings.Get(1387433315)));
     data.SetText(text);
-    TreeNode node = this.NewNode(string.Empty, kind, data);
+    // Default names as HierarchyTreePanel gives new folders and entries.
+    string name = ResourceStrings.Get(1387433328) + ResourceStrings.Get(PageImageKey == kind ? 1387431665 : 1387433372);
+    TreeNode node = this.NewNode(name, kind, data);
     parent.Nodes.Insert(index, node);
     parent.Expand();
     this.tree.SelectedNode = node;
