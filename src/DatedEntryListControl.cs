@@ -52,11 +52,11 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 		gm_InitializeComponent();
 
 		lV.Dock = System.Windows.Forms.DockStyle.Fill;
-		tHEMA.mp(System.Drawing.Color.FromArgb((int)(255), (int)(255), (int)(255)));
-		tHEMA.mq(System.Drawing.Color.FromArgb((int)(255), (int)(255), (int)(192)));
-		tHEMA.mp(CategoryColors.HighlightColor);
+		tHEMA.SetInnerColor(System.Drawing.Color.FromArgb((int)(255), (int)(255), (int)(255)));
+		tHEMA.SetOuterColor(System.Drawing.Color.FromArgb((int)(255), (int)(255), (int)(192)));
+		tHEMA.SetInnerColor(CategoryColors.HighlightColor);
 		lV.ContextMenuStrip = this.ContextMenuStrip1;
-		tHEMA.mp(CategoryColors.DefaultColor);
+		tHEMA.SetInnerColor(CategoryColors.DefaultColor);
 		this.hNAME = lV.Columns.Add(ResourceStrings.cld(1387433017), ResourceStrings.cld(1387454334));
 		this.hSTATUS = lV.Columns.Add(ResourceStrings.cld(1387442356), ResourceStrings.cld(1387454307));
 		lV.SmallImageList = this.mainImageList;
@@ -204,7 +204,7 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 		obliqueItem.ImageKey = gImageKey_Normal;
 		obliqueItem.Tag = sDock;
 
-		lV.eiw();
+		lV.AutoResizeColumns(ColumnHeaderAutoResizeStyle.ColumnContent);
 	}
 
 	private void Update_Set()
@@ -309,7 +309,7 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 		pdInfoItem.ImageKey = gImageKey_Normal;
 		pdInfoItem.Tag = aDTableDrvFinderRow;
 
-		lV.eiw();
+		lV.AutoResizeColumns(ColumnHeaderAutoResizeStyle.ColumnContent);
 
 	}
 
@@ -342,7 +342,7 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 		bool result = RemoveItem(pdInfoItem);
 		if (result)
 		{
-			lV.eiw();
+			lV.AutoResizeColumns(ColumnHeaderAutoResizeStyle.ColumnContent);
 		}
 		return result;
 	}
@@ -545,7 +545,7 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 	/// A list-view event opens the edit dialog. Errors go to ErrorReporter instead of being
 	/// dropped.
 	/// </summary>
-	private void Action_lV_FETCH_CELL(object sender, ItemEventArgs e)
+	private void Action_lV_FETCH_CELL(object sender, ListItemEventArgs2 e)
 	{
 		try
 		{
@@ -565,7 +565,7 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 	/// <summary>
 	/// A list-view event runs the confirmed delete.
 	/// </summary>
-	private void Action_lV_CELL_COMMITTING(object sender, ItemEventArgs e)
+	private void Action_lV_CELL_COMMITTING(object sender, ListItemEventArgs2 e)
 	{
 		try
 		{
@@ -616,7 +616,7 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 	private void Set_Theme(Man.Windows.Tools.CategoryColorStyle ThemeIndex)
 	{
 		System.Drawing.Color tBackColor = CategoryColors.GetCategoryColor(ThemeIndex);
-		tHEMA.mq(tBackColor);
+		tHEMA.SetOuterColor(tBackColor);
 		return;
 	}
 
@@ -671,7 +671,7 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 				aItem.Tag = row;
 
 			}
-			lV.eiw();
+			lV.AutoResizeColumns(ColumnHeaderAutoResizeStyle.ColumnContent);
 			Enable_Changed();
 		}
 		finally
@@ -886,7 +886,7 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 		this.tHEMA.Name = ResourceStrings.cld(1387454046);
 		this.tHEMA.Size = new System.Drawing.Size(150, 24);
 		this.tHEMA.TabIndex = 0;
-		this.tHEMA.mp(ResourceStrings.cld(1387446040));
+		this.tHEMA.SetCaption(ResourceStrings.cld(1387446040));
 		//
 		//mainToolbar_images
 		//

@@ -119,7 +119,7 @@ internal sealed class PrintOptionsDialog : Form
   {
     try
     {
-      using (PrintDialog dialog = new PrintDialog())
+      using (System.Windows.Forms.PrintDialog dialog = new System.Windows.Forms.PrintDialog())
       {
         dialog.Document = this.document;
         if (dialog.ShowDialog(this) == DialogResult.OK)

@@ -97,6 +97,25 @@ public class PreviewTests
     }
   }
 
+  [Fact]
+  public void PageTextReachesThePreviewLoadsOnPageOneEditsOnTheLastInCompactMode()
+  {
+    using (MainView view = new MainView())
+    using (PreviewForm form = new PreviewForm())
+    {
+      TilePreview tiles = (TilePreview)Field(form, "tilePreview");
+      view.SetSelectionHandler(form);
+      view.SetViewMode(ShowMode.Compact);
+      CategoryPageEditor editor = (CategoryPageEditor)Field(view, "pageEditor");
+      Call(editor, "modifySetEditorText", ThreeSheets);
+      Assert.Equal(ThreeSheets, form.GetContentText());
+      Assert.Equal(1, tiles.GetSelectedIndex());
+      ((UndoTextBox)Field(editor, "modRichTextBoxManagerEditor")).Text = ThreeSheets + "y";
+      Assert.Equal(ThreeSheets + "y", form.GetContentText());
+      Assert.Equal(3, tiles.GetSelectedIndex());
+    }
+  }
+
   [Theory]
   [InlineData(true)]
   [InlineData(false)]
@@ -104,8 +123,6 @@ public class PreviewTests
   {
     StringBufferCollection sheets = GridRenderer.SplitTextIntoBatches(ThreeSheets, 20, 20).GetList();
     using (PrintOptionsDialog dialog = new PrintOptionsDialog())
-    using (Bitmap page = new Bitmap(850, 1100))
-    using (Graphics graphics = Graphics.FromImage(page))
     {
       dialog.SetLandscape(landscape);
       dialog.SetTextColor(Color.Red);
@@ -113,25 +130,26 @@ public class PreviewTests
       dialog.SetTextFont(new Font(FontFamily.GenericSansSerif, 10f));
       dialog.SetPages(sheets);
       dialog.SetMargins(new Margins(50, 50, 50, 50));
-      // Mono's print controllers, PreviewPrintController included, refuse to start without an
-      // installed printer, so the document's own events are raised as a controller would.
       PrintDocument document = (PrintDocument)Field(dialog, "document");
-      Call(document, "OnBeginPrint", new PrintEventArgs());
-      int printed = 0;
-      PrintPageEventArgs args;
-      do
+      PreviewPrintController controller = new PreviewPrintController();
+      document.PrintController = controller;
+      document.Print();
+
+      PreviewPageInfo[] printed = controller.GetPreviewPageInfo();
+      Assert.Equal(3, printed.Length);
+      using (Bitmap page = new Bitmap(printed[0].Image))
       {
-        args = new PrintPageEventArgs(graphics, new Rectangle(50, 50, 750, 1000), new Rectangle(0, 0, 850, 1100), document.DefaultPageSettings);
-        Call(document, "OnPrintPage", args);
-        printed++;
-      } while (args.HasMorePages && printed < 10);
-      Assert.Equal(3, printed);
-      bool red = false;
-      for (int i = 0; i < 850 && !red; i++)
-      {
-        red = page.GetPixel(i, 550).ToArgb() == Color.Red.ToArgb() || page.GetPixel(425, i).ToArgb() == Color.Red.ToArgb();
+        bool red = false;
+        for (int i = 0; i < page.Width && !red; i++)
+        {
+          red = page.GetPixel(i, page.Height / 2).ToArgb() == Color.Red.ToArgb();
+        }
+        for (int i = 0; i < page.Height && !red; i++)
+        {
+          red = page.GetPixel(page.Width / 2, i).ToArgb() == Color.Red.ToArgb();
+        }
+        Assert.True(red);
       }
-      Assert.True(red);
     }
   }
 
@@ -149,9 +167,9 @@ public class PreviewTests
       {
         table.Columns.Add(ResourceStrings.Get(id), id == 1387449135 ? typeof(int) : typeof(string));
       }
-      table.Rows.Add(CategoryTree2.ob, "one", "first body", "k1", 1);
+      table.Rows.Add(CategoryTree2.PageImageKey, "one", "first body", "k1", 1);
       table.Rows.Add(ResourceStrings.Get(1387433302), "group", string.Empty, "k2", 0);
-      table.Rows.Add(CategoryTree2.ob, "two", "second body", "k3", 1);
+      table.Rows.Add(CategoryTree2.PageImageKey, "two", "second body", "k3", 1);
 
       Assert.True(GridRenderer.WriteReportFiles(folder, "title", default(ChildConfig), table));
 
