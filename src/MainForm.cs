@@ -208,7 +208,7 @@ internal sealed class MainForm : DataForm
         this.EnableSaveCommands(false);
 
         this.previewForm = new PreviewForm();
-        this.mainView.SetPreviewForm(previewForm);
+        this.mainView.SetSelectionHandler(previewForm);
 
     }
 
@@ -1591,12 +1591,12 @@ internal sealed class MainForm : DataForm
                 {
                     string selectedKey = wizard.GetSelectedKey();
                     string summaryText = wizard.GetSummaryText();
-                    this.mainView.ApplySelection(selectedKey, summaryText);
+                    this.mainView.SelectPage(selectedKey, summaryText);
                 }
                 if ((includeSubtree == true))
                 {
                     string[] selectedKeys = wizard.GetSelectedKeys();              
-                    this.mainView.ApplySelection(selectedKeys);
+                    this.mainView.ImportPaths(selectedKeys);
                 }
             }
             finally
@@ -2094,7 +2094,7 @@ internal sealed class MainForm : DataForm
         this.previewForm.SetLandscape(landscape);
         this.previewForm.SetTextColor(textColor);
         this.previewForm.SetTextFont(textFont);
-        this.mainView.SetShowMode(mode);
+        this.mainView.SetViewMode(mode);
         this.mainView.SetViewFont(textFont);
         this.mainView.SetColorStyles(nodeStyle, itemStyle, linkStyle, tagStyle);
     }
