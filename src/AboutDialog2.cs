@@ -11,7 +11,7 @@ internal sealed class AboutDialog2 : Form {
   public AboutDialog2() {
     this.nameLabel.Dock = DockStyle.Fill;
     this.nameLabel.TextAlign = ContentAlignment.MiddleCenter;
-    this.nameLabel.Text = Application.ProductName + "\nVersion " + Application.ProductVersion;
+    this.nameLabel.Text = AppInfo.AppTitle + "\nVersion " + Application.ProductVersion;
     this.okButton.Text = "OK";
     this.okButton.DialogResult = DialogResult.OK;
     this.okButton.Dock = DockStyle.Bottom;
@@ -20,6 +20,7 @@ internal sealed class AboutDialog2 : Form {
     this.AcceptButton = this.okButton;
     this.CancelButton = this.okButton;
     this.ClientSize = new Size(300, 130);
+    this.Text = "About " + AppInfo.AppTitle;
     this.FormBorderStyle = FormBorderStyle.FixedDialog;
     this.MaximizeBox = false;
     this.MinimizeBox = false;

@@ -32,6 +32,7 @@ internal sealed class ConfirmDialog : Form {
     this.AcceptButton = this.okButton;
     this.CancelButton = this.cancelButton;
     this.ClientSize = new Size(400, 160);
+    this.Text = AppInfo.AppTitle;
     this.FormBorderStyle = FormBorderStyle.FixedDialog;
     this.MaximizeBox = false;
     this.MinimizeBox = false;

@@ -356,7 +356,7 @@ internal sealed class HierarchyTreePanel : UserControl
 
 	internal bool AddNodeFromDialog()
 	{
-		NameInputDialog dlgName = new NameInputDialog();
+		ItemPickerDialog dlgName = new ItemPickerDialog();
 		dlgName.Text	=  ResourceStrings.GetString(1387433236);
 		DialogResult rslt = dlgName.ShowDialog(this);
 		if( DialogResult.Cancel == rslt)
@@ -364,7 +364,7 @@ internal sealed class HierarchyTreePanel : UserControl
 			return false;
 		}
 
-		string strGroupName		= dlgName.GetName();
+		string strGroupName		= dlgName.GetTitle();
 		TreeNode ndeParent		= tvwCategory.SelectedNode;
 		TreeNode ndeNode		= ndeParent.Nodes.Add( strGroupName );
 

@@ -23,6 +23,7 @@ internal sealed class MessageDialog : Form {
     this.Controls.Add(this.okButton);
     this.AcceptButton = this.okButton;
     this.CancelButton = this.okButton;
+    this.Text = AppInfo.AppTitle;
     this.FormBorderStyle = FormBorderStyle.FixedDialog;
     this.MaximizeBox = false;
     this.MinimizeBox = false;

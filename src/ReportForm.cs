@@ -19,6 +19,7 @@ internal sealed class ReportForm : Form {
     this.Controls.Add(this.closeButton);
     this.CancelButton = this.closeButton;
     this.ClientSize = new Size(340, 110);
+    this.Text = AppInfo.AppTitle;
     this.FormBorderStyle = FormBorderStyle.FixedDialog;
     this.MaximizeBox = false;
     this.MinimizeBox = false;

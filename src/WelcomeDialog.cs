@@ -20,6 +20,7 @@ internal sealed class WelcomeDialog : Form {
     this.AcceptButton = this.okButton;
     this.CancelButton = this.okButton;
     this.ClientSize = new Size(380, 150);
+    this.Text = AppInfo.AppTitle;
     this.FormBorderStyle = FormBorderStyle.FixedDialog;
     this.MaximizeBox = false;
     this.MinimizeBox = false;

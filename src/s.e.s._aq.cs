@@ -154,11 +154,11 @@ internal sealed class ImportWizard : WizardBase {
                 // One row per collected node, in collection order. level is TreeNode.Level, so a
                 // top node gives 0 and its grandchild gives 2.
                 System.Data.DataTable list = new System.Data.DataTable("exportlist");
-                list.Columns.Add("key", typeof(string));
-                list.Columns.Add("name", typeof(string));
-                list.Columns.Add("path", typeof(string));
-                list.Columns.Add("level", typeof(int));
-                list.Columns.Add("imagekey", typeof(string));
+                list.Columns.Add(ResourceStrings.Get(1387430866), typeof(string));
+                list.Columns.Add(ResourceStrings.Get(1387449320), typeof(string));
+                list.Columns.Add(ResourceStrings.Get(1387431575), typeof(string));
+                list.Columns.Add(ResourceStrings.Get(1387449135), typeof(int));
+                list.Columns.Add(ResourceStrings.Get(1387430804), typeof(string));
                 int i;
                 System.Windows.Forms.TreeNode node;
                 string key, name, path;
@@ -173,11 +173,11 @@ internal sealed class ImportWizard : WizardBase {
                     level = node.Level;
                     imageKey = node.ImageKey;
                     row = list.NewRow();
-                    row["key"] = key;
-                    row["name"] = name;
-                    row["path"] = path;
-                    row["level"] = level;
-                    row["imagekey"] = imageKey;
+                    row[ResourceStrings.Get(1387430866)] = key;
+                    row[ResourceStrings.Get(1387449320)] = name;
+                    row[ResourceStrings.Get(1387431575)] = path;
+                    row[ResourceStrings.Get(1387449135)] = level;
+                    row[ResourceStrings.Get(1387430804)] = imageKey;
                     list.Rows.Add(row);
                 }
                 // Results are assigned only after the whole list is built; if anything above
