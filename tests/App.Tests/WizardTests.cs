@@ -1,0 +1,93 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+public class WizardTests
+{
+  private static object Call(object target, string name, params object[] args)
+  {
+    Type type = target.GetType();
+    while (type.GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly) == null) type = type.BaseType;
+    return type.GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly).Invoke(target, args);
+  }
+
+  private static T Field<T>(object target, string name)
+  {
+    return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
+  }
+
+  /// <summary>Clicks Next; counts and closes the message boxes it raises.</summary>
+  private static int ClickNext(Form wizard)
+  {
+    int boxes = 0;
+    Timer timer = new Timer();
+    timer.Interval = 100;
+    timer.Tick += delegate {
+      foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+        if (form != wizard) { boxes++; form.Close(); }
+    };
+    timer.Start();
+    try { Call(wizard, "OnNextClick", wizard, EventArgs.Empty); }
+    finally { timer.Stop(); timer.Dispose(); }
+    return boxes;
+  }
+
+  /// <summary>A node-table row; the path is the key of the node it hangs under.</summary>
+  private static void AddRow(System.Data.DataTable table, string serial, string text, int level, int index, string parentPath, string path, string kind)
+  {
+    System.Data.DataRow row = table.NewRow();
+    row[ResourceStrings.Get(1387433315)] = serial;
+    row[ResourceStrings.Get(1387433017)] = text;
+    row[ResourceStrings.Get(1387433071)] = level;
+    row[ResourceStrings.Get(1387433006)] = index;
+    row[ResourceStrings.Get(1387430872)] = level - 1;
+    row[ResourceStrings.Get(1387430902)] = 0;
+    row[ResourceStrings.Get(1387430884)] = parentPath;
+    row[ResourceStrings.Get(1387430866)] = path;
+    row[ResourceStrings.Get(1387430804)] = kind;
+    row[ResourceStrings.Get(1387433037)] = false;
+    row[ResourceStrings.Get(1387431575)] = "text of " + text;
+    table.Rows.Add(row);
+  }
+
+  [Fact]
+  public void ColumnPickerReturnsThePickedPageAndTheKeysOfItsSubtree()
+  {
+    System.Data.DataTable table = new System.Data.DataTable(AppInfo.NodeTableName);
+    foreach (int id in new[] { 1387433315, 1387433017, 1387430884, 1387430866, 1387430804, 1387431575 })
+      table.Columns.Add(ResourceStrings.Get(id), typeof(string));
+    foreach (int id in new[] { 1387433071, 1387433006, 1387430872, 1387430902 })
+      table.Columns.Add(ResourceStrings.Get(id), typeof(int));
+    table.Columns.Add(ResourceStrings.Get(1387433037), typeof(bool));
+    AddRow(table, "7", "chapter", 1, 0, "0000", "0000-0000", CategoryTree2.CategoryImageKey);
+    AddRow(table, "8", "first", 2, 0, "0000-0000", "0000-0000-0000", CategoryTree2.PageImageKey);
+    AddRow(table, "9", "second", 2, 1, "0000-0000", "0000-0000-0001", CategoryTree2.PageImageKey);
+    AddRow(table, "5", "other", 1, 1, "0000", "0000-0001", CategoryTree2.PageImageKey);
+    using (ColumnPickerWizard wizard = new ColumnPickerWizard())
+    {
+      wizard.SetSourceData(table);
+      wizard.Show();
+      CategoryTree2 tree = Field<CategoryTree2>(wizard, "pageTree");
+      tree.SetSelectedNodePath("9");
+      Assert.Equal(0, ClickNext(wizard));
+      Assert.Equal(DialogResult.OK, wizard.DialogResult);
+      Assert.True(wizard.IsConfirmed());
+      Assert.False(wizard.IncludeSubtree());
+      Assert.Equal("9", wizard.GetSelectedKey());
+      Assert.Equal("second", wizard.GetSummaryText());
+    }
+    using (ColumnPickerWizard wizard = new ColumnPickerWizard())
+    {
+      wizard.SetSourceData(table);
+      wizard.Show();
+      Field<CategoryTree2>(wizard, "pageTree").SetSelectedNodePath("7");
+      Field<CheckBox>(wizard, "subtreeCheckBox").Checked = true;
+      ClickNext(wizard);
+      Assert.True(wizard.IncludeSubtree());
+      Assert.Equal(new[] { "7", "8", "9" }, wizard.GetSelectedKeys());
+    }
+    Assert.Equal(4, table.Rows.Count);
+  }
+}
