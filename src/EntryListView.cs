@@ -19,16 +19,14 @@ internal sealed class EntryListView : ListView
   }
 
   /// <summary>
-  /// Adds an item with its subitem texts. An interactive add (the user's New) selects the item
-  /// and scrolls to it; a bulk fill leaves the selection alone.
+  /// Adds an item with its subitem texts. An interactive add (the user's New) scrolls to it; a
+  /// bulk fill does not. Selecting is left to the caller, who sets the Tag first.
   /// </summary>
   internal ListViewItem bzc(bool interactive, string[] texts)
   {
     ListViewItem item = this.Items.Add(new ListViewItem(texts));
     if (interactive)
     {
-      item.Selected = true;
-      item.Focused = true;
       item.EnsureVisible();
     }
     return item;

@@ -9,6 +9,7 @@ using Xunit;
 /// The dated-entry list, the item editor and the preferences dialog, driven through their own
 /// handlers. Modal dialogs are answered from a timer that runs inside their message loop.
 /// </summary>
+[Collection("WinForms")]
 public class EntryListTests
 {
   internal static T Field<T>(object target, string name)
@@ -38,8 +39,8 @@ public class EntryListTests
   }
 
   /// <summary>
-  /// Runs open(), which shows a modal dialog; each tick hands the open dialog to the next step,
-  /// and once the steps are used up the dialog is closed.
+  /// Runs open(); each tick hands the open modal dialog to the next step. A dialog beyond the
+  /// steps (an error box) is closed and fails the test instead of blocking it.
   /// </summary>
   internal static void WithDialog(Action open, params Action<Form>[] steps)
   {
@@ -49,7 +50,7 @@ public class EntryListTests
     {
       timer.Interval = 100;
       timer.Tick += delegate {
-        Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
+        Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && !f.InvokeRequired);
         if (dialog == null)
         {
           return;
@@ -61,6 +62,7 @@ public class EntryListTests
             steps[step++](dialog);
             return;
           }
+          failure = failure ?? new Exception("unexpected dialog " + dialog.GetType().Name);
         }
         catch (Exception ex)
         {
