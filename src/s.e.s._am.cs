@@ -5,7 +5,7 @@
 public sealed class ItemPickerDialog : DialogForm {
     private System.ComponentModel.IContainer components;
     private System.Windows.Forms.Panel contentPanel;
-    private TopBarControl titleBar;
+    private NotesPanel titleBar;
     private System.Windows.Forms.ImageList iconList;
     private System.Data.DataTable table;
     private string title;
@@ -24,7 +24,7 @@ public sealed class ItemPickerDialog : DialogForm {
     /// </summary>
     private void InitializeComponent() {
         contentPanel = new System.Windows.Forms.Panel();
-        titleBar = new TopBarControl();
+        titleBar = new NotesPanel();
         contentPanel.SuspendLayout();
         this.SuspendLayout();
         CancelBtn.Location = new System.Drawing.Point(204, 68);
@@ -39,7 +39,7 @@ public sealed class ItemPickerDialog : DialogForm {
         contentPanel.Name = "panel1";
         contentPanel.Size = new System.Drawing.Size(276, 46);
         contentPanel.TabIndex = 0;
-        titleBar.SetCaption("ListViewEx2");
+        titleBar.SetTitle("ListViewEx2");
         titleBar.Dock = System.Windows.Forms.DockStyle.Top;
         titleBar.Location = new System.Drawing.Point(0, 0);
         titleBar.Name = "listViewEx1";

@@ -101,4 +101,17 @@ public class ItemEditorPreferencesTests
       Assert.True(Field<CheckBox>(form, "suppressOpenCheckBox").Checked);
     }
   }
+
+  [Fact]
+  public void PickerDialogHandsBackTheTextTypedInItsBar()
+  {
+    using (ItemPickerDialog dialog = new ItemPickerDialog())
+    {
+      dialog.SetTitle("old");
+      TextBox box = Field<NotesPanel>(dialog, "titleBar").Controls.OfType<TextBox>().Single();
+      Assert.Equal("old", box.Text);
+      box.Text = "new";
+      Assert.Equal("new", dialog.GetTitle());
+    }
+  }
 }
