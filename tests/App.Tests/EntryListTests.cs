@@ -133,7 +133,7 @@ public class EntryListTests
   }
 
   [Fact]
-  public void CancelledNewOrDeleteLeavesTheTable()
+  public void CancelledNewOrDeleteLeavesTheTableAndTheDeleteKeyDeletes()
   {
     DataTable tags = ColumnNames.CreateDefaults().Tables[AppInfo.TagTableName];
     tags.Rows.Add("1", "alpha", "", "", "", "");
@@ -149,6 +149,9 @@ public class EntryListTests
       WithDialog(() => Assert.False(list.DeleteSelectedEntry()), d => d.DialogResult = DialogResult.Cancel);
       Assert.Single(tags.Rows);
       Assert.Equal("1", list.GetSelectedKey());
+      // The Delete key asks for the same confirmed delete.
+      WithDialog(() => Call(Field<EntryListView>(list, "lV"), "OnKeyDown", new KeyEventArgs(Keys.Delete)), d => d.DialogResult = DialogResult.OK);
+      Assert.Empty(tags.Rows);
     }
   }
 
