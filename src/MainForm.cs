@@ -271,6 +271,8 @@ internal sealed class MainForm : DataForm
                     messageDialog.Dispose();
                 }
 
+                // Mono drops WM_CLOSE while the form is disabled, so the form is enabled first.
+                Enabled = true;
                 this.Close();
                 return;
             }
@@ -353,6 +355,11 @@ internal sealed class MainForm : DataForm
     /// </summary>
     private void MainForm_Shown(object sender, EventArgs e)
     {
+        // Mono raises Shown even after a close in Load; the DoEvents below would eat its quit.
+        if ((this.IsDisposed == true))
+        {
+            return;
+        }
         this.isShown = true;
         Application.DoEvents();
 

@@ -1,0 +1,196 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Drawing;
+using System.Drawing.Printing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+// The tests point the process-wide user folder at their own temporary folder.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// The main window as AppStarter builds it. Load runs when the form is shown; a timer answers each
+/// modal dialog (the welcome dialog at every start, error boxes, the dialogs of the commands) and
+/// records its type. The licence stand-in refuses, so gated jobs are run through their handlers.
+/// </summary>
+public class MainFormTests : IDisposable
+{
+  private const BindingFlags Private = BindingFlags.Instance | BindingFlags.NonPublic;
+  private static readonly string Text = ResourceStrings.Get(1387433017), Body = ResourceStrings.Get(1387431575);
+
+  private readonly string home = Path.Combine(Path.GetTempPath(), "main-" + Guid.NewGuid().ToString("N"));
+  private readonly List<string> dialogs = new List<string>();
+  private readonly Timer timer = new Timer();
+  /// <summary>Answers a modal dialog and returns true, or returns false to have it cancelled.</summary>
+  private Func<Form, bool> answer = f => false;
+
+  public MainFormTests()
+  {
+    Directory.CreateDirectory(this.home);
+    Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", this.home);
+    this.timer.Interval = 50;
+    this.timer.Tick += delegate
+    {
+      foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList())
+      {
+        this.timer.Stop();
+        this.dialogs.Add(form.GetType().Name);
+        if (!this.answer(form))
+        {
+          form.DialogResult = DialogResult.Cancel;
+        }
+        this.timer.Start();
+      }
+    };
+    this.timer.Start();
+  }
+
+  public void Dispose()
+  {
+    this.timer.Dispose();
+    foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+    {
+      form.Dispose();
+    }
+    Directory.Delete(this.home, true);
+  }
+
+  private static T Field<T>(object owner, string name)
+  {
+    return (T)owner.GetType().GetField(name, Private).GetValue(owner);
+  }
+
+  private static object Call(object owner, string name, params object[] args)
+  {
+    Type type = owner.GetType();
+    while (!type.GetMethods(Private | BindingFlags.DeclaredOnly).Any(m => m.Name == name))
+    {
+      type = type.BaseType;
+    }
+    return type.GetMethods(Private | BindingFlags.DeclaredOnly).Single(m => m.Name == name && m.GetParameters().Length == args.Length).Invoke(owner, args);
+  }
+
+  private static void Click(object owner, string handler)
+  {
+    Call(owner, handler, null, EventArgs.Empty);
+  }
+
+  private static MainForm Start(string file)
+  {
+    MainForm form = file == null ? new MainForm() : new MainForm(file);
+    form.Show();
+    Application.DoEvents();
+    return form;
+  }
+
+  /// <summary>A document of a chapter holding one page, and a second page, each with its text.</summary>
+  private string WriteDocument()
+  {
+    DataSet document = SettingsSchema.CreateSchema();
+    DataTable nodes = document.Tables[AppInfo.NodeTableName];
+    string page = CategoryTree2.PageImageKey;
+    nodes.Rows.Add("1", "chapter", 1, 0, 0, 0, "0000", "0000-0000", CategoryTree2.CategoryImageKey, true, string.Empty);
+    nodes.Rows.Add("2", "first", 2, 0, 1, 0, "0000-0000", "0000-0000-0000", page, false, "text one");
+    nodes.Rows.Add("3", "second", 1, 1, 0, 0, "0000", "0000-0001", page, false, "text two");
+    document.Tables[AppInfo.InfoTableName].Rows[0][ResourceStrings.Get(1387450740)] = "book";
+    string path = Path.Combine(this.home, "book.xml");
+    ErrorReporter.WriteDataSet(path, document);
+    return path;
+  }
+
+  private static string[] Texts(DataTable nodes)
+  {
+    return nodes.Rows.Cast<DataRow>().Select(r => r[Text] + "=" + r[Body]).ToArray();
+  }
+
+  private static CategoryPageEditor PageEditor(MainForm form)
+  {
+    return Field<CategoryPageEditor>(Field<MainView>(form, "mainView"), "pageEditor");
+  }
+
+  [Fact]
+  public void DocumentGivenAtStartIsOpenedWithItsPagesAndText()
+  {
+    string path = this.WriteDocument();
+    MainForm form = Start(path);
+
+    Assert.Equal(new[] { "WelcomeDialog" }, this.dialogs);
+    MainView view = Field<MainView>(form, "mainView");
+    Assert.Equal("book", view.Title());
+    Assert.Equal(new[] { "chapter=", "first=text one", "second=text two" }, Texts(view.NodeTable()));
+    Assert.Equal(path, Field<string>(form, "currentPath"));
+    Assert.True(Field<ColoredPanel>(form, "workPanel").Visible);
+  }
+
+  [Fact]
+  public void NewGivesAnEmptyDocument()
+  {
+    MainForm form = Start(this.WriteDocument());
+    Click(form, "NewMenuItem_Click");
+
+    MainView view = Field<MainView>(form, "mainView");
+    Assert.Empty(view.NodeTable().Rows);
+    Assert.Equal(CategoryColors.PageRootText, view.Title());
+    Assert.Equal(string.Empty, Field<string>(form, "currentPath"));
+    Assert.Equal(new[] { "WelcomeDialog" }, this.dialogs);
+  }
+
+  [Fact]
+  public void GateDisablesTheDocumentCommandsAndKeepsThemOff()
+  {
+    MainForm form = Start(null);
+    string[] gated = { "saveMenuItem", "saveAsMenuItem", "previewMenuItem", "printMenuItem", "exportMenuItem", "columnsMenuItem", "editItemsMenuItem" };
+    string[] open = { "newMenuItem", "openMenuItem", "recentMenuItem", "preferencesMenuItem", "registerMenuItem", "aboutMenuItem" };
+
+    Assert.Equal(new[] { "WelcomeDialog" }, this.dialogs);
+    Assert.All(gated, name => Assert.False(Field<ToolStripMenuItem>(form, name).Enabled));
+    Assert.All(new[] { "saveButton", "previewButton", "printButton", "exportButton", "columnsButton", "editItemsButton" }, name => Assert.False(Field<ToolStripButton>(form, name).Enabled));
+    Assert.All(open, name => Assert.True(Field<ToolStripMenuItem>(form, name).Enabled));
+    // A new document turns the save commands on; the recheck turns them off again.
+    Click(form, "NewMenuItem_Click");
+    Assert.False(Field<ToolStripMenuItem>(form, "saveMenuItem").Enabled);
+    // Register offers the key entry, and no key is accepted.
+    this.answer = f => { f.DialogResult = DialogResult.OK; return true; };
+    Click(form, "RegisterMenuItem_Click");
+    Assert.Equal("OptionsDialog", this.dialogs.Last());
+    Assert.All(gated, name => Assert.False(Field<ToolStripMenuItem>(form, name).Enabled));
+  }
+
+  [Fact]
+  public void ExpiredTrialRecordClosesTheProgram()
+  {
+    string record = ErrorReporter.GetUserFolder() + AppInfo.SettingsFolder + "trial.dat";
+    Directory.CreateDirectory(Path.GetDirectoryName(record));
+    File.WriteAllText(record, DateTime.UtcNow.AddDays(-31).ToString("o"));
+    MainForm form = Start(null);
+
+    Assert.Equal(new[] { "MessageDialog" }, this.dialogs);
+    Assert.True(form.IsDisposed);
+  }
+
+  [Fact]
+  public void DocumentCollectedAndWrittenAsSaveDoesIsReadBackByOpen()
+  {
+    MainForm form = Start(this.WriteDocument());
+    MainView view = Field<MainView>(form, "mainView");
+    view.SelectPage("3", "second");
+    Field<UndoTextBox>(PageEditor(form), "modRichTextBoxManagerEditor").Text = "typed";
+    view.SetTitle("renamed");
+
+    // SaveDocument refuses at its licence check; what it does after the check is a write of the
+    // collected document.
+    Call(form, "CollectDocument");
+    string saved = Path.Combine(this.home, "saved.xml");
+    ErrorReporter.WriteDataSet(saved, Field<DataSet>(form, "document"));
+    Click(form, "NewMenuItem_Click");
+    Call(form, "OpenDocument", saved);
+
+    Assert.Equal("renamed", view.Title());
+    Assert.Equal(new[] { "chapter=", "first=text one", "second=typed" }, Texts(view.NodeTable()));
+    Assert.Equal(saved, Field<string>(form, "currentPath"));
+  }
+}
