@@ -193,4 +193,131 @@ public class MainFormTests : IDisposable
     Assert.Equal(new[] { "chapter=", "first=text one", "second=typed" }, Texts(view.NodeTable()));
     Assert.Equal(saved, Field<string>(form, "currentPath"));
   }
+
+  [Fact]
+  public void PreviewShowsTheSinglePreviewForm()
+  {
+    MainForm form = Start(this.WriteDocument());
+    PreviewForm preview = Field<PreviewForm>(form, "previewForm");
+    Click(form, "PreviewMenuItem_Click");
+    Click(form, "PreviewMenuItem_Click");
+
+    Assert.True(preview.Visible);
+    Assert.Single(Application.OpenForms.OfType<PreviewForm>());
+  }
+
+  [Fact]
+  public void EditItemsReplacesTheEditorTableOnOk()
+  {
+    MainForm form = Start(null);
+    DataTable before = Field<DataTable>(form, "editorTable");
+    int rows = before.Rows.Count;
+    this.answer = f => { Call(f, "OnAddButtonClick", null, EventArgs.Empty); Call(f, "buttonOkOnClick", null, EventArgs.Empty); return true; };
+    Click(form, "EditItemsMenuItem_Click");
+
+    DataTable after = Field<DataTable>(form, "editorTable");
+    Assert.Equal("ItemEditorForm", this.dialogs.Last());
+    Assert.NotSame(before, after);
+    Assert.Equal(rows + 1, after.Rows.Count);
+  }
+
+  [Fact]
+  public void PrintOffersOneBlankSheet()
+  {
+    MainForm form = Start(null);
+    int pages = 0;
+    this.answer = f =>
+    {
+      PrintDocument document = Field<PrintDocument>(f, "document");
+      PreviewPrintController controller = new PreviewPrintController();
+      document.PrintController = controller;
+      document.Print();
+      pages = controller.GetPreviewPageInfo().Length;
+      return false;
+    };
+    Click(form, "PrintMenuItem_Click");
+
+    Assert.Equal("PrintOptionsDialog", this.dialogs.Last());
+    Assert.Equal(1, pages);
+  }
+
+  [Fact]
+  public void ColumnsSelectsThePickedPage()
+  {
+    MainForm form = Start(this.WriteDocument());
+    this.answer = f =>
+    {
+      Field<CategoryTree2>(f, "pageTree").SetSelectedNodePath("3");
+      Call(f, "OnNextClick", f, EventArgs.Empty);
+      return true;
+    };
+    Click(form, "ColumnsMenuItem_Click");
+
+    Assert.Equal("ColumnPickerWizard", this.dialogs.Last());
+    Assert.Equal("second", Field<TextBox>(PageEditor(form), "modTextBoxEditorCaption").Text);
+    Assert.Equal("text two", Field<UndoTextBox>(PageEditor(form), "modRichTextBoxManagerEditor").Text);
+  }
+
+  [Fact]
+  public void WindowArrangementsFillHalvesOfTheWorkingArea()
+  {
+    MainForm form = Start(null);
+    Rectangle area = Screen.PrimaryScreen.WorkingArea;
+    int w = area.Width / 2, h = area.Height / 2;
+    Click(form, "LeftHalfMenuItem_Click");
+    Assert.Equal(new Rectangle(0, 0, w, area.Height), form.Bounds);
+    Click(form, "RightHalfMenuItem_Click");
+    Assert.Equal(new Rectangle(w, 0, w, area.Height), form.Bounds);
+    Click(form, "TopHalfMenuItem_Click");
+    Assert.Equal(new Rectangle(0, 0, area.Width, h), form.Bounds);
+    Click(form, "BottomHalfMenuItem_Click");
+    Assert.Equal(new Rectangle(0, h, area.Width, h), form.Bounds);
+    Click(form, "FullScreenMenuItem_Click");
+    Assert.Equal(new Rectangle(0, 0, area.Width, area.Height), form.Bounds);
+  }
+
+  [Fact]
+  public void PreferencesAreWrittenToTheOptionsAndApplied()
+  {
+    MainForm form = Start(null);
+    this.answer = f =>
+    {
+      Field<RadioButton>(f, "spaceBarTypeOneRadioButton").Checked = true;
+      Call(f, "buttonOkOnClick", null, EventArgs.Empty);
+      return true;
+    };
+    Click(form, "PreferencesMenuItem_Click");
+
+    Assert.Equal("PreferencesForm", this.dialogs.Last());
+    Assert.Equal(ResourceStrings.Get(1387431147), Field<DataTable>(form, "optionsTable").Rows[0][SettingNames.ShowMode]);
+    Assert.Equal(ShowMode.Compact, Field<MainView>(form, "mainView").ViewMode());
+  }
+
+  [Fact]
+  public void SettingsWrittenAtCloseAreReadAtTheNextStart()
+  {
+    MainForm form = Start(null);
+    Click(form, "TopHalfMenuItem_Click");
+    Rectangle bounds = form.Bounds;
+    form.Close();
+    Assert.True(form.IsDisposed);
+
+    MainForm next = Start(null);
+    Assert.Equal(bounds, next.Bounds);
+    Assert.Equal(new[] { "WelcomeDialog", "WelcomeDialog" }, this.dialogs);
+  }
+
+  /// <summary>
+  /// GAPS 6f: the wizard's tree sorts by a placeholder column, so the wizard cannot open and the
+  /// handler ends in one error box.
+  /// </summary>
+  [Fact]
+  public void ExportStopsAtTheWizardsTreeLoad()
+  {
+    MainForm form = Start(this.WriteDocument());
+    Click(form, "ExportMenuItem_Click");
+
+    Assert.Equal(new[] { "WelcomeDialog", "MessageBoxForm" }, this.dialogs);
+    Assert.Throws<IndexOutOfRangeException>(() => new ImportWizard().SetSourceTable(Field<DataTable>(form, "nodeTable")));
+  }
 }
