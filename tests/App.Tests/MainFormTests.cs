@@ -201,9 +201,12 @@ public class MainFormTests : IDisposable
     PreviewForm preview = Field<PreviewForm>(form, "previewForm");
     Click(form, "PreviewMenuItem_Click");
     Click(form, "PreviewMenuItem_Click");
+    Field<MainView>(form, "mainView").SelectPage("3", "second");
 
     Assert.True(preview.Visible);
     Assert.Single(Application.OpenForms.OfType<PreviewForm>());
+    // The page shown in the editor is the one previewed: one sheet of text.
+    Assert.Equal(1, Field<TilePreview>(preview, "tilePreview").GetItemCount());
   }
 
   [Fact]
