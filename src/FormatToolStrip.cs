@@ -13,14 +13,14 @@ internal sealed class FormatToolStrip : ToolStrip
 
   public FormatToolStrip()
   {
-    this.Items.Add("元に戻す", null, delegate { this.Undo(); });
-    this.Items.Add("やり直し", null, delegate { this.Redo(); });
+    this.Items.Add("Undo", null, delegate { this.Undo(); });
+    this.Items.Add("Redo", null, delegate { this.Redo(); });
     this.Items.Add(new ToolStripSeparator());
-    this.Items.Add("切り取り", null, delegate { this.textBox.Cut(); });
-    this.Items.Add("コピー", null, delegate { this.textBox.Copy(); });
-    this.Items.Add("貼り付け", null, delegate { this.textBox.Paste(); });
+    this.Items.Add("Cut", null, delegate { this.textBox.Cut(); });
+    this.Items.Add("Copy", null, delegate { this.textBox.Copy(); });
+    this.Items.Add("Paste", null, delegate { this.textBox.Paste(); });
     this.Items.Add(new ToolStripSeparator());
-    this.Items.Add("印刷プレビュー", null, delegate(object sender, EventArgs e) {
+    this.Items.Add("Print Preview", null, delegate(object sender, EventArgs e) {
       if (this.printPreview != null)
       {
         this.printPreview(this, e);

@@ -22,7 +22,7 @@ internal sealed class PrintDialog : Form
   public PrintDialog()
   {
     ToolStrip bar = new ToolStrip();
-    bar.Items.Add("印刷", null, delegate { this.Print(); });
+    bar.Items.Add("Print", null, delegate { this.Print(); });
     this.preview.Dock = DockStyle.Fill;
     this.preview.Document = this.document;
     this.Controls.Add(this.preview);
