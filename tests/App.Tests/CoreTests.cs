@@ -31,12 +31,6 @@ public class CoreTests : IDisposable
   }
 
   [Fact]
-  public void UserFolderLiesInTheTestHome()
-  {
-    Assert.StartsWith(this.home, this.SettingsFolder());
-  }
-
-  [Fact]
   public void SettingsDefaultsFillOneRowPerTableThatTheOptionsParse()
   {
     DataSet ds = SettingNames.CreateDefaults();

@@ -172,16 +172,14 @@ public class EditorTests
   }
 
   /// <summary>
-  /// Mono's PrintDocument.Print needs an installed printer even for a PreviewPrintController
-  /// (PageSettings.PaperSize throws), so the document's page events are raised here on a bitmap.
+  /// Mono prints only through CUPS; .ci/run sets up a PDF printer, and a preview controller keeps
+  /// the pages in memory.
   /// </summary>
   [Fact]
   public void PrintDialogDocumentSpreadsLongTextOverPages()
   {
     using (PrintDialog dialog = new PrintDialog())
     using (RichTextBox source = new RichTextBox())
-    using (Bitmap page = new Bitmap(850, 1100))
-    using (Graphics graphics = Graphics.FromImage(page))
     {
       source.Text = string.Join("\n", Enumerable.Range(1, 200).Select(i => "line " + i));
       dialog.SetPrintText(source.Rtf);
@@ -189,17 +187,10 @@ public class EditorTests
       dialog.SetHeaderText("header");
       dialog.SetFooterText("footer");
       PrintDocument document = dialog.Controls.OfType<PrintPreviewControl>().Single().Document;
-      MethodInfo raise = typeof(PrintDocument).GetMethod("OnPrintPage", BindingFlags.NonPublic | BindingFlags.Instance);
-      typeof(PrintDocument).GetMethod("OnBeginPrint", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(document, new object[] { new PrintEventArgs() });
-      int pages = 0;
-      PrintPageEventArgs e;
-      do
-      {
-        e = new PrintPageEventArgs(graphics, new Rectangle(50, 50, 750, 1000), new Rectangle(0, 0, 850, 1100), null);
-        raise.Invoke(document, new object[] { e });
-        pages++;
-      } while (e.HasMorePages && pages < 100);
-      Assert.InRange(pages, 3, 10);
+      PreviewPrintController controller = new PreviewPrintController();
+      document.PrintController = controller;
+      document.Print();
+      Assert.InRange(controller.GetPreviewPageInfo().Length, 3, 10);
     }
   }
 }
