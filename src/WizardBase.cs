@@ -109,7 +109,11 @@ internal class WizardBase : DataForm {
   }
 
   private void OnHelpClick(object sender, EventArgs e) {
-    this.ShowHelp();
+    try {
+      this.ShowHelp();
+    } catch (Exception ex) {
+      ErrorReporter.ShowError(this, ex);
+    }
   }
 
   private void InitializeComponent() {

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -21,17 +22,76 @@ public class WizardTests
   /// <summary>Clicks Next; counts and closes the message boxes it raises.</summary>
   private static int ClickNext(Form wizard)
   {
-    int boxes = 0;
+    var before = Application.OpenForms.Cast<Form>().ToList();
+    var boxes = new System.Collections.Generic.HashSet<Form>();
     Timer timer = new Timer();
     timer.Interval = 100;
     timer.Tick += delegate {
-      foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
-        if (form != wizard) { boxes++; form.Close(); }
+      foreach (Form form in Application.OpenForms.Cast<Form>().Except(before).ToList())
+        if (!form.InvokeRequired && boxes.Add(form)) form.Close();
     };
     timer.Start();
     try { Call(wizard, "OnNextClick", wizard, EventArgs.Empty); }
     finally { timer.Stop(); timer.Dispose(); }
-    return boxes;
+    return boxes.Count;
+  }
+
+  private static TreeNode AddEntry(ImportWizard wizard, string serial, string text, string body)
+  {
+    NodeData data = new NodeData();
+    data.SetSerial(serial);
+    data.SetText(body);
+    TreeNode node = Field<HierarchyTreePanel>(wizard, "hierarchyPanel").GetRootNode().Nodes.Add(text);
+    node.ImageKey = HierarchyTreePanel.EntryImageKey;
+    node.Tag = data;
+    return node;
+  }
+
+  [Fact]
+  public void ExportWizardRefusesNextOnSelectionStepUntilAnEntryIsTicked()
+  {
+    using (ImportWizard wizard = new ImportWizard())
+    {
+      wizard.Show();
+      TreeNode entry = AddEntry(wizard, "1", "page", "body");
+      Assert.Equal(0, ClickNext(wizard));
+      Assert.Equal(2, (int)Call(wizard, "GetCurrentStep"));
+      Assert.Equal(1, ClickNext(wizard));
+      Assert.Equal(2, (int)Call(wizard, "GetCurrentStep"));
+      entry.Checked = true;
+      Assert.Equal(0, ClickNext(wizard));
+      Assert.Equal(3, (int)Call(wizard, "GetCurrentStep"));
+    }
+  }
+
+  [Fact]
+  public void ExportWizardResultTableWritesTheReportFiles()
+  {
+    string parent = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+    string folder = Path.Combine(parent, "export");
+    Directory.CreateDirectory(folder);
+    try
+    {
+      using (ImportWizard wizard = new ImportWizard())
+      {
+        wizard.Show();
+        AddEntry(wizard, "3", "page", "page body").Checked = true;
+        Field<TextBox>(wizard, "folderTextBox").Text = folder;
+        ClickNext(wizard);
+        ClickNext(wizard);
+        Assert.Equal(0, ClickNext(wizard));
+        Assert.Equal(DialogResult.OK, wizard.DialogResult);
+        Assert.True(GridRenderer.WriteReportFiles(folder, "title", wizard.GetSelectionMode(), wizard.GetResultTable()));
+      }
+      // Table, gallery and frame page in the folder; the page folder lands beside it (GAPS 5f).
+      Assert.Equal(3, Directory.GetFiles(folder).Length);
+      string page = Directory.GetFiles(Directory.GetDirectories(parent).Single(d => d != folder)).Single();
+      Assert.Contains("page body", File.ReadAllText(page, System.Text.Encoding.GetEncoding(932)));
+    }
+    finally
+    {
+      Directory.Delete(parent, true);
+    }
   }
 
   /// <summary>A node-table row; the path is the key of the node it hangs under.</summary>
