@@ -328,14 +328,19 @@ internal sealed class CategoryTree2 : UserControl
     }
   }
 
-  /// <summary>Adds each text file as a page (file name as title, content as text) below the root.</summary>
+  /// <summary>Adds a copy (title and text, new serial) of each node whose serial is listed, as a page below the root; the selection stays.</summary>
   internal void mImportPaths(string[] paths)
   {
-    foreach (string path in paths)
+    TreeNode selected = this.tree.SelectedNode;
+    foreach (TreeNode node in this.Descendants(this.root))
     {
-      TreeNode node = this.AddNode(this.root, this.root.Nodes.Count, PageImageKey, File.ReadAllText(path, Encoding.GetEncoding(932)));
-      node.Text = Path.GetFileNameWithoutExtension(path);
+      if (Array.IndexOf(paths, NodeTagHelper.GetSerial(node.Tag)) >= 0)
+      {
+        TreeNode copy = this.AddNode(this.root, this.root.Nodes.Count, PageImageKey, NodeTagHelper.GetText(node.Tag));
+        copy.Text = node.Text;
+      }
     }
+    this.tree.SelectedNode = selected;
   }
 
   private TreeNode NewNode(string text, string kind, NodeData data)

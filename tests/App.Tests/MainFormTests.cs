@@ -245,12 +245,13 @@ public class MainFormTests : IDisposable
   }
 
   [Fact]
-  public void ColumnsSelectsThePickedPage()
+  public void ColumnsSelectsThePickedPageAndImportsItsSubtree()
   {
     MainForm form = Start(this.WriteDocument());
     this.answer = f =>
     {
       Field<CategoryTree2>(f, "pageTree").SetSelectedNodePath("3");
+      Field<CheckBox>(f, "subtreeCheckBox").Checked = true;
       Call(f, "OnNextClick", f, EventArgs.Empty);
       return true;
     };
@@ -259,6 +260,7 @@ public class MainFormTests : IDisposable
     Assert.Equal("ColumnPickerWizard", this.dialogs.Last());
     Assert.Equal("second", Field<TextBox>(PageEditor(form), "modTextBoxEditorCaption").Text);
     Assert.Equal("text two", Field<UndoTextBox>(PageEditor(form), "modRichTextBoxManagerEditor").Text);
+    Assert.Equal(new[] { "chapter=", "first=text one", "second=text two", "second=text two" }, Texts(Field<MainView>(form, "mainView").NodeTable()));
   }
 
   [Fact]
