@@ -4,31 +4,20 @@ using System.Windows.Forms;
 /// <summary>
 /// Modal message with an icon and an OK button. The caller sets the size before showing it.
 /// </summary>
-internal sealed class MessageDialog : Form {
+internal sealed class MessageDialog : DialogForm {
   private readonly PictureBox iconBox = new PictureBox();
   private readonly Label messageLabel = new Label();
-  private readonly Button okButton = new Button();
 
   public MessageDialog() {
-    this.iconBox.Dock = DockStyle.Left;
-    this.iconBox.Width = 56;
+    this.iconBox.SetBounds(8, 8, 48, 48);
     this.iconBox.SizeMode = PictureBoxSizeMode.CenterImage;
-    this.messageLabel.Dock = DockStyle.Fill;
-    this.messageLabel.TextAlign = ContentAlignment.MiddleLeft;
-    this.okButton.Text = "OK";
-    this.okButton.DialogResult = DialogResult.OK;
-    this.okButton.Dock = DockStyle.Bottom;
-    this.Controls.Add(this.messageLabel);
+    this.messageLabel.SetBounds(64, 8, 220, 206);
+    this.messageLabel.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
     this.Controls.Add(this.iconBox);
-    this.Controls.Add(this.okButton);
-    this.AcceptButton = this.okButton;
-    this.CancelButton = this.okButton;
+    this.Controls.Add(this.messageLabel);
+    this.CancelBtn.Visible = false;
+    this.CancelButton = this.OkButton;
     this.Text = AppInfo.AppTitle;
-    this.FormBorderStyle = FormBorderStyle.FixedDialog;
-    this.MaximizeBox = false;
-    this.MinimizeBox = false;
-    this.ShowInTaskbar = false;
-    this.StartPosition = FormStartPosition.CenterParent;
   }
 
   /// <summary>

@@ -5,45 +5,23 @@ using System.Windows.Forms;
 /// Licence-key entry. With the stand-in tracker no key is ever taken, so ApplyKey, SaveState and
 /// RefreshState change nothing in it.
 /// </summary>
-internal sealed class OptionsDialog : Form {
+internal sealed class OptionsDialog : DialogForm {
   private ChangeTracker tracker;
   private readonly Label keyLabel = new Label();
   private readonly TextBox keyTextBox = new TextBox();
   private readonly Label stateLabel = new Label();
-  private readonly FlowLayoutPanel buttonPanel = new FlowLayoutPanel();
-  private readonly Button okButton = new Button();
-  private readonly Button cancelButton = new Button();
 
   public OptionsDialog() {
     this.keyLabel.Text = "Licence key:";
-    this.keyLabel.Location = new Point(12, 16);
+    this.keyLabel.Location = new Point(8, 16);
     this.keyLabel.AutoSize = true;
-    this.keyTextBox.Location = new Point(12, 36);
-    this.keyTextBox.Width = 356;
-    this.stateLabel.Location = new Point(12, 68);
+    this.keyTextBox.SetBounds(8, 36, 276, 20);
+    this.stateLabel.Location = new Point(8, 68);
     this.stateLabel.AutoSize = true;
-    this.okButton.Text = "OK";
-    this.okButton.DialogResult = DialogResult.OK;
-    this.cancelButton.Text = "Cancel";
-    this.cancelButton.DialogResult = DialogResult.Cancel;
-    this.buttonPanel.FlowDirection = FlowDirection.RightToLeft;
-    this.buttonPanel.Dock = DockStyle.Bottom;
-    this.buttonPanel.Height = 34;
-    this.buttonPanel.Controls.Add(this.cancelButton);
-    this.buttonPanel.Controls.Add(this.okButton);
     this.Controls.Add(this.keyLabel);
     this.Controls.Add(this.keyTextBox);
     this.Controls.Add(this.stateLabel);
-    this.Controls.Add(this.buttonPanel);
-    this.AcceptButton = this.okButton;
-    this.CancelButton = this.cancelButton;
-    this.ClientSize = new Size(380, 130);
     this.Text = "Register " + AppInfo.AppTitle;
-    this.FormBorderStyle = FormBorderStyle.FixedDialog;
-    this.MaximizeBox = false;
-    this.MinimizeBox = false;
-    this.ShowInTaskbar = false;
-    this.StartPosition = FormStartPosition.CenterParent;
   }
 
   internal void SetTracker(ChangeTracker value) {

@@ -1,29 +1,19 @@
-using System.Drawing;
 using System.Windows.Forms;
 
 /// <summary>
-/// Confirms a successful registration. It is shown without blocking the main window.
+/// Confirms a successful registration. It is shown without blocking the main window, so OK closes it.
 /// </summary>
-internal sealed class ReportForm : Form {
+internal sealed class ReportForm : DialogForm {
   private readonly Label messageLabel = new Label();
-  private readonly Button closeButton = new Button();
 
   public ReportForm() {
-    this.messageLabel.Dock = DockStyle.Fill;
-    this.messageLabel.Padding = new Padding(12);
+    this.messageLabel.SetBounds(8, 8, 276, 206);
+    this.messageLabel.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
     this.messageLabel.Text = "Registration is complete. All commands are now available.";
-    this.closeButton.Text = "Close";
-    this.closeButton.Dock = DockStyle.Bottom;
-    this.closeButton.Click += delegate { this.Close(); };
     this.Controls.Add(this.messageLabel);
-    this.Controls.Add(this.closeButton);
-    this.CancelButton = this.closeButton;
-    this.ClientSize = new Size(340, 110);
+    this.CancelBtn.Visible = false;
+    this.CancelButton = this.OkButton;
+    this.OkButton.Click += delegate { this.Close(); };
     this.Text = AppInfo.AppTitle;
-    this.FormBorderStyle = FormBorderStyle.FixedDialog;
-    this.MaximizeBox = false;
-    this.MinimizeBox = false;
-    this.ShowInTaskbar = false;
-    this.StartPosition = FormStartPosition.CenterParent;
   }
 }
