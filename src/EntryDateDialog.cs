@@ -8,19 +8,16 @@ using System.Windows.Forms;
 /// part is not a number or names no real date (month 13, 30 February); a day with no year is
 /// checked against a leap year.
 /// </summary>
-internal sealed class EntryDateDialog : Form
+internal sealed class EntryDateDialog : DialogForm
 {
   private readonly TextBox nameBox = new TextBox();
   private readonly TextBox yearBox = new TextBox();
   private readonly TextBox monthBox = new TextBox();
   private readonly TextBox dayBox = new TextBox();
-  private readonly Button okButton = new Button();
-  private readonly Button cancelButton = new Button();
 
   public EntryDateDialog()
   {
-    // The labels and buttons take the texts of the list's column headers, the date separator
-    // and the common OK / Cancel buttons.
+    // The labels take the texts of the list's column headers and the date separator.
     this.AddLabel(ResourceStrings.cld(1387454334), 8, 8, 264);
     this.Place(this.nameBox, 8, 28, 264);
     this.AddLabel(ResourceStrings.cld(1387454307), 8, 56, 264);
@@ -29,22 +26,7 @@ internal sealed class EntryDateDialog : Form
     this.Place(this.monthBox, 80, 76, 36);
     this.AddLabel(ResourceStrings.cld(1387435621), 118, 76, 12);
     this.Place(this.dayBox, 132, 76, 36);
-    this.okButton.Text = ResourceStrings.cld(1387432513);
-    this.okButton.SetBounds(8, 112, 80, 28);
-    this.okButton.Click += this.OnOkClick;
-    this.cancelButton.Text = ResourceStrings.cld(1387434323);
-    this.cancelButton.SetBounds(192, 112, 80, 28);
-    this.cancelButton.DialogResult = DialogResult.Cancel;
-    this.Controls.Add(this.okButton);
-    this.Controls.Add(this.cancelButton);
-    this.AcceptButton = this.okButton;
-    this.CancelButton = this.cancelButton;
     this.ClientSize = new Size(280, 148);
-    this.FormBorderStyle = FormBorderStyle.FixedDialog;
-    this.MaximizeBox = false;
-    this.MinimizeBox = false;
-    this.ShowInTaskbar = false;
-    this.StartPosition = FormStartPosition.CenterParent;
   }
 
   /// <summary>Presets the date parts; null leaves a box empty.</summary>
@@ -85,15 +67,14 @@ internal sealed class EntryDateDialog : Form
     return Part(this.dayBox);
   }
 
-  private void OnOkClick(object sender, EventArgs e)
+  protected override bool Validate()
   {
     Control wrong = this.FindWrongField();
     if (wrong != null)
     {
       wrong.Focus();
-      return;
     }
-    this.DialogResult = DialogResult.OK;
+    return wrong == null;
   }
 
   /// <summary>The first field that keeps OK from closing, or null.</summary>
