@@ -419,7 +419,7 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 			return;
 		}
 
-		ms_t = new System.Windows.Forms.Timer();
+		ms_t = new System.Windows.Forms.Timer(this.components);
 		ms_t.Tick += new System.EventHandler(On_TimerTick);
 		ms_t.Start();
 
@@ -488,7 +488,8 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 	}
 
 	/// <summary>
-	/// The toolbar and context menu share these handlers, so both paths behave alike.
+	/// The toolbar and context menu share these handlers, so both paths behave alike. Errors go to
+	/// ErrorReporter, as on the list-view path.
 	/// </summary>
 	private void Action_sbNEW_Click(object sender, System.EventArgs e)
 	{
@@ -497,9 +498,9 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 			this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
 			New_Set();
 		}
-		catch
+		catch (System.Exception ex)
 		{
-;
+			ErrorReporter.ShowError(this, ex);
 		}
 		finally
 		{
@@ -514,9 +515,9 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 			this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
 			Update_Set();
 		}
-		catch
+		catch (System.Exception ex)
 		{
-;
+			ErrorReporter.ShowError(this, ex);
 		}
 		finally
 		{
@@ -531,9 +532,9 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 			this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
 			DeleteSelectedEntry();
 		}
-		catch
+		catch (System.Exception ex)
 		{
-;
+			ErrorReporter.ShowError(this, ex);
 		}
 		finally
 		{
@@ -733,7 +734,7 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 	}
 
 	/// <summary>
-	/// components owns both image lists and the context menu, so they are freed here.
+	/// components owns both image lists, the context menu and the timer, so they are freed here.
 	/// </summary>
 	protected override void Dispose(bool disposing)
 	{

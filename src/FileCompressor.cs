@@ -15,15 +15,21 @@ internal sealed class FileCompressor {
   public static void CompressFile(string destinationPath, string sourcePath) {
     FileStream stream = new FileStream(sourcePath, FileMode.Open);
     byte[] data = new byte[stream.Length];
-    stream.Read(data, 0, Convert.ToInt32(stream.Length));
-    stream.Close();
+    try {
+      stream.Read(data, 0, Convert.ToInt32(stream.Length));
+    } finally {
+      stream.Close();
+    }
 
     stream = new FileStream(destinationPath, FileMode.Create);
     // With leaveOpen set to false, closing the gzip stream also closes the destination file, which
     // flushes the compressed output.
     GZipStream gzip = new GZipStream(stream, CompressionMode.Compress, false);
-    gzip.Write(data, 0, data.Length);
-    gzip.Close();
+    try {
+      gzip.Write(data, 0, data.Length);
+    } finally {
+      gzip.Close();
+    }
   }
 
   public static void DecompressFile(string sourcePath, string destinationPath) {

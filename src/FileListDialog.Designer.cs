@@ -449,7 +449,8 @@ public sealed class FileListDialog : DialogForm {
                     // フォルダを開く
                     ErrorReporter.OpenFolder(executeDir);
 
-                } catch {
+                } catch (Exception ex) {
+                    ErrorReporter.ShowError(this, ex);
                 }
 
             }

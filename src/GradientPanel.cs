@@ -276,13 +276,16 @@ public sealed class GradientPanel : System.Windows.Forms.Panel
         }
 
         // The brush spans the same rectangle it fills, so the start and end colors sit exactly at
-        // its edges.
-        LinearGradientBrush gf = new LinearGradientBrush(r, beginColor, endColor, mode);
-        gf.GammaCorrection = m_gammaCorrection;
+        // its edges. A panel too small to leave any inside has nothing to fill.
+        if ((r.Width > 0) && (r.Height > 0))
+        {
+            LinearGradientBrush gf = new LinearGradientBrush(r, beginColor, endColor, mode);
+            gf.GammaCorrection = m_gammaCorrection;
 
-        g.FillRectangle(gf, r);
+            g.FillRectangle(gf, r);
 
-        gf.Dispose();
+            gf.Dispose();
+        }
 
 
         // Draw the borders around this control, if any is enabled.
@@ -299,22 +302,22 @@ public sealed class GradientPanel : System.Windows.Forms.Panel
             {
                 // Draw TWO Borders around GradientPanel...
                 rFrame.Inflate(1, 1);
-                g.DrawRectangle(new Pen(m_borderShadowColor, 1), rFrame);
+                using (Pen pen = new Pen(m_borderShadowColor, 1)) g.DrawRectangle(pen, rFrame);
 
                 rFrame.Inflate(1, 1);
-                g.DrawRectangle(new Pen(m_borderColor, 1), rFrame);
+                using (Pen pen = new Pen(m_borderColor, 1)) g.DrawRectangle(pen, rFrame);
             }
             else if (m_drawOutlineBorder)
             {
                 // Draw a single border in the inner border color.
                 rFrame.Inflate(1, 1);
-                g.DrawRectangle(new Pen(m_borderShadowColor, 1), rFrame);
+                using (Pen pen = new Pen(m_borderShadowColor, 1)) g.DrawRectangle(pen, rFrame);
             }
             else
             {
                 // Draw a single border in the outer border color.
                 rFrame.Inflate(1, 1);
-                g.DrawRectangle(new Pen(m_borderColor, 1), rFrame);
+                using (Pen pen = new Pen(m_borderColor, 1)) g.DrawRectangle(pen, rFrame);
             }
         }
     }

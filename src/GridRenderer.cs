@@ -91,9 +91,9 @@ internal sealed class GridRenderer {
                     column = 0;
                     // Steps back so the same character is read again as the first character of the
                     // new line. The character in notAtLineEnd is moved to the next line rather
-                    // than left at the end of this one.
+                    // than left at the end of this one. The column count skips it until then.
                     i--;
-                    break;
+                    continue;
                 case 2:
                     line.Append(current);
                     line.Append(next);
@@ -109,9 +109,10 @@ internal sealed class GridRenderer {
                     column = 0;
                     // Steps back so the current character starts the next line, followed by the
                     // character from notAtLineStart that may not begin a line. This line is closed
-                    // one character short.
+                    // one character short; the column count skips the character until it is read
+                    // again.
                     i--;
-                    break;
+                    continue;
                 }
                 column++;
                 // A line is flushed as soon as it reaches charsPerLine, so no line is built longer

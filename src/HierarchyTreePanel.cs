@@ -361,10 +361,12 @@ internal sealed class HierarchyTreePanel : UserControl
 		DialogResult rslt = dlgName.ShowDialog(this);
 		if( DialogResult.Cancel == rslt)
 		{
+			dlgName.Dispose();
 			return false;
 		}
 
 		string strGroupName		= dlgName.GetTitle();
+		dlgName.Dispose();
 		TreeNode ndeParent		= tvwCategory.SelectedNode;
 		TreeNode ndeNode		= ndeParent.Nodes.Add( strGroupName );
 
@@ -1047,10 +1049,12 @@ internal sealed class HierarchyTreePanel : UserControl
 			string strText = e.Label;
 			int intLength  = e.Label.Length;
 
-			// Labels longer than AppInfo.MaxLabelLength are cut to that length.
+			// Labels longer than AppInfo.MaxLabelLength are cut to that length. The edit is then
+			// cancelled, or the tree view would put the full typed label back afterwards.
 			if( AppInfo.MaxLabelLength < strText.Length )
 			{
 				strText = strText.Substring( 0, AppInfo.MaxLabelLength );
+				e.CancelEdit = true;
 			}
 
 			e.Node.Text = strText;

@@ -496,14 +496,15 @@ internal sealed class MainForm : DataForm
                 e.Cancel = true;
                 return;
             }
-            if ((saveFirst == true))
+            // A cancelled or refused document save keeps the form open, as a cancelled prompt does.
+            if ((saveFirst == true) && (this.SaveDocument() == false))
             {
-                this.SaveDocument();
+                e.Cancel = true;
+                return;
             }
 
-            // Runs after the document save so that a cancelled or failed document save still lets
-            // column data be attempted. A failed write keeps the form open so another path can be
-            // chosen.
+            // Runs after the document save. A failed write keeps the form open so another path can
+            // be chosen.
             bool saved = this.SaveColumnData();
             if ((saved == false))
             {
@@ -642,7 +643,11 @@ internal sealed class MainForm : DataForm
         {
             if (File.Exists(this.startupFile) == true)
             {
-                this.OpenDocument(this.startupFile);
+                // A file that can't be read gives a new document, after the error.
+                if ((this.OpenDocument(this.startupFile) == false))
+                {
+                    this.NewDocument();
+                }
                 this.ShowDocument();
                 this.EnableSaveCommands(true);
             }
@@ -680,6 +685,7 @@ internal sealed class MainForm : DataForm
                         skipPrompt = confirmDialog.GetChecked();
                         optionsRow[ResourceStrings.Get(1387460694)] = skipPrompt;
                     }
+                    confirmDialog.Dispose();
                 }
                 else
                 {
@@ -687,7 +693,10 @@ internal sealed class MainForm : DataForm
                 }
                 if ((openLast == true))
                 {
-                    this.OpenDocument(lastPath, lastName);
+                    if ((this.OpenDocument(lastPath, lastName) == false))
+                    {
+                        this.NewDocument();
+                    }
                     this.ShowDocument();
                     this.EnableSaveCommands(true);
                 }
@@ -961,7 +970,8 @@ internal sealed class MainForm : DataForm
 
     /// <summary>
     /// Records the outgoing document in the recent list before currentPath changes. An empty path
-    /// shows the open dialog, and cancelling it returns false with the document unchanged.
+    /// shows the open dialog, and cancelling it, or a file that can't be read, returns false with
+    /// the document unchanged.
     /// </summary>
     private bool OpenDocument(string path, string name)
     {
@@ -986,8 +996,8 @@ internal sealed class MainForm : DataForm
             fileName = ErrorReporter.GetFileTitle(filePath);
         }
 
-        // Any read failure gives a fresh empty document rather than an error, and the path is
-        // still adopted below. Files in an older layout are merged into the current schema.
+        // A read failure is reported and returns false, leaving the document and its path as they
+        // were. Files in an older layout are merged into the current schema.
         try
         {
             DataSet loaded = ErrorReporter.ReadDataSet(filePath);
@@ -1000,9 +1010,10 @@ internal sealed class MainForm : DataForm
                 this.document = SettingsSchema.MergeIntoSchema(loaded);
             }
         }
-        catch
+        catch (System.Exception ex)
         {
-            this.document = SettingsSchema.CreateSchema();
+            ErrorReporter.ShowError(this, ex);
+            return false;
         }
         this.ApplyDocument();
         this.currentPath = filePath;
@@ -1247,9 +1258,9 @@ internal sealed class MainForm : DataForm
                 return;
             }
 
-            if ((saveFirst == true))
+            if ((saveFirst == true) && (this.SaveDocument(false) == false))
             {
-                this.SaveDocument(false);
+                return;
             }
             this.NewDocument();
             this.ShowDocument();
@@ -1278,9 +1289,9 @@ internal sealed class MainForm : DataForm
                 return;
             }
 
-            if ((saveFirst == true))
+            if ((saveFirst == true) && (this.SaveDocument(false) == false))
             {
-                this.SaveDocument(false);
+                return;
             }
             if ((this.OpenDocument() == false))
             {
@@ -1361,19 +1372,20 @@ internal sealed class MainForm : DataForm
             this.recentFiles = fileListDialog.GetTable();
             if ((DialogResult.Cancel == result))
             {
-
+                fileListDialog.Dispose();
                 return;
             }
             string selectedPath = fileListDialog.GetSelectedPath();
+            fileListDialog.Dispose();
 
             bool saveFirst = false;
             if ((ConfirmSaveChanges(out saveFirst) == false))
             {
                 return;
             }
-            if ((saveFirst == true))
+            if ((saveFirst == true) && (SaveDocument(false) == false))
             {
-                SaveDocument(false);
+                return;
             }
             if ((OpenDocument(selectedPath) == false))
             {
@@ -1799,6 +1811,7 @@ internal sealed class MainForm : DataForm
 
             AboutDialog2 aboutDialog = (new AboutDialog2());
             aboutDialog.ShowDialog(this);
+            aboutDialog.Dispose();
         }
         catch (System.Exception ex)
         {
@@ -2019,8 +2032,8 @@ internal sealed class MainForm : DataForm
 
     /// <summary>
     /// Uses the primary screen's working area. Halves use integer division: a width of 1365 gives
-    /// two halves of 682, with the right half starting at 682. FullScreen keeps the full area at
-    /// (0, 0).
+    /// two halves of 682, with the right half starting at 682. Positions are taken from the working
+    /// area's origin, so a taskbar at the top or left is not covered.
     /// </summary>
     private void ArrangeWindow(WindowArrangement arrangement)
     {
@@ -2059,6 +2072,7 @@ internal sealed class MainForm : DataForm
             }
         }
 
+        location.Offset(area.Location);
         this.Location = location;
         this.Size = size;
     }

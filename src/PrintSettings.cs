@@ -379,6 +379,7 @@ internal sealed class PrintSettings : Component
 		{
 			dialog.ShowDialog();
 		}
+		dialog.Dispose();
 	}
 
 	internal void Print()
@@ -410,6 +411,7 @@ internal sealed class PrintSettings : Component
 		dialog.SetSubtitle(this.subtitle);
 		dialog.SetCellWidth(this.cellWidth);
 		dialog.SetCellHeight(this.cellHeight);
+		dialog.SetPrintTarget(this.printTarget);
 		dialog.Print();
 	}
 

@@ -45,9 +45,9 @@ internal sealed class SettingsSchema
 		// 行数チェック
 		//--------------------------------------------------
 		DataTable loM = loDataSet.Tables[AppInfo.InfoTableName];
-		// The second table must hold exactly one row. Zero rows or several rows make the data set
-		// fail the check before any table or column is compared.
-		if( 1 != loM.Rows.Count ) {
+		// The second table must be there and hold exactly one row. A missing table, zero rows or
+		// several rows make the data set fail the check before any table or column is compared.
+		if( loM == null || 1 != loM.Rows.Count ) {
 			return false;
 		}
 

@@ -268,6 +268,7 @@ internal sealed class TableRenderer
 						headerRect, System.Drawing.Color.White, this.fillColor, System.Drawing.Drawing2D.LinearGradientMode.Vertical);
 
 					this.graphics.FillRectangle(headerBrush, headerRect);
+					headerBrush.Dispose();
 				}
 				else
 				{
@@ -366,11 +367,25 @@ internal sealed class TableRenderer
 					x + padding, y + padding, columnWidth - padding * 2, rowHeight - padding * 2);
 
 				this.graphics.DrawString(text, this.font, foreBrush, textRect, format);
+				format.Dispose();
+				// Only the brushes made for this cell are freed; the stock ones are shared.
+				if (System.Drawing.Color.Empty != cell.GetBackColor())
+				{
+					backBrush.Dispose();
+				}
+				if (System.Drawing.Color.Empty != cell.GetForeColor())
+				{
+					foreBrush.Dispose();
+				}
 
 				x += columnWidth;
 			}
 
 			y += rowHeight;
+		}
+		if (System.Drawing.Color.Empty != this.borderColor)
+		{
+			pen.Dispose();
 		}
 	}
 

@@ -43,7 +43,7 @@ internal sealed class TilePreview : System.Windows.Forms.Panel
         this.BackColor = Color.White;
         this.ForeColor = Color.Green;
         _uFrontFacing = false;
-        YBuildClipFrontFace();
+        YBuildClipBackFace();
 
         _uLabelCategoryVariable = string.Empty;
         _uSeries = new StringBuffer();
@@ -191,9 +191,10 @@ internal sealed class TilePreview : System.Windows.Forms.Panel
             this.YCalculateCurrentPositions = @value;
             this.Invalidate();
 
-            if (_modeChangedEvent != null)
+            EventHandler handler = _modeChangedEvent;
+            if (handler != null)
             {
-                _modeChangedEvent(this, new EventArgs());
+                handler(this, new EventArgs());
             }
         }
     }

@@ -106,7 +106,8 @@ internal sealed class ZoomComboBox : ComboBox {
     bool isNumber = true;
     char[] chars = value.ToCharArray();
     foreach (char ch in chars) {
-      if (Char.IsDigit(ch) == false) {
+      // Only ASCII digits: Convert.ToInt32 below parses no other kind.
+      if (ch < '0' || '9' < ch) {
         isNumber = false;
         break;
       }

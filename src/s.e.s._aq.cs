@@ -117,8 +117,8 @@ internal sealed class ImportWizard : WizardBase {
         }
     }
     /// <summary>
-    /// Finish goes ahead only for a non-empty path naming a folder that already exists; either
-    /// failure warns and cancels.
+    /// Finish goes ahead only for a non-empty path; an empty one warns and cancels. A folder that
+    /// does not exist yet only warns, as the export creates it.
     /// </summary>
     private void OnFinishValidating(object sender, System.ComponentModel.CancelEventArgs e) {
         try {
@@ -130,7 +130,6 @@ internal sealed class ImportWizard : WizardBase {
             } else if (!System.IO.Directory.Exists(folder)) {
                 string warning = "Warning: The specified export folder does not currently exist.\nIt will be created during the export process if necessary.";
                 ErrorReporter.ShowWarning(this, warning);
-                e.Cancel = true;
             }
         } catch (System.Exception ex) {
             ErrorReporter.ShowError(this, ex);

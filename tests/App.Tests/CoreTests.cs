@@ -117,6 +117,7 @@ public class CoreTests : IDisposable
     nodes.Rows.Add("first", "");
     nodes.Rows.Add("second", "kept");
 
+    Assert.False(SettingsSchema.SchemaMatches(older));
     DataSet merged = SettingsSchema.MergeIntoSchema(older);
     Assert.Same(older, merged);
     Assert.True(SettingsSchema.SchemaMatches(merged));

@@ -96,6 +96,7 @@ public class EntryListTests
   [Fact]
   public void EntryIsAddedEditedAndDeletedInTheTable()
   {
+    Timer timer;
     DataTable tags = ColumnNames.CreateDefaults().Tables[AppInfo.TagTableName];
     using (Form host = new Form())
     {
@@ -104,6 +105,7 @@ public class EntryListTests
       host.Show();
       list.SetEntries(tags);
       EntryListView view = Field<EntryListView>(list, "lV");
+      timer = Field<Timer>(list, "ms_t");
 
       WithDialog(() => Call(list, "Action_sbNEW_Click", null, EventArgs.Empty),
         d => { Fill(d, "alpha", "2026", "2", "28"); ClickOk(d); });
@@ -129,6 +131,33 @@ public class EntryListTests
         d => d.DialogResult = DialogResult.OK);
       Assert.Empty(tags.Rows);
       Assert.Empty(view.Items);
+      Assert.True(timer.Enabled);
+    }
+    // Closing the form stops the recolouring timer.
+    Assert.False(timer.Enabled);
+  }
+
+  [Fact]
+  public void ToolbarCommandsReportTheirErrors()
+  {
+    DataTable tags = ColumnNames.CreateDefaults().Tables[AppInfo.TagTableName];
+    tags.Rows.Add("1", "alpha", "", "", "", "");
+    Action<Form> close = d => d.DialogResult = DialogResult.OK;
+    using (Form host = new Form())
+    {
+      DatedEntryListControl list = new DatedEntryListControl();
+      host.Controls.Add(list);
+      host.Show();
+      list.SetEntries(tags);
+      Field<EntryListView>(list, "lV").Items[0].Selected = true;
+      // The row leaves the table behind the list's back; the recolouring timer is held so that
+      // only the commands meet it.
+      Field<Timer>(list, "ms_t").Stop();
+      tags.Rows.Clear();
+      WithDialog(() => Call(list, "Action_sbUPDATE_Click", null, EventArgs.Empty), close);
+      WithDialog(() => Call(list, "Action_sbDELETE_Click", null, EventArgs.Empty), close, close);
+      // No table has been set.
+      WithDialog(() => Call(new DatedEntryListControl(), "Action_sbNEW_Click", null, EventArgs.Empty), d => { Fill(d, "beta"); ClickOk(d); }, close);
     }
   }
 

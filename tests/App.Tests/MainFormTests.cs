@@ -124,6 +124,14 @@ public class MainFormTests : IDisposable
     Assert.Equal(new[] { "chapter=", "first=text one", "second=text two" }, Texts(view.NodeTable()));
     Assert.Equal(path, Field<string>(form, "currentPath"));
     Assert.True(Field<ColoredPanel>(form, "workPanel").Visible);
+
+    // One that can't be read is reported, and a new document bound to no file takes its place.
+    string broken = Path.Combine(this.home, "broken.xml");
+    File.WriteAllText(broken, "not a document");
+    MainForm next = Start(broken);
+    Assert.Equal(new[] { "WelcomeDialog", "MessageBoxForm", "WelcomeDialog" }, this.dialogs);
+    Assert.Equal(string.Empty, Field<string>(next, "currentPath"));
+    Assert.Equal(CategoryColors.PageRootText, Field<MainView>(next, "mainView").Title());
   }
 
   [Fact]

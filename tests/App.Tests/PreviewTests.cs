@@ -46,6 +46,11 @@ public class PreviewTests
     Assert.Equal(20, last.Length);
     Assert.Equal(new[] { "b", "b", "b", "b", null }, new[] { last[0], last[1], last[2], last[3], last[4] });
     Assert.Empty(GridRenderer.SplitTextIntoBatches(string.Empty, 20, 20).GetList());
+    // A character kept off the line end, or pushed down ahead of one kept off the line start,
+    // begins the next line, and that line still fills to the last column (the rule sets are the
+    // stand-in's digits).
+    Assert.Equal(new[] { "abcd", "1efgh", "ij" }, GridRenderer.SplitTextIntoBatches("abcd1efghij", 3, 5).GetList().GetItem(0).GetItems());
+    Assert.Equal(new[] { "abcd", "x6fgh", "ij" }, GridRenderer.SplitTextIntoBatches("abcdx6fghij", 3, 5).GetList().GetItem(0).GetItems());
   }
 
   [Fact]
@@ -77,6 +82,39 @@ public class PreviewTests
       Assert.Equal(2, tiles.GetSelectedIndex());
       form.SetContent(ThreeSheets, ShowMode.First);
       Assert.Equal(1, tiles.GetSelectedIndex());
+    }
+  }
+
+  [Fact]
+  public void ZoomBoxClampsTypedPercentsAndRestoresOtherDigits()
+  {
+    using (ZoomComboBox zoom = new ZoomComboBox())
+    {
+      zoom.Tag = "100";
+      zoom.Text = "10";
+      Call(zoom, "ZoomComboBox_Validating", zoom, new System.ComponentModel.CancelEventArgs());
+      Assert.Equal("25" + ResourceStrings.GetString(1387431184), zoom.Text);
+      // Full-width digits are digits to char.IsDigit, but no number to Convert.ToInt32.
+      zoom.Text = "\uFF15\uFF10";
+      Call(zoom, "ZoomComboBox_Validating", zoom, new System.ComponentModel.CancelEventArgs());
+      Assert.Equal("100", zoom.Text);
+    }
+  }
+
+  [Fact]
+  public void TilesStartInTheNormalLayoutAndATinyPanelPaints()
+  {
+    using (TilePreview tiles = new TilePreview())
+    {
+      int x = (int)Field(tiles, "_uMarginX"), y = (int)Field(tiles, "_uMarginY"), border = (int)Field(tiles, "_uBorderWidth");
+      Assert.Equal(GridRenderer.ComputeCellGridWithMargins(tiles.ClientRectangle, x, y, x, y, border), Field(tiles, "_uClip"));
+    }
+    using (GradientPanel panel = new GradientPanel())
+    using (Bitmap bitmap = new Bitmap(2, 2))
+    using (Graphics graphics = Graphics.FromImage(bitmap))
+    {
+      panel.Size = new Size(2, 2);
+      Call(panel, "OnPaint", new PaintEventArgs(graphics, panel.ClientRectangle));
     }
   }
 

@@ -61,6 +61,13 @@ public class WizardTests
       entry.Checked = true;
       Assert.Equal(0, ClickNext(wizard));
       Assert.Equal(3, (int)Call(wizard, "GetCurrentStep"));
+
+      // A label typed over the limit is cut, and the tree keeps the cut.
+      entry.TreeView.LabelEdit = true;
+      entry.BeginEdit();
+      entry.TreeView.Controls.OfType<TextBox>().Single().Text = new string('x', AppInfo.MaxLabelLength + 5);
+      entry.EndEdit(false);
+      Assert.Equal(new string('x', AppInfo.MaxLabelLength), entry.Text);
     }
   }
 
@@ -69,7 +76,6 @@ public class WizardTests
   {
     string parent = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
     string folder = Path.Combine(parent, "export");
-    Directory.CreateDirectory(folder);
     try
     {
       using (ImportWizard wizard = new ImportWizard())
@@ -79,8 +85,10 @@ public class WizardTests
         Field<TextBox>(wizard, "folderTextBox").Text = folder;
         ClickNext(wizard);
         ClickNext(wizard);
-        Assert.Equal(0, ClickNext(wizard));
+        // A folder not there yet is only warned of; the export creates it.
+        Assert.Equal(1, ClickNext(wizard));
         Assert.Equal(DialogResult.OK, wizard.DialogResult);
+        Directory.CreateDirectory(folder);
         Assert.True(GridRenderer.WriteReportFiles(folder, "title", wizard.GetSelectionMode(), wizard.GetResultTable()));
       }
       // Table, gallery and frame page in the folder; the page folder lands beside it (GAPS 5f).
