@@ -13,7 +13,7 @@ internal static class AppInfo
   internal static readonly string SettingsFolder = "App" + Path.DirectorySeparatorChar;
   internal const string SettingsFileName = "settings.xml";
   /// <summary>Recent-file list, next to the settings file.</summary>
-  internal const string bvo = "recent.txt";
+  internal const string RecentFileName = "recent.txt";
 
   internal const string WindowTableName = "Window";
   internal const string OptionsTableName = "Options";
@@ -25,7 +25,7 @@ internal static class AppInfo
   internal const string InfoTableName = "Info";
   internal const string NodeTableName = "Nodes";
   /// <summary>In-memory table of the recent-file list.</summary>
-  internal const string bwf = "Recent";
+  internal const string RecentTableName = "Recent";
 
   internal const string FileFilter = "Documents (*.xml)|*.xml|All files (*.*)|*.*";
   internal const string OpenDialogTitle = "Open";
@@ -34,7 +34,7 @@ internal static class AppInfo
   internal const string TextFileFilter = "Text files (*.txt)|*.txt|All files (*.*)|*.*";
   internal const string ExportDialogTitle = "Export";
   /// <summary>Extension of exported pages, with its dot.</summary>
-  internal const string bvs = ".html";
+  internal const string PageExtension = ".html";
 
   /// <summary>Print margin on each side, in hundredths of an inch.</summary>
   internal const int PrintMargin = 50;

@@ -13,7 +13,7 @@ internal static class AppStarter
         // exits at once.
         if (!(instanceMutex.WaitOne(0, false)))
         {
-            ErrorReporter.bmv(AppInfo.AppTitle + ResourceStrings.cld(1387456566));
+            ErrorReporter.ShowWarning(AppInfo.AppTitle + ResourceStrings.cld(1387456566));
             return;
         }
         string startArg = null;

@@ -55,8 +55,8 @@ public sealed class CategoryPageEditor : UserControl {
 		modRolloverMenuStripCaption.SetInnerColor(CategoryColors.CaptionBarColor);
 
 		// アイコンを設定する。
-		modStructureEditorTree.mSetRootImageKey(ResourceStrings.GetString(1387433372));
-		modStructureEditorTree.mSetPageImageKey(ResourceStrings.GetString(1387446138));
+		modStructureEditorTree.SetRootImageKey(ResourceStrings.GetString(1387433372));
+		modStructureEditorTree.SetPageImageKey(ResourceStrings.GetString(1387446138));
 		modStructureEditorTree.SetImageList(modImageListRolloverMenuStrip);
 
 		// 入力可能文字数を設定する。
@@ -115,14 +115,14 @@ public sealed class CategoryPageEditor : UserControl {
 		modPanelEditorBody.Resize += new EventHandler(modPanelEditorBody_Resize);
 
 		// ツリーの選択を行う。
-		modStructureEditorTree.mAddRootSelected(new TreeViewEventHandler(modStructureEditorTree_RootSelected));
-		modStructureEditorTree.mAddCategorySelected(new TreeViewEventHandler(modStructureEditorTree_CategorySelected));
-		modStructureEditorTree.mAddPageSelected(new TreeViewEventHandler(modStructureEditorTree_PageSelected));
-		modStructureEditorTree.mAddSelectionCleared(new TreeViewEventHandler(modStructureEditorTree_SelectionCleared));
+		modStructureEditorTree.AddRootSelected(new TreeViewEventHandler(modStructureEditorTree_RootSelected));
+		modStructureEditorTree.AddCategorySelected(new TreeViewEventHandler(modStructureEditorTree_CategorySelected));
+		modStructureEditorTree.AddPageSelected(new TreeViewEventHandler(modStructureEditorTree_PageSelected));
+		modStructureEditorTree.AddSelectionCleared(new TreeViewEventHandler(modStructureEditorTree_SelectionCleared));
 
 		// ラベルの変更箇所で必要な処理を行う。
-		modStructureEditorTree.mAddPageLabelEdited(new NodeLabelEditEventHandler(modStructureEditorTree_PageLabelEdited));
-		modStructureEditorTree.mAddRootLabelEdited(new NodeLabelEditEventHandler(modStructureEditorTree_RootLabelEdited));
+		modStructureEditorTree.AddPageLabelEdited(new NodeLabelEditEventHandler(modStructureEditorTree_PageLabelEdited));
+		modStructureEditorTree.AddRootLabelEdited(new NodeLabelEditEventHandler(modStructureEditorTree_RootLabelEdited));
 		// Load rebuilds the tree when a table was set before the control loaded.
 		Load += new EventHandler(modCategoryPageEditor_Load);
 
@@ -232,10 +232,10 @@ public sealed class CategoryPageEditor : UserControl {
 	/// プロパティ「カタログツリーのノード」に対する値の取得処理を行います。
 	/// </summary>
 	/// <returns>カタログツリーのノード</returns>
-	internal System.Windows.Forms.TreeNode GetSelectedNode() {
+	internal System.Windows.Forms.TreeNode GetRootNode() {
 
 		// コントロールから取得して応答します。
-		return modStructureEditorTree.GetSelectedNode();
+		return modStructureEditorTree.GetRootNode();
 	}
 
 	/// <summary>
@@ -270,7 +270,7 @@ public sealed class CategoryPageEditor : UserControl {
 			this.modStructureEditorTree.SetDataTable(modDataCatalog);
 
 			// カタログツリーの作成
-			this.modStructureEditorTree.SetTreeViewSourceData(this.GetSelectedNode(), modDataCatalog);
+			this.modStructureEditorTree.SetTreeViewSourceData(this.GetRootNode(), modDataCatalog);
 		} finally {
 			// EndUpdate is in finally so the tree resumes painting even when rebuilding throws.
 			modStructureEditorTree.GetTreeView().EndUpdate();
@@ -311,7 +311,7 @@ public sealed class CategoryPageEditor : UserControl {
 	internal bool IsNodeExpanded() {
 
 		// コントロールから取得する。
-		modBooleanCatalogExpanded = this.GetSelectedNode().IsExpanded;
+		modBooleanCatalogExpanded = this.GetRootNode().IsExpanded;
 
 		// The cached fields in these accessors are overwritten from the controls on every read, so
 		// the controls stay the source of each value.
@@ -328,10 +328,10 @@ public sealed class CategoryPageEditor : UserControl {
 		// コントロールに設定する。
 		if (modBooleanCatalogExpanded) {
 			// Expand and Collapse act on the node from mGetNode, which must not be null.
-			this.GetSelectedNode().Expand();
+			this.GetRootNode().Expand();
 			return;
 		}
-		this.GetSelectedNode().Collapse();
+		this.GetRootNode().Collapse();
 	}
 
 	/// <summary>
@@ -340,7 +340,7 @@ public sealed class CategoryPageEditor : UserControl {
 	/// <returns>カタログタイトル</returns>
 	internal string GetNodeText() {
 		// コントロールから取得する。
-		modStringCatalogTitle = this.GetSelectedNode().Text;
+		modStringCatalogTitle = this.GetRootNode().Text;
 
 		return modStringCatalogTitle;
 	}
@@ -353,7 +353,7 @@ public sealed class CategoryPageEditor : UserControl {
 		modStringCatalogTitle = value;
 
 		// コントロールに設定する。
-		this.GetSelectedNode().Text = modStringCatalogTitle;
+		this.GetRootNode().Text = modStringCatalogTitle;
 		// Setting the caption box fires its TextChanged, which writes the same text to the node
 		// again, so node and box end up equal.
 		modTextBoxTreeCaption.Text = modStringCatalogTitle;
@@ -428,7 +428,7 @@ public sealed class CategoryPageEditor : UserControl {
 		this.SetNodeExpanded(false);
 
 		// ツリー
-		modStructureEditorTree.GetTreeView().SelectedNode = this.GetSelectedNode();
+		modStructureEditorTree.GetTreeView().SelectedNode = this.GetRootNode();
 
 		// 実行可能コマンドを設定する。
 		modifySetExecutableCommands(NodeKind.Root);
@@ -456,7 +456,7 @@ public sealed class CategoryPageEditor : UserControl {
 	/// <param name="key">ページのキー</param>
 	internal void SelectPage(string path, string key) {
 		modStructureEditorTree.SetSelectedNodePath(path);
-		modStructureEditorTree.mSelectNode(true, ResourceStrings.GetString(1387456882), key);
+		modStructureEditorTree.SelectNode(true, ResourceStrings.GetString(1387456882), key);
 	}
 
 	/// <summary>
@@ -464,7 +464,7 @@ public sealed class CategoryPageEditor : UserControl {
 	/// </summary>
 	/// <param name="paths">パスの一覧</param>
 	internal void ImportPaths(string[] paths) {
-		modStructureEditorTree.mImportPaths(paths);
+		modStructureEditorTree.ImportPaths(paths);
 	}
 
 	/// <summary>
@@ -476,7 +476,7 @@ public sealed class CategoryPageEditor : UserControl {
 		// A table set before the control loaded is built into the tree again here. With no table,
 		// the tree is left as it is.
 		if (modDataCatalog != null) {
-			modStructureEditorTree.SetTreeViewSourceData(this.GetSelectedNode(), modDataCatalog);
+			modStructureEditorTree.SetTreeViewSourceData(this.GetRootNode(), modDataCatalog);
 		}
 	}
 
@@ -523,7 +523,7 @@ public sealed class CategoryPageEditor : UserControl {
 	private void modToolStripMenuItemContextMenuCatalogSectionTextNodeInsertion_Click(object sender, EventArgs e) {
 		try {
 			Cursor = Cursors.WaitCursor;
-			bool booleanResult = modStructureEditorTree.mInsertSectionTextNode();
+			bool booleanResult = modStructureEditorTree.InsertPage();
 			// False means no section was inserted, so both captions are left as they are.
 			if (!booleanResult) {
 				return;
@@ -534,9 +534,9 @@ public sealed class CategoryPageEditor : UserControl {
 			// The image key gives the node kind. A root's text goes to the tree caption box and a
 			// page's to the editor caption box; other kinds change neither.
 			string stringImageKey = nodeSelected.ImageKey;
-			if (CategoryTree2.RootImageKey == stringImageKey) {
+			if (PageTree.RootImageKey == stringImageKey) {
 				modTextBoxTreeCaption.Text = nodeSelected.Text;
-			} else if (CategoryTree2.PageImageKey == stringImageKey) {
+			} else if (PageTree.PageImageKey == stringImageKey) {
 				modTextBoxEditorCaption.Text = nodeSelected.Text;
 			}
 		} catch (System.Exception exception) {
@@ -554,7 +554,7 @@ public sealed class CategoryPageEditor : UserControl {
 	private void modToolStripMenuItemContextMenuOpenOutEditor_Click(object sender, EventArgs e) {
 		try {
 			Cursor = Cursors.WaitCursor;
-			modStructureEditorTree.mOpenOutEditor();
+			modStructureEditorTree.OpenInTextEditor();
 		} catch (System.Exception exception) {
 			ErrorReporter.ShowError(this, exception);
 		} finally {
@@ -570,7 +570,7 @@ public sealed class CategoryPageEditor : UserControl {
 	private void modToolStripMenuItemContextMenuDeleteNode_Click(object sender, EventArgs e) {
 		try {
 			Cursor = Cursors.WaitCursor;
-			modStructureEditorTree.mDeleteNode();
+			modStructureEditorTree.DeleteNode();
 		} catch (System.Exception exception) {
 			ErrorReporter.ShowError(this, exception);
 		} finally {
@@ -586,7 +586,7 @@ public sealed class CategoryPageEditor : UserControl {
 	private void modToolStripMenuItemContextMenuMoveUpNode_Click(object sender, EventArgs e) {
 		try {
 			Cursor = Cursors.WaitCursor;
-			modStructureEditorTree.mMoveUpNode();
+			modStructureEditorTree.MoveNodeUp();
 		} catch (System.Exception exception) {
 			ErrorReporter.ShowError(this, exception);
 		} finally {
@@ -634,7 +634,7 @@ public sealed class CategoryPageEditor : UserControl {
 	/// <param name="e">イベント引数</param>
 	private void modTextBoxTreeCaption_TextChanged(object sender, EventArgs e) {
 		// Every edit in the tree caption box renames the node from mGetNode at once.
-		modStructureEditorTree.GetSelectedNode().Text = modTextBoxTreeCaption.Text;
+		modStructureEditorTree.GetRootNode().Text = modTextBoxTreeCaption.Text;
 	}
 
 	/// <summary>
@@ -646,11 +646,11 @@ public sealed class CategoryPageEditor : UserControl {
 		TreeNode nodeSelected = modStructureEditorTree.GetActiveNode();
 		// Nothing is renamed without a selected node. When the selected node is the one from
 		// mGetNode, the tree caption box owns its text, so this box leaves it alone.
-		if (nodeSelected == null || this.GetSelectedNode() == nodeSelected) {
+		if (nodeSelected == null || this.GetRootNode() == nodeSelected) {
 			return;
 		}
 		// Only page nodes take their text from this box; root and category nodes are skipped.
-		if (CategoryTree2.PageImageKey != nodeSelected.ImageKey) {
+		if (PageTree.PageImageKey != nodeSelected.ImageKey) {
 			return;
 		}
 		nodeSelected.Text = modTextBoxEditorCaption.Text;
@@ -918,12 +918,12 @@ public sealed class CategoryPageEditor : UserControl {
 		modRolloverMenuStripCaption.SetOuterColor(color);
 
 		// カテゴリのアイコンを差し替える。
-		modStructureEditorTree.GetImageList().Images.RemoveByKey(CategoryTree2.CategoryImageKey);
+		modStructureEditorTree.GetImageList().Images.RemoveByKey(PageTree.CategoryImageKey);
 		ImageLibrary library = new ImageLibrary();
 		Image image = library.GetCategoryColorImage(value);
-		modStructureEditorTree.GetImageList().Images.Add(CategoryTree2.CategoryImageKey, image);
+		modStructureEditorTree.GetImageList().Images.Add(PageTree.CategoryImageKey, image);
 		// Nodes are refreshed so they redraw with the replaced image.
-		modStructureEditorTree.mRefreshImages();
+		modStructureEditorTree.RefreshImages();
 	}
 
 	/// <summary>
@@ -1168,7 +1168,7 @@ public sealed class CategoryPageEditor : UserControl {
 	private UndoTextBox modRichTextBoxManagerEditor;
 	private ColorBarPanel modRolloverMenuStripToolBarTools;
 	private System.Windows.Forms.Panel modPanelTree;
-	private CategoryTree2 modStructureEditorTree;
+	private PageTree modStructureEditorTree;
 	private System.Windows.Forms.ToolStrip modToolStripTreeTool;
 	private System.Windows.Forms.ToolStripSeparator modToolStripSeparator1;
 	private System.Windows.Forms.ToolStripButton modToolStripButtonToolBarCatalogTextNodeInsertion;
@@ -1221,7 +1221,7 @@ public sealed class CategoryPageEditor : UserControl {
 		this.modPanelBreak = new System.Windows.Forms.Panel();
 		this.modRolloverMenuStripToolBarTools = new ColorBarPanel();
 		this.modPanelTree = new System.Windows.Forms.Panel();
-		this.modStructureEditorTree = new CategoryTree2();
+		this.modStructureEditorTree = new PageTree();
 		this.modToolStripTreeTool = new System.Windows.Forms.ToolStrip();
 		this.modToolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
 		this.modToolStripButtonToolBarCatalogTextNodeInsertion = new System.Windows.Forms.ToolStripButton();
@@ -1373,8 +1373,8 @@ public sealed class CategoryPageEditor : UserControl {
 		// modStructureEditorTree
 		// 
 		this.modStructureEditorTree.SetDataTable(null);
-		this.modStructureEditorTree.mSetAllowLabelEdit(false);
-		this.modStructureEditorTree.mSetAllowNodeDrag(false);
+		this.modStructureEditorTree.SetAllowLabelEdit(false);
+		this.modStructureEditorTree.SetAllowNodeDrag(false);
 		this.modStructureEditorTree.Location = new System.Drawing.Point(4, 56);
 		this.modStructureEditorTree.Name = "modStructureEditorTree";
 		this.modStructureEditorTree.Size = new System.Drawing.Size(104, 100);

@@ -5,17 +5,17 @@ using System.Windows.Forms;
 using Man.Windows.Tools;
 
 /// <summary>
-/// The link tree: NoteEditor's tree half (a CategoryTree2 with the same public members) without
+/// The link tree: NoteEditor's tree half (a PageTree with the same public members) without
 /// the RTF pane.
 /// </summary>
 internal sealed class CategoryTree : UserControl
 {
-  private CategoryTree2 tree;
+  private PageTree tree;
   private DataTable table;
 
   public CategoryTree()
   {
-    this.tree = new CategoryTree2();
+    this.tree = new PageTree();
     this.tree.Dock = DockStyle.Fill;
     this.tree.SetHideSelection(false);
     this.tree.SetImageList(new ImageList());
@@ -24,7 +24,7 @@ internal sealed class CategoryTree : UserControl
     this.Load += delegate { if (this.table != null) this.tree.SetTreeViewSourceData(this.GetCategoryNode(), this.table); };
   }
 
-  internal TreeNode GetCategoryNode() { return this.tree.GetSelectedNode(); }
+  internal TreeNode GetCategoryNode() { return this.tree.GetRootNode(); }
 
   internal Control GetTreeControl() { return this.tree.GetTreeView(); }
 
@@ -76,8 +76,8 @@ internal sealed class CategoryTree : UserControl
   /// <summary>Category nodes show the style's colour image, as in NoteEditor.</summary>
   internal void SetColorStyle(CategoryColorStyle value)
   {
-    this.tree.GetImageList().Images.RemoveByKey(CategoryTree2.CategoryImageKey);
-    this.tree.GetImageList().Images.Add(CategoryTree2.CategoryImageKey, new ImageLibrary().GetCategoryColorImage(value));
-    this.tree.mRefreshImages();
+    this.tree.GetImageList().Images.RemoveByKey(PageTree.CategoryImageKey);
+    this.tree.GetImageList().Images.Add(PageTree.CategoryImageKey, new ImageLibrary().GetCategoryColorImage(value));
+    this.tree.RefreshImages();
   }
 }

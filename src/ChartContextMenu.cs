@@ -95,7 +95,7 @@ sealed class ChartContextMenu : Chart
         ChartPropertiesDialog dialog = new ChartPropertiesDialog();
         try
         {
-            dialog.acs(cht);
+            dialog.SetChart(cht);
             dialog.ShowDialog(FindForm());
         }
         finally

@@ -22,7 +22,7 @@ internal sealed class ChartPropertiesDialog : Form
   /// <summary>
   /// Hands over the chart to edit.
   /// </summary>
-  internal void acs(Chart chart)
+  internal void SetChart(Chart chart)
   {
     this.propertyGrid.SelectedObject = chart;
   }

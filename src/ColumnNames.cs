@@ -7,9 +7,9 @@ using System.Data;
 internal static class ColumnNames
 {
   /// <summary>Code (key) column.</summary>
-  internal const string bmg = "Code";
+  internal const string Code = "Code";
   /// <summary>Name column; the list reads it by the same id.</summary>
-  internal static readonly string bmh = ResourceStrings.Get(1387433017);
+  internal static readonly string Name = ResourceStrings.Get(1387433017);
 
   internal static DataSet CreateDefaults()
   {
@@ -43,12 +43,12 @@ internal static class ColumnNames
     return ds;
   }
 
-  /// <summary>A table of string columns: bmg, bmh, then the given ids.</summary>
+  /// <summary>A table of string columns: Code, Name, then the given ids.</summary>
   private static void AddTable(DataSet ds, string name, params int[] ids)
   {
     DataTable table = ds.Tables.Add(name);
-    table.Columns.Add(bmg, typeof(string));
-    table.Columns.Add(bmh, typeof(string));
+    table.Columns.Add(Code, typeof(string));
+    table.Columns.Add(Name, typeof(string));
     foreach (int id in ids)
     {
       table.Columns.Add(ResourceStrings.Get(id), typeof(string));

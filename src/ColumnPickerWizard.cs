@@ -6,12 +6,12 @@ using System.Windows.Forms;
 
 /// <summary>
 /// One-step wizard that picks a node of the page table, and on request the keys of its subtree.
-/// It shows the table in a CategoryTree2, which loads the rows by column name (HierarchyTreePanel's
+/// It shows the table in a PageTree, which loads the rows by column name (HierarchyTreePanel's
 /// load fails on its placeholder ids). Keys are node serials, the ids the page editor selects by.
 /// </summary>
 internal sealed class ColumnPickerWizard : WizardBase {
   private Panel pickPanel;
-  private CategoryTree2 pageTree;
+  private PageTree pageTree;
   private CheckBox subtreeCheckBox;
   private bool confirmed;
   private bool includeSubtree;
@@ -32,7 +32,7 @@ internal sealed class ColumnPickerWizard : WizardBase {
   /// root starts selected.
   /// </summary>
   internal void SetSourceData(DataTable table) {
-    TreeNode root = this.pageTree.GetSelectedNode();
+    TreeNode root = this.pageTree.GetRootNode();
     this.pageTree.SetTreeViewSourceData(root, table);
     root.ExpandAll();
     this.pageTree.SetSelectedNodePath(string.Empty);
@@ -74,7 +74,7 @@ internal sealed class ColumnPickerWizard : WizardBase {
 
   private void OnFinish(object sender, EventArgs e) {
     TreeNode node = this.pageTree.GetActiveNode();
-    TreeNode root = this.pageTree.GetSelectedNode();
+    TreeNode root = this.pageTree.GetRootNode();
     this.confirmed = node != root;
     this.selectedKey = this.pageTree.GetSelectedNodePath();
     this.summaryText = node.Text;
@@ -96,7 +96,7 @@ internal sealed class ColumnPickerWizard : WizardBase {
 
   private void InitializeComponent() {
     this.pickPanel = new Panel();
-    this.pageTree = new CategoryTree2();
+    this.pageTree = new PageTree();
     this.subtreeCheckBox = new CheckBox();
     this.pickPanel.SuspendLayout();
     this.SuspendLayout();
@@ -113,8 +113,8 @@ internal sealed class ColumnPickerWizard : WizardBase {
     this.pickPanel.Dock = DockStyle.Fill;
     this.pickPanel.Padding = new Padding(12);
     this.pageTree.Dock = DockStyle.Fill;
-    this.pageTree.GetSelectedNode().Text = CategoryColors.PageRootText;
-    this.pageTree.mSetAllowLabelEdit(false);
+    this.pageTree.GetRootNode().Text = CategoryColors.PageRootText;
+    this.pageTree.SetAllowLabelEdit(false);
     this.subtreeCheckBox.Dock = DockStyle.Bottom;
     this.subtreeCheckBox.Text = "Also take the keys of the pages below it";
     this.Controls.Add(this.pickPanel);

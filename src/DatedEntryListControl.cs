@@ -62,8 +62,8 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 		lV.SmallImageList = this.mainImageList;
 
 		this.Load += new System.EventHandler(Action_Form_Load);
-		lV.bze(new ItemHandler(Action_lV_FETCH_CELL));
-		lV.bzg(new ItemHandler(Action_lV_CELL_COMMITTING));
+		lV.AddActivateHandler(new ItemHandler(Action_lV_FETCH_CELL));
+		lV.AddDeleteHandler(new ItemHandler(Action_lV_CELL_COMMITTING));
 		lV.SelectedIndexChanged += new System.EventHandler(Action_lV_SelectedIndexChanged);
 		this.sbNEW.Click += new System.EventHandler(Action_sbNEW_Click);
 		this.sbUPDATE.Click += new System.EventHandler(Action_sbUPDATE_Click);
@@ -133,15 +133,15 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 		try
 		{
 			System.DateTime dayTime = System.DateTime.Now;
-			tForm.bim(dayTime.Year, dayTime.Month, dayTime.Day);
+			tForm.SetDate(dayTime.Year, dayTime.Month, dayTime.Day);
 			if (System.Windows.Forms.DialogResult.Cancel == tForm.ShowDialog(this))
 			{
 				return;
 			}
-			tName_ = tForm.eeo();
-			tYear = tForm.eep();
-			tMonth = tForm.bin();
-			tDay = tForm.bio();
+			tName_ = tForm.GetName();
+			tYear = tForm.GetYear();
+			tMonth = tForm.GetMonth();
+			tDay = tForm.GetDay();
 		}
 		finally
 		{
@@ -189,16 +189,16 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 		// text. An empty middle part is not collapsed.
 		arcNote = arcNote.TrimEnd('/');
 
-		string tLabel = ErrorReporter.NextSerial(this.gRoot, ColumnNames.bmg);
+		string tLabel = ErrorReporter.NextSerial(this.gRoot, ColumnNames.Code);
 		DataRow sDock = this.gRoot.NewRow();
-		sDock[ColumnNames.bmg] = tLabel;
-		sDock[ColumnNames.bmh] = tName_;
+		sDock[ColumnNames.Code] = tLabel;
+		sDock[ColumnNames.Name] = tName_;
 		sDock[ResourceStrings.cld(1387454261)] = stdYear;
 		sDock[ResourceStrings.cld(1387454266)] = stdMonth;
 		sDock[ResourceStrings.cld(1387440516)] = stdDay;
 		this.gRoot.Rows.Add(sDock);
 
-		System.Windows.Forms.ListViewItem obliqueItem = this.lV.bzc(true, new string[] { tName_, arcNote });
+		System.Windows.Forms.ListViewItem obliqueItem = this.lV.AddItem(true, new string[] { tName_, arcNote });
 		obliqueItem.ForeColor = g_MiddleColor;
 		// Starts with the normal look. The next timer tick recolours it against today's date.
 		obliqueItem.ImageKey = gImageKey_Normal;
@@ -216,7 +216,7 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 
 		System.Windows.Forms.ListViewItem pdInfoItem = this.lV.SelectedItems[0];
 		System.Data.DataRow aDTableDrvFinderRow = (System.Data.DataRow)pdInfoItem.Tag;
-		string tName_ = aDTableDrvFinderRow[ColumnNames.bmh].ToString();
+		string tName_ = aDTableDrvFinderRow[ColumnNames.Name].ToString();
 		string stdYear = aDTableDrvFinderRow[ResourceStrings.cld(1387454261)].ToString();
 		string stdMonth = aDTableDrvFinderRow[ResourceStrings.cld(1387454266)].ToString();
 		string stdDay = aDTableDrvFinderRow[ResourceStrings.cld(1387440516)].ToString();
@@ -262,16 +262,16 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 
 		using (EntryDateDialog pdForm = new EntryDateDialog())
 		{
-			pdForm.bim(tName_);
-			pdForm.bim(tYear, tMonth, tDay);
+			pdForm.SetName(tName_);
+			pdForm.SetDate(tYear, tMonth, tDay);
 			if (System.Windows.Forms.DialogResult.Cancel == pdForm.ShowDialog(this))
 			{
 				return;
 			}
-			tName_ = pdForm.eeo();
-			tYear = pdForm.eep();
-			tMonth = pdForm.bin();
-			tDay = pdForm.bio();
+			tName_ = pdForm.GetName();
+			tYear = pdForm.GetYear();
+			tMonth = pdForm.GetMonth();
+			tDay = pdForm.GetDay();
 		}
 
 		stdYear = string.Empty;
@@ -300,11 +300,11 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 		arcNote = arcNote.TrimEnd('/');
 
 		// The row is changed in place, so the caller's table sees the edit without a re-add.
-		aDTableDrvFinderRow[ColumnNames.bmh] = tName_;
+		aDTableDrvFinderRow[ColumnNames.Name] = tName_;
 		aDTableDrvFinderRow[ResourceStrings.cld(1387454261)] = stdYear;
 		aDTableDrvFinderRow[ResourceStrings.cld(1387454266)] = stdMonth;
 		aDTableDrvFinderRow[ResourceStrings.cld(1387440516)] = stdDay;
-		this.lV.bzc(pdInfoItem, new string[] { tName_, arcNote });
+		this.lV.SetItemTexts(pdInfoItem, new string[] { tName_, arcNote });
 		pdInfoItem.ForeColor = g_MiddleColor;
 		pdInfoItem.ImageKey = gImageKey_Normal;
 		pdInfoItem.Tag = aDTableDrvFinderRow;
@@ -546,7 +546,7 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 	/// A list-view event opens the edit dialog. Errors go to ErrorReporter instead of being
 	/// dropped.
 	/// </summary>
-	private void Action_lV_FETCH_CELL(object sender, ListItemEventArgs2 e)
+	private void Action_lV_FETCH_CELL(object sender, SelectedItemEventArgs e)
 	{
 		try
 		{
@@ -566,7 +566,7 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 	/// <summary>
 	/// A list-view event runs the confirmed delete.
 	/// </summary>
-	private void Action_lV_CELL_COMMITTING(object sender, ListItemEventArgs2 e)
+	private void Action_lV_CELL_COMMITTING(object sender, SelectedItemEventArgs e)
 	{
 		try
 		{
@@ -666,7 +666,7 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 				string notef = arcNote;
 				arcNote = notef.TrimEnd('/');
 
-				System.Windows.Forms.ListViewItem aItem = this.lV.bzc(false, new string[] { tName_, arcNote });
+				System.Windows.Forms.ListViewItem aItem = this.lV.AddItem(false, new string[] { tName_, arcNote });
 				aItem.ForeColor = g_MiddleColor;
 				aItem.ImageKey = gImageKey_Normal;
 				aItem.Tag = row;
@@ -690,7 +690,7 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 
 		System.Windows.Forms.ListViewItem sListViewItem = this.lV.SelectedItems[0];
 		System.Data.DataRow sDock = (System.Data.DataRow)sListViewItem.Tag;
-		string tTree = sDock[ColumnNames.bmg].ToString();
+		string tTree = sDock[ColumnNames.Code].ToString();
 
 		return tTree;
 	}
@@ -701,7 +701,7 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 		{
 			System.Windows.Forms.ListViewItem aItem = this.lV.Items[i];
 			System.Data.DataRow drv = (System.Data.DataRow)aItem.Tag;
-			string tName_ = drv[ColumnNames.bmg].ToString();
+			string tName_ = drv[ColumnNames.Code].ToString();
 			if (pstrName == tName_)
 			{
 				this.SelectListViewItem(aItem);
@@ -872,7 +872,7 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 		this.lV.HeaderStyle = System.Windows.Forms.ColumnHeaderStyle.Nonclickable;
 		this.lV.HideSelection = false;
 		this.lV.Location = new System.Drawing.Point((int)(4), (int)(56));
-		this.lV.bzc(70);
+		this.lV.SetMinColumnWidth(70);
 		this.lV.MultiSelect = false;
 		this.lV.Name = ResourceStrings.cld(1387454115);
 		this.lV.Size = new System.Drawing.Size(121, 88);

@@ -30,7 +30,7 @@ internal sealed class EntryDateDialog : DialogForm
   }
 
   /// <summary>Presets the date parts; null leaves a box empty.</summary>
-  internal void bim(int? year, int? month, int? day)
+  internal void SetDate(int? year, int? month, int? day)
   {
     this.yearBox.Text = year.HasValue ? year.Value.ToString() : string.Empty;
     this.monthBox.Text = month.HasValue ? month.Value.ToString() : string.Empty;
@@ -38,31 +38,31 @@ internal sealed class EntryDateDialog : DialogForm
   }
 
   /// <summary>Presets the name.</summary>
-  internal void bim(string name)
+  internal void SetName(string name)
   {
     this.nameBox.Text = name;
   }
 
   /// <summary>The name.</summary>
-  internal string eeo()
+  internal string GetName()
   {
     return this.nameBox.Text;
   }
 
   /// <summary>The year, or null when empty.</summary>
-  internal int? eep()
+  internal int? GetYear()
   {
     return Part(this.yearBox);
   }
 
   /// <summary>The month, or null when empty.</summary>
-  internal int? bin()
+  internal int? GetMonth()
   {
     return Part(this.monthBox);
   }
 
   /// <summary>The day, or null when empty.</summary>
-  internal int? bio()
+  internal int? GetDay()
   {
     return Part(this.dayBox);
   }
@@ -92,9 +92,9 @@ internal sealed class EntryDateDialog : DialogForm
         return box;
       }
     }
-    int? year = this.eep();
-    int? month = this.bin();
-    int? day = this.bio();
+    int? year = this.GetYear();
+    int? month = this.GetMonth();
+    int? day = this.GetDay();
     if (year.HasValue && (year.Value < 1 || 9999 < year.Value))
     {
       return this.yearBox;

@@ -13,7 +13,7 @@ internal sealed class EntryListView : ListView
   private ItemHandler deleteRequested;
 
   /// <summary>Sets the width no column may be narrowed below.</summary>
-  internal void bzc(int value)
+  internal void SetMinColumnWidth(int value)
   {
     this.minColumnWidth = value;
   }
@@ -22,7 +22,7 @@ internal sealed class EntryListView : ListView
   /// Adds an item with its subitem texts. An interactive add (the user's New) scrolls to it; a
   /// bulk fill does not. Selecting is left to the caller, who sets the Tag first.
   /// </summary>
-  internal ListViewItem bzc(bool interactive, string[] texts)
+  internal ListViewItem AddItem(bool interactive, string[] texts)
   {
     ListViewItem item = this.Items.Add(new ListViewItem(texts));
     if (interactive)
@@ -36,7 +36,7 @@ internal sealed class EntryListView : ListView
   /// Removes the item and the DataRow in its Tag. An interactive removal selects the item that
   /// takes its place, or the new last one.
   /// </summary>
-  internal void bzc(ListViewItem item, bool interactive)
+  internal void RemoveItem(ListViewItem item, bool interactive)
   {
     int index = item.Index;
     DataRow row = item.Tag as DataRow;
@@ -52,7 +52,7 @@ internal sealed class EntryListView : ListView
   }
 
   /// <summary>Replaces the item's text and subitem texts.</summary>
-  internal void bzc(ListViewItem item, string[] texts)
+  internal void SetItemTexts(ListViewItem item, string[] texts)
   {
     item.Text = texts[0];
     for (int i = 1; i < texts.Length; i++)
@@ -69,13 +69,13 @@ internal sealed class EntryListView : ListView
   }
 
   /// <summary>Adds a handler for item activation (double click or Enter).</summary>
-  internal void bze(ItemHandler handler)
+  internal void AddActivateHandler(ItemHandler handler)
   {
     this.itemActivated += handler;
   }
 
   /// <summary>Adds a handler for a delete request (the Delete key).</summary>
-  internal void bzg(ItemHandler handler)
+  internal void AddDeleteHandler(ItemHandler handler)
   {
     this.deleteRequested += handler;
   }
@@ -112,7 +112,7 @@ internal sealed class EntryListView : ListView
     {
       return;
     }
-    ListItemEventArgs2 args = new ListItemEventArgs2();
+    SelectedItemEventArgs args = new SelectedItemEventArgs();
     args.SetSelectedItem(this.SelectedItems[0]);
     handler(this, args);
   }

@@ -32,29 +32,29 @@ internal static class ErrorReporter
   }
 
   /// <summary>Message box with no owner, for use before any window exists.</summary>
-  internal static void bmv(string text)
+  internal static void ShowWarning(string text)
   {
     MessageBox.Show(text, AppInfo.AppTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
   }
 
   /// <summary>Asks a question and returns the answer.</summary>
-  internal static DialogResult bmt(IWin32Window owner, string text, MessageBoxButtons buttons)
+  internal static DialogResult Ask(IWin32Window owner, string text, MessageBoxButtons buttons)
   {
     return MessageBox.Show(owner, text, AppInfo.AppTitle, buttons, MessageBoxIcon.Question);
   }
 
   internal static DialogResult AskSaveChanges(IWin32Window owner, string text)
   {
-    return bmt(owner, text, MessageBoxButtons.YesNoCancel);
+    return Ask(owner, text, MessageBoxButtons.YesNoCancel);
   }
 
   internal static DialogResult ConfirmDelete(IWin32Window owner, string text)
   {
-    return bmt(owner, text, MessageBoxButtons.OKCancel);
+    return Ask(owner, text, MessageBoxButtons.OKCancel);
   }
 
   /// <summary>The program's folder, with a trailing separator.</summary>
-  internal static string bmt()
+  internal static string GetProgramFolder()
   {
     return WithSeparator(AppDomain.CurrentDomain.BaseDirectory);
   }
@@ -78,7 +78,7 @@ internal static class ErrorReporter
   /// Path of a file not yet present in folder: invalid characters in name become '_', and a
   /// number is appended while the name is taken.
   /// </summary>
-  internal static string bmt(string folder, string name, string ext)
+  internal static string GetUnusedFilePath(string folder, string name, string ext)
   {
     foreach (char c in Path.GetInvalidFileNameChars())
     {
@@ -121,7 +121,7 @@ internal static class ErrorReporter
   /// Adds def's missing tables and columns to target. Rows of def go only into tables that are new
   /// or empty, so the values target holds are kept.
   /// </summary>
-  internal static void ege(DataSet def, DataSet target)
+  internal static void MergeDefaults(DataSet def, DataSet target)
   {
     foreach (DataTable defTable in def.Tables)
     {

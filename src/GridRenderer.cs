@@ -990,7 +990,7 @@ internal sealed class GridRenderer {
     }
 
     /// <summary>
-    /// Lists every row of allRows, indented by its level. Only rows of kind CategoryTree2.ob link
+    /// Lists every row of allRows, indented by its level. Only rows of kind PageTree.ob link
     /// to a page, since only those had a page written; the rest appear as plain titles.
     /// </summary>
     internal static string BuildHtmlGallery(string title, DataTable allRows, DataTable pages, string folderName, string indexFileName) {
@@ -1010,7 +1010,7 @@ internal sealed class GridRenderer {
             string padding = RepeatString(level, indent);
             string kind = row[ResourceStrings.cld(1387430804)].ToString();
             string link = folderName + ResourceStrings.cld(1387435621) + fileName;
-            if (CategoryTree2.PageImageKey == kind) {
+            if (PageTree.PageImageKey == kind) {
                 items.Append(ResourceStrings.cld(1387449042) + padding + ResourceStrings.cld(1387449032) + link + ResourceStrings.cld(1387449080) + pageTitle + ResourceStrings.cld(1387448978));
             } else {
                 items.Append(ResourceStrings.cld(1387449042) + padding + pageTitle + ResourceStrings.cld(1387448970));
@@ -1135,13 +1135,13 @@ internal sealed class GridRenderer {
             for (int i = 0; i < table.Rows.Count; i++) {
                 DataRow row = table.Rows[i];
                 string kind = row[ResourceStrings.cld(1387430804)].ToString();
-                if (CategoryTree2.PageImageKey == kind) {
+                if (PageTree.PageImageKey == kind) {
                     string pageTitle = row[ResourceStrings.cld(1387449320)].ToString();
                     string body = row[ResourceStrings.cld(1387431575)].ToString();
                     string pageHtml = BuildHtmlPage(pageTitle, body);
                     // The link uses the name of the path actually returned here, which need not
                     // match pageTitle.
-                    string pagePath = ErrorReporter.bmt(pageFolder, pageTitle, AppInfo.bvs);
+                    string pagePath = ErrorReporter.GetUnusedFilePath(pageFolder, pageTitle, AppInfo.PageExtension);
                     File.WriteAllText(pagePath, pageHtml, Encoding.GetEncoding(932));
                     FileInfo pageFile = new FileInfo(pagePath);
                     string pageFileName = pageFile.Name;
@@ -1160,17 +1160,17 @@ internal sealed class GridRenderer {
             // Order matters: the pages must exist to fill pages, the table page's name goes into
             // the gallery, and both names go into the frame page.
             string tableHtml = BuildHtmlTable(title, pages, pageFolderName);
-            string tablePath = ErrorReporter.bmt(folder, ResourceStrings.cld(1387450226), AppInfo.bvs);
+            string tablePath = ErrorReporter.GetUnusedFilePath(folder, ResourceStrings.cld(1387450226), AppInfo.PageExtension);
             File.WriteAllText(tablePath, tableHtml, Encoding.GetEncoding(932));
             FileInfo tableFile = new FileInfo(tablePath);
             string tableFileName = tableFile.Name;
             string galleryHtml = BuildHtmlGallery(title, table, pages, pageFolderName, tableFileName);
-            string galleryPath = ErrorReporter.bmt(folder, ResourceStrings.cld(1387450232), AppInfo.bvs);
+            string galleryPath = ErrorReporter.GetUnusedFilePath(folder, ResourceStrings.cld(1387450232), AppInfo.PageExtension);
             File.WriteAllText(galleryPath, galleryHtml, Encoding.GetEncoding(932));
             FileInfo galleryFile = new FileInfo(galleryPath);
             string galleryFileName = galleryFile.Name;
             string frameHtml = BuildHtmlImagePage(title, tableFileName, galleryFileName);
-            string framePath = ErrorReporter.bmt(folder, ResourceStrings.cld(1387450221), AppInfo.bvs);
+            string framePath = ErrorReporter.GetUnusedFilePath(folder, ResourceStrings.cld(1387450221), AppInfo.PageExtension);
             File.WriteAllText(framePath, frameHtml, Encoding.GetEncoding(932));
         } else {
             // No folder, index or links in this mode; each page sits directly in folder.
@@ -1179,7 +1179,7 @@ internal sealed class GridRenderer {
                 string pageTitle = row[ResourceStrings.cld(1387449320)].ToString();
                 string body = row[ResourceStrings.cld(1387431575)].ToString();
                 string pageHtml = BuildHtmlPage(pageTitle, body);
-                string pagePath = ErrorReporter.bmt(folder, pageTitle, AppInfo.bvs);
+                string pagePath = ErrorReporter.GetUnusedFilePath(folder, pageTitle, AppInfo.PageExtension);
                 File.WriteAllText(pagePath, pageHtml, Encoding.GetEncoding(932));
             }
         }

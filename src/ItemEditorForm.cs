@@ -84,7 +84,7 @@ public sealed class ItemEditorForm : DialogForm
 		this.coKindView.SelectedIndexChanged	+= new EventHandler(this.OnKindViewSelectedIndexChanged);
 		// Item activation is routed to the remove handler, so activating an entry acts on the
 		// selected entry exactly as the remove button does.
-		this.coKindView.bzg( new ItemHandler(this.OnKindViewItemActivate) );
+		this.coKindView.AddDeleteHandler( new ItemHandler(this.OnKindViewItemActivate) );
 		// All four edit controls share one handler, which writes all four values back to the row
 		// whichever control changed.
 		this.coKindTextBox.Validated	+= new EventHandler(this.OnKindControlValidated);
@@ -241,7 +241,7 @@ public sealed class ItemEditorForm : DialogForm
 			//--------------------------------------------------
 			GetKindControl( loRow );
 		} catch( Exception loException ) {
-			// The exception is passed to ErrorReporter.bmt and not rethrown, so the dialog stays
+			// The exception is passed to ErrorReporter.ShowError and not rethrown, so the dialog stays
 			// open. The finally block still restores the cursor.
 			ErrorReporter.ShowError( this, loException );
 		} finally {
@@ -255,7 +255,7 @@ public sealed class ItemEditorForm : DialogForm
 	//       by  イベント引数
 	// 戻値：なし
 	//----------------------------------------------------------------
-	private void OnKindViewItemActivate( object poSource, ListItemEventArgs2 poEvent )
+	private void OnKindViewItemActivate( object poSource, SelectedItemEventArgs poEvent )
 	{
 		try {
 			//--------------------------------------------------
@@ -315,7 +315,7 @@ public sealed class ItemEditorForm : DialogForm
 			// data agree. The list is not sorted again.
 			loItem.Text				= lsKind;
 			DataRow		loRow		= (DataRow)loItem.Tag;
-			loRow[ColumnNames.bmh]		= lsKind;
+			loRow[ColumnNames.Name]		= lsKind;
 			// These columns must exist in the staged table. Otherwise the DataRow indexer throws
 			// ArgumentException, which is caught and reported below.
 			loRow[ResourceStrings.cld(1387450572)]		= lsGroup;
@@ -356,16 +356,16 @@ public sealed class ItemEditorForm : DialogForm
 			//--------------------------------------------------
 			// 控えデータ更新
 			//--------------------------------------------------
-			string lsCode		= ErrorReporter.NextSerial( moStage, ColumnNames.bmg );
+			string lsCode		= ErrorReporter.NextSerial( moStage, ColumnNames.Code );
 			// The code is computed over the staged table before the new row is added, so it sees
 			// only the rows that already exist. Group, kana and kanji stay DBNull, which read as
 			// empty strings in GetKindControl.
 			string lsKind		= ResourceStrings.cld(1387450518);
 			DataRow loRow		= moStage.NewRow();
-			loRow[ColumnNames.bmg]	= lsCode;
-			loRow[ColumnNames.bmh]	= lsKind;
+			loRow[ColumnNames.Code]	= lsCode;
+			loRow[ColumnNames.Name]	= lsKind;
 			moStage.Rows.Add( loRow );
-			ListViewItem loItem	= this.coKindView.bzc( true, new string[] { lsKind } );
+			ListViewItem loItem	= this.coKindView.AddItem( true, new string[] { lsKind } );
 			loItem.Tag			= loRow;
 			// Selecting the new item raises SelectedIndexChanged, which loads the row into the
 			// edit fields and enables them.
@@ -416,7 +416,7 @@ public sealed class ItemEditorForm : DialogForm
 			//--------------------------------------------------
 			// 選択行削除
 			//--------------------------------------------------
-			this.coKindView.bzc( loItem, false );
+			this.coKindView.RemoveItem( loItem, false );
 
 			//--------------------------------------------------
 			// 列幅更新
@@ -447,12 +447,12 @@ public sealed class ItemEditorForm : DialogForm
 			this.coKindView.BeginUpdate();
 			// An empty filter selects all current rows, deleted rows excluded, sorted by the kind
 			// column.
-			foreach( DataRow loRow in this.moStage.Select( string.Empty, ColumnNames.bmh ) ) {
+			foreach( DataRow loRow in this.moStage.Select( string.Empty, ColumnNames.Name ) ) {
 				//--------------------------------------------------
 				// 編集情報ビューに内容設定
 				//--------------------------------------------------
-				string lsKind = loRow[ColumnNames.bmh].ToString();
-				ListViewItem loItem = this.coKindView.bzc( false, new string[] { lsKind } );
+				string lsKind = loRow[ColumnNames.Name].ToString();
+				ListViewItem loItem = this.coKindView.AddItem( false, new string[] { lsKind } );
 				// The Tag links the item back to its row, and every other handler depends on that
 				// link.
 				loItem.Tag = loRow;
@@ -484,7 +484,7 @@ public sealed class ItemEditorForm : DialogForm
 		try {
 			this.moLocked = true;
 			// DBNull values read as empty strings here.
-			string lsKind		= poRow[ColumnNames.bmh].ToString();
+			string lsKind		= poRow[ColumnNames.Name].ToString();
 			string lsGroup		= poRow[ResourceStrings.cld(1387450572)].ToString();
 			string lsKana		= poRow[ResourceStrings.cld(1387450609)].ToString();
 			string lsKanji		= poRow[ResourceStrings.cld(1387450595)].ToString();
@@ -673,7 +673,7 @@ public sealed class ItemEditorForm : DialogForm
 		this.coKindView.HeaderStyle = System.Windows.Forms.ColumnHeaderStyle.Nonclickable;
 		this.coKindView.HideSelection = false;
 		this.coKindView.Location	= new System.Drawing.Point(0, 0);
-		this.coKindView.bzc( 70 );
+		this.coKindView.SetMinColumnWidth(70);
 		this.coKindView.MultiSelect = false;
 		this.coKindView.Name		= ResourceStrings.cld(1387454115);
 		this.coKindView.Size		= new System.Drawing.Size(148, 384);

@@ -1809,7 +1809,7 @@ internal sealed class MainForm : DataForm
         {
             this.Cursor = Cursors.WaitCursor;
 
-            AboutDialog2 aboutDialog = (new AboutDialog2());
+            AboutDialog aboutDialog = (new AboutDialog());
             aboutDialog.ShowDialog(this);
             aboutDialog.Dispose();
         }

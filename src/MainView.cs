@@ -50,7 +50,7 @@ public sealed class MainView : UserControl
     tagList.Dock = DockStyle.Fill;
 
     // Gives each tree's root node its fixed label.
-    pageEditor.GetSelectedNode().Text = CategoryColors.PageRootText;
+    pageEditor.GetRootNode().Text = CategoryColors.PageRootText;
     itemEditor.GetCategoryNode().Text = CategoryColors.ItemRootText;
     linkTree.GetCategoryNode().Text = CategoryColors.LinkRootText;
 

@@ -6,7 +6,7 @@ partial class NoteEditor
     private ColorBarPanel colorBoxToolStrip_1;
     private System.Windows.Forms.Panel panel_rtf;
     private RtfEditor rtfBox_1;
-    private CategoryTree2 particularTreeView_1;
+    private PageTree particularTreeView_1;
     private System.Windows.Forms.ToolStrip toolStrip_1;
     private System.Windows.Forms.ToolStripSeparator toolStripSeparator5;
     private System.Windows.Forms.ToolStripButton ToolStripButton_NewParent;
@@ -47,7 +47,7 @@ partial class NoteEditor
         System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(NoteEditor));
         this.splitter_1 = new System.Windows.Forms.Splitter();
         this.panel_toc = new System.Windows.Forms.Panel();
-        this.particularTreeView_1 = new CategoryTree2();
+        this.particularTreeView_1 = new PageTree();
         this.toolStrip_1 = new System.Windows.Forms.ToolStrip();
         this.toolStripSeparator5 = new System.Windows.Forms.ToolStripSeparator();
         this.ToolStripButton_NewParent = new System.Windows.Forms.ToolStripButton();

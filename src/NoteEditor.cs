@@ -37,7 +37,7 @@ public sealed partial class NoteEditor : UserControl
 
     internal TreeNode GetCategoryNode()
     {
-        return this.particularTreeView_1.GetSelectedNode();
+        return this.particularTreeView_1.GetRootNode();
     }
 
     internal DataTable GetCategoryTable()
@@ -158,8 +158,8 @@ public sealed partial class NoteEditor : UserControl
         this.colorBoxToolStrip_1.SetInnerColor(CategoryColors.DefaultColor);
 
         // 画像に紐づけ
-        this.particularTreeView_1.mSetRootImageKey("Icon2.ico");
-        this.particularTreeView_1.mSetPageImageKey("TreeNode.GIF");
+        this.particularTreeView_1.SetRootImageKey("Icon2.ico");
+        this.particularTreeView_1.SetPageImageKey("TreeNode.GIF");
         this.particularTreeView_1.SetImageList(this.imageList_NodeImage);
        
         // フォント
@@ -186,10 +186,10 @@ public sealed partial class NoteEditor : UserControl
         this.rtfBox_1.GetTextBox().TextChanged += new EventHandler(roftBox_1_TextChanged);
 
         // 特殊action
-        this.particularTreeView_1.mAddRootSelected(new TreeViewEventHandler(particularTreeView_1_Action));
-        this.particularTreeView_1.mAddCategorySelected(new TreeViewEventHandler(particularTreeView_1_AfterAction));
-        this.particularTreeView_1.mAddPageSelected(new TreeViewEventHandler(particularTreeView_1_BaseAction));
-        this.particularTreeView_1.mAddSelectionCleared(new TreeViewEventHandler(particularTreeView_1_ExceptAction));
+        this.particularTreeView_1.AddRootSelected(new TreeViewEventHandler(particularTreeView_1_Action));
+        this.particularTreeView_1.AddCategorySelected(new TreeViewEventHandler(particularTreeView_1_AfterAction));
+        this.particularTreeView_1.AddPageSelected(new TreeViewEventHandler(particularTreeView_1_BaseAction));
+        this.particularTreeView_1.AddSelectionCleared(new TreeViewEventHandler(particularTreeView_1_ExceptAction));
         
         this.Load += new EventHandler(SsEditorControll_Load);
 
@@ -242,12 +242,12 @@ public sealed partial class NoteEditor : UserControl
         // Remove the old image before adding so the list holds one entry under ExpandImageKey. A
         // duplicate key would leave lookups finding the older image first. RemoveByKey does
         // nothing when the key is absent, so the first call is harmless.
-        this.particularTreeView_1.GetImageList().Images.RemoveByKey(CategoryTree2.CategoryImageKey);
+        this.particularTreeView_1.GetImageList().Images.RemoveByKey(PageTree.CategoryImageKey);
         ImageLibrary ccb = new ImageLibrary();
         Image img = ccb.GetCategoryColorImage(categoryColorStyle);
-        this.particularTreeView_1.GetImageList().Images.Add(CategoryTree2.CategoryImageKey, img);
+        this.particularTreeView_1.GetImageList().Images.Add(PageTree.CategoryImageKey, img);
         // Called after the image swap so the tree picks up the replaced image.
-        this.particularTreeView_1.mRefreshImages();
+        this.particularTreeView_1.RefreshImages();
     }
 
     // ノードの種類に応じてボタンとメニューの有効状態を切り替える

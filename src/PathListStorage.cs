@@ -25,7 +25,7 @@ internal sealed class PathListStorage {
     internal static string ReadListFile() {
         string ret = string.Empty;
         try {
-            string oFile = ErrorReporter.GetUserFolder() + AppInfo.SettingsFolder + AppInfo.bvo;
+            string oFile = ErrorReporter.GetUserFolder() + AppInfo.SettingsFolder + AppInfo.RecentFileName;
             if (File.Exists(oFile)) {
                 //要素の適応
                 ret = File.ReadAllText(oFile);
@@ -44,7 +44,7 @@ internal sealed class PathListStorage {
 
             //除外されていない行のパスをファイルに記録する
             string sCsv = SerializeTable(oDataView);
-            string oFile = ErrorReporter.GetUserFolder() + AppInfo.SettingsFolder + AppInfo.bvo;
+            string oFile = ErrorReporter.GetUserFolder() + AppInfo.SettingsFolder + AppInfo.RecentFileName;
             File.WriteAllText(oFile, sCsv);
             //要素を読み取り、DataTableを生成する
             DataTable oTable = ParseListText(sCsv);
@@ -77,7 +77,7 @@ internal sealed class PathListStorage {
 
     internal static DataTable ParseListText(string sSetting) {
         //Text項目からDataViewを作成
-        DataTable oTable = new DataTable(AppInfo.bwf);
+        DataTable oTable = new DataTable(AppInfo.RecentTableName);
         oTable.Columns.Add(_column_Ignore, typeof(bool));
         oTable.Columns.Add(_column_Path, typeof(string));
         oTable.Columns.Add(_column_Exists, typeof(bool));

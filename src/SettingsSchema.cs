@@ -140,7 +140,7 @@ internal sealed class SettingsSchema
 		//--------------------------------------------------
 		// 外部スキーマデータセット複製
 		//--------------------------------------------------
-		ErrorReporter.ege( loDataDef, loDataSet );
+		ErrorReporter.MergeDefaults( loDataDef, loDataSet );
 
 		//--------------------------------------------------
 		// 設定テーブルコード情報修正

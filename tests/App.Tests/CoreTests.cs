@@ -98,7 +98,7 @@ public class CoreTests : IDisposable
     Assert.True(ColumnNames.IsCurrent(upgraded));
     DataTable upTags = upgraded.Tables[AppInfo.TagTableName];
     Assert.Equal(1, upTags.Rows.Count);
-    Assert.Equal("tag", upTags.Rows[0][ColumnNames.bmh]);
+    Assert.Equal("tag", upTags.Rows[0][ColumnNames.Name]);
     Assert.Equal("caption", upgraded.Tables[AppInfo.InfoTableName].Rows[0][ResourceStrings.Get(1387458903)]);
   }
 
@@ -230,7 +230,7 @@ public class CoreTests : IDisposable
     Assert.False(string.IsNullOrEmpty(LocalizedResources.Label1_Text));
     using (ImageLibrary library = new ImageLibrary()) { }
     using (FileListDialog dialog = new FileListDialog()) { }
-    using (AboutDialog about = new AboutDialog()) { }
+    using (PropertiesDialog about = new PropertiesDialog()) { }
     using (StatusForm status = new StatusForm()) { }
     using (MainStatusStrip strip = new MainStatusStrip()) { }
   }

@@ -68,10 +68,10 @@ public class EditorTests
   static DataTable ChapterTable()
   {
     return NodeTable(
-      Row("1", "chapter", CategoryTree2.CategoryImageKey, "", true, 0, 0),
-      Row("2", "first", CategoryTree2.PageImageKey, "text one", false, 0, 0, 0),
-      Row("3", "second", CategoryTree2.PageImageKey, "text two", false, 0, 0, 1),
-      Row("4", "loose", CategoryTree2.PageImageKey, "text three", false, 0, 1));
+      Row("1", "chapter", PageTree.CategoryImageKey, "", true, 0, 0),
+      Row("2", "first", PageTree.PageImageKey, "text one", false, 0, 0, 0),
+      Row("3", "second", PageTree.PageImageKey, "text two", false, 0, 0, 1),
+      Row("4", "loose", PageTree.PageImageKey, "text three", false, 0, 1));
   }
 
   [Fact]
@@ -83,8 +83,8 @@ public class EditorTests
       List<object[]> before = Snapshot(table);
       editor.SetPageTable(table);
 
-      Assert.Equal(new[] { "chapter", "loose" }, editor.GetSelectedNode().Nodes.Cast<TreeNode>().Select(n => n.Text));
-      Assert.Equal("text two", NodeTagHelper.GetText(editor.GetSelectedNode().Nodes[0].Nodes[1].Tag));
+      Assert.Equal(new[] { "chapter", "loose" }, editor.GetRootNode().Nodes.Cast<TreeNode>().Select(n => n.Text));
+      Assert.Equal("text two", NodeTagHelper.GetText(editor.GetRootNode().Nodes[0].Nodes[1].Tag));
       DataTable written = editor.GetPageTable();
       Assert.Same(table, written);
       Assert.Equal(before, Snapshot(written));
@@ -103,7 +103,7 @@ public class EditorTests
       ((UndoTextBox)Field(editor, "modRichTextBoxManagerEditor")).Text = "typed body";
 
       DataRow row = editor.GetPageTable().Rows.Cast<DataRow>().Single(r => (string)r[Text] == "new page");
-      Assert.Equal(CategoryTree2.PageImageKey, row[Kind]);
+      Assert.Equal(PageTree.PageImageKey, row[Kind]);
       Assert.Equal(P(0, 0), row[ParentPath]);
       Assert.Equal(P(0, 0, 2), row[Path]);
       Assert.Equal("typed body", row[Body]);
@@ -136,8 +136,8 @@ public class EditorTests
     using (NoteEditor editor = new NoteEditor())
     {
       editor.SetCategoryTable(NodeTable(
-        Row("1", "a", CategoryTree2.PageImageKey, "", false, 0, 0),
-        Row("2", "b", CategoryTree2.PageImageKey, "", false, 0, 1)));
+        Row("1", "a", PageTree.PageImageKey, "", false, 0, 0),
+        Row("2", "b", PageTree.PageImageKey, "", false, 0, 1)));
       RichTextBox box = ((RtfEditor)Field(editor, "rtfBox_1")).GetTextBox();
       editor.SelectPath("1");
       box.Text = "note one";
@@ -160,7 +160,7 @@ public class EditorTests
     {
       tree.SetNodeText("links");
       tree.SetNodeExpanded(true);
-      DataTable table = NodeTable(Row("1", "site", CategoryTree2.PageImageKey, "", false, 0, 0));
+      DataTable table = NodeTable(Row("1", "site", PageTree.PageImageKey, "", false, 0, 0));
       tree.SetCategoryTable(table);
       tree.SelectPath("1");
 

@@ -111,8 +111,8 @@ public class EntryListTests
         d => { Fill(d, "alpha", "2026", "2", "28"); ClickOk(d); });
       Assert.Single(tags.Rows);
       DataRow row = tags.Rows[0];
-      Assert.Equal("alpha", row[ColumnNames.bmh]);
-      Assert.Equal("1", row[ColumnNames.bmg]);
+      Assert.Equal("alpha", row[ColumnNames.Name]);
+      Assert.Equal("1", row[ColumnNames.Code]);
       Assert.Equal(Year(2026), row[ResourceStrings.cld(1387454261)]);
       Assert.Equal(Day(28), row[ResourceStrings.cld(1387440516)]);
       Assert.Equal("alpha", view.Items[0].Text);
@@ -121,7 +121,7 @@ public class EntryListTests
       WithDialog(() => Call(list, "Action_sbUPDATE_Click", null, EventArgs.Empty),
         d => { Assert.Equal("alpha", d.Controls.OfType<TextBox>().First().Text); Fill(d, "beta", "", "3", ""); ClickOk(d); });
       Assert.Same(row, tags.Rows[0]);
-      Assert.Equal("beta", row[ColumnNames.bmh]);
+      Assert.Equal("beta", row[ColumnNames.Name]);
       Assert.Equal(string.Empty, row[ResourceStrings.cld(1387454261)]);
       Assert.Equal(Day(3), row[ResourceStrings.cld(1387454266)]);
       Assert.Equal("beta", view.Items[0].Text);
@@ -201,8 +201,8 @@ public class EntryListTests
       Fill(dialog, "a", "", "2", "29");
       ClickOk(dialog);
       Assert.Equal(DialogResult.OK, dialog.DialogResult);
-      Assert.Null(dialog.eep());
-      Assert.Equal(29, dialog.bio());
+      Assert.Null(dialog.GetYear());
+      Assert.Equal(29, dialog.GetDay());
     }
   }
 }

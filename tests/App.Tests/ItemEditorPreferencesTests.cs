@@ -40,13 +40,13 @@ public class ItemEditorPreferencesTests
 
       // Before OK the caller's table is handed back untouched.
       Assert.Same(items, form.GetTable());
-      Assert.Equal(new[] { "k1", "k2" }, items.Rows.Cast<DataRow>().Select(r => (string)r[ColumnNames.bmh]));
+      Assert.Equal(new[] { "k1", "k2" }, items.Rows.Cast<DataRow>().Select(r => (string)r[ColumnNames.Name]));
 
       EntryListTests.Call(form, "buttonOkOnClick", null, EventArgs.Empty);
       Assert.Equal(DialogResult.OK, form.DialogResult);
       DataTable result = form.GetTable();
       Assert.NotSame(items, result);
-      Assert.Equal(new[] { "2:k2", "3:k3" }, result.Rows.Cast<DataRow>().Select(r => r[ColumnNames.bmg] + ":" + r[ColumnNames.bmh]));
+      Assert.Equal(new[] { "2:k2", "3:k3" }, result.Rows.Cast<DataRow>().Select(r => r[ColumnNames.Code] + ":" + r[ColumnNames.Name]));
       Assert.Equal(2, items.Rows.Count);
     }
   }

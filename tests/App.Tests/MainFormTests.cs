@@ -92,8 +92,8 @@ public class MainFormTests : IDisposable
   {
     DataSet document = SettingsSchema.CreateSchema();
     DataTable nodes = document.Tables[AppInfo.NodeTableName];
-    string page = CategoryTree2.PageImageKey;
-    nodes.Rows.Add("1", "chapter", 1, 0, 0, 0, "0000", "0000-0000", CategoryTree2.CategoryImageKey, true, string.Empty);
+    string page = PageTree.PageImageKey;
+    nodes.Rows.Add("1", "chapter", 1, 0, 0, 0, "0000", "0000-0000", PageTree.CategoryImageKey, true, string.Empty);
     nodes.Rows.Add("2", "first", 2, 0, 1, 0, "0000-0000", "0000-0000-0000", page, false, "text one");
     nodes.Rows.Add("3", "second", 1, 1, 0, 0, "0000", "0000-0001", page, false, "text two");
     document.Tables[AppInfo.InfoTableName].Rows[0][ResourceStrings.Get(1387450740)] = "book";
@@ -258,7 +258,7 @@ public class MainFormTests : IDisposable
     MainForm form = Start(this.WriteDocument());
     this.answer = f =>
     {
-      Field<CategoryTree2>(f, "pageTree").SetSelectedNodePath("3");
+      Field<PageTree>(f, "pageTree").SetSelectedNodePath("3");
       Field<CheckBox>(f, "subtreeCheckBox").Checked = true;
       Call(f, "OnNextClick", f, EventArgs.Empty);
       return true;

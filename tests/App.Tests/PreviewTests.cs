@@ -205,16 +205,16 @@ public class PreviewTests
       {
         table.Columns.Add(ResourceStrings.Get(id), id == 1387449135 ? typeof(int) : typeof(string));
       }
-      table.Rows.Add(CategoryTree2.PageImageKey, "one", "first body", "k1", 1);
+      table.Rows.Add(PageTree.PageImageKey, "one", "first body", "k1", 1);
       table.Rows.Add(ResourceStrings.Get(1387433302), "group", string.Empty, "k2", 0);
-      table.Rows.Add(CategoryTree2.PageImageKey, "two", "second body", "k3", 1);
+      table.Rows.Add(PageTree.PageImageKey, "two", "second body", "k3", 1);
 
       Assert.True(GridRenderer.WriteReportFiles(folder, "title", default(ChildConfig), table));
 
       string[] pages = Directory.GetFiles(pageFolder);
       Assert.Equal(2, pages.Length);
-      Assert.Contains(Path.Combine(pageFolder, "one" + AppInfo.bvs), pages);
-      Assert.Equal("two" + AppInfo.bvs, table.Rows[2][ResourceStrings.Get(1387433778)]);
+      Assert.Contains(Path.Combine(pageFolder, "one" + AppInfo.PageExtension), pages);
+      Assert.Equal("two" + AppInfo.PageExtension, table.Rows[2][ResourceStrings.Get(1387433778)]);
       Assert.Equal(DBNull.Value, table.Rows[1][ResourceStrings.Get(1387433778)]);
       Assert.Equal(3, Directory.GetFiles(folder).Length);
     }

@@ -129,15 +129,15 @@ public class WizardTests
     foreach (int id in new[] { 1387433071, 1387433006, 1387430872, 1387430902 })
       table.Columns.Add(ResourceStrings.Get(id), typeof(int));
     table.Columns.Add(ResourceStrings.Get(1387433037), typeof(bool));
-    AddRow(table, "7", "chapter", 1, 0, "0000", "0000-0000", CategoryTree2.CategoryImageKey);
-    AddRow(table, "8", "first", 2, 0, "0000-0000", "0000-0000-0000", CategoryTree2.PageImageKey);
-    AddRow(table, "9", "second", 2, 1, "0000-0000", "0000-0000-0001", CategoryTree2.PageImageKey);
-    AddRow(table, "5", "other", 1, 1, "0000", "0000-0001", CategoryTree2.PageImageKey);
+    AddRow(table, "7", "chapter", 1, 0, "0000", "0000-0000", PageTree.CategoryImageKey);
+    AddRow(table, "8", "first", 2, 0, "0000-0000", "0000-0000-0000", PageTree.PageImageKey);
+    AddRow(table, "9", "second", 2, 1, "0000-0000", "0000-0000-0001", PageTree.PageImageKey);
+    AddRow(table, "5", "other", 1, 1, "0000", "0000-0001", PageTree.PageImageKey);
     using (ColumnPickerWizard wizard = new ColumnPickerWizard())
     {
       wizard.SetSourceData(table);
       wizard.Show();
-      CategoryTree2 tree = Field<CategoryTree2>(wizard, "pageTree");
+      PageTree tree = Field<PageTree>(wizard, "pageTree");
       tree.SetSelectedNodePath("9");
       Assert.Equal(0, ClickNext(wizard));
       Assert.Equal(DialogResult.OK, wizard.DialogResult);
@@ -150,7 +150,7 @@ public class WizardTests
     {
       wizard.SetSourceData(table);
       wizard.Show();
-      Field<CategoryTree2>(wizard, "pageTree").SetSelectedNodePath("7");
+      Field<PageTree>(wizard, "pageTree").SetSelectedNodePath("7");
       Field<CheckBox>(wizard, "subtreeCheckBox").Checked = true;
       ClickNext(wizard);
       Assert.True(wizard.IncludeSubtree());

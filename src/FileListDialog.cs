@@ -530,7 +530,7 @@ public sealed class FileListDialog : DialogForm {
 （無視リスト登録された全ての情報を削除します）";
 
             // ダイアログ表示（＜上記メッセージ＞
-            if (DialogResult.Yes == ErrorReporter.bmt(this, msg, MessageBoxButtons.YesNo)) {
+            if (DialogResult.Yes == ErrorReporter.Ask(this, msg, MessageBoxButtons.YesNo)) {
 
                 // 対象行を除外に設定
                 for (int i = 0; i < rows.Length; i++) {

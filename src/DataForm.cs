@@ -91,7 +91,7 @@ public class DataForm : Form {
     /// ヘルプを表示します。
     /// </summary>
     protected void ShowHelp() {
-        String sSelectFilePass = ErrorReporter.bmt();
+        String sSelectFilePass = ErrorReporter.GetProgramFolder();
         sSelectFilePass += this.HelpManager.HelpNamespace;
         Help.ShowHelp(_helpLabel, sSelectFilePass);
     }

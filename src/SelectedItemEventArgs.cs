@@ -1,9 +1,9 @@
 /// <summary>
 /// The item is null until SetSelectedItem is called, so readers must allow for null.
 /// </summary>
-internal sealed class ListItemEventArgs2 : System.EventArgs {
+internal sealed class SelectedItemEventArgs : System.EventArgs {
     private System.Windows.Forms.ListViewItem selectedItem;
-    internal ListItemEventArgs2() {
+    internal SelectedItemEventArgs() {
         selectedItem = null;
     }
     internal System.Windows.Forms.ListViewItem GetSelectedItem() {

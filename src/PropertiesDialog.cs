@@ -1,4 +1,4 @@
-public sealed class AboutDialog : DialogForm {
+public sealed class PropertiesDialog : DialogForm {
     private System.ComponentModel.IContainer components;
     private SeparatorControl separator;
     private System.Windows.Forms.TextBox dateTextBox;
@@ -10,7 +10,7 @@ public sealed class AboutDialog : DialogForm {
     /// Becomes true only through the Change button; closing by OK or Cancel leaves it false.
     /// </summary>
     private bool confirmed;
-    public AboutDialog() {
+    public PropertiesDialog() {
         InitializeComponent();
         changeButton.Click += new System.EventHandler(OnChangeButtonClick);
         confirmed = false;

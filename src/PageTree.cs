@@ -11,7 +11,7 @@ using System.Windows.Forms;
 /// is its ImageKey (one of the three static keys); its serial and content live in a NodeData in
 /// its Tag. The page and note editors both use it.
 /// </summary>
-internal sealed class CategoryTree2 : UserControl
+internal sealed class PageTree : UserControl
 {
   /// <summary>
   /// Kind markers stored in the image-key column; the same keys HierarchyTreePanel uses on the table.
@@ -28,7 +28,7 @@ internal sealed class CategoryTree2 : UserControl
   private TreeViewEventHandler rootSelected, categorySelected, pageSelected, selectionCleared;
   private NodeLabelEditEventHandler pageLabelEdited, rootLabelEdited;
 
-  public CategoryTree2()
+  public PageTree()
   {
     this.tree = new TreeView();
     this.tree.Dock = DockStyle.Fill;
@@ -49,7 +49,7 @@ internal sealed class CategoryTree2 : UserControl
   }
 
   /// <summary>The permanent root; never null.</summary>
-  internal TreeNode GetSelectedNode() { return this.root; }
+  internal TreeNode GetRootNode() { return this.root; }
 
   internal TreeNode GetActiveNode() { return this.tree.SelectedNode; }
 
@@ -148,20 +148,20 @@ internal sealed class CategoryTree2 : UserControl
   internal void SetImageList(ImageList value)
   {
     this.tree.ImageList = value;
-    this.mRefreshImages();
+    this.RefreshImages();
   }
 
   /// <summary>Picture shown for the root: the list's image under this key.</summary>
-  internal void mSetRootImageKey(string value) { this.rootPicture = value; }
+  internal void SetRootImageKey(string value) { this.rootPicture = value; }
 
   /// <summary>Picture shown for pages: the list's image under this key.</summary>
-  internal void mSetPageImageKey(string value) { this.pagePicture = value; }
+  internal void SetPageImageKey(string value) { this.pagePicture = value; }
 
   /// <summary>
   /// Files the root and page pictures under the kind keys, then re-assigns every node's image key so
   /// the tree draws the list's current images.
   /// </summary>
-  internal void mRefreshImages()
+  internal void RefreshImages()
   {
     ImageList list = this.tree.ImageList;
     if (list != null)
@@ -179,22 +179,22 @@ internal sealed class CategoryTree2 : UserControl
     }
   }
 
-  internal void mAddRootSelected(TreeViewEventHandler value) { this.rootSelected += value; }
+  internal void AddRootSelected(TreeViewEventHandler value) { this.rootSelected += value; }
 
-  internal void mAddCategorySelected(TreeViewEventHandler value) { this.categorySelected += value; }
+  internal void AddCategorySelected(TreeViewEventHandler value) { this.categorySelected += value; }
 
-  internal void mAddPageSelected(TreeViewEventHandler value) { this.pageSelected += value; }
+  internal void AddPageSelected(TreeViewEventHandler value) { this.pageSelected += value; }
 
   /// <summary>Raised after every selection that is not a page.</summary>
-  internal void mAddSelectionCleared(TreeViewEventHandler value) { this.selectionCleared += value; }
+  internal void AddSelectionCleared(TreeViewEventHandler value) { this.selectionCleared += value; }
 
-  internal void mAddPageLabelEdited(NodeLabelEditEventHandler value) { this.pageLabelEdited += value; }
+  internal void AddPageLabelEdited(NodeLabelEditEventHandler value) { this.pageLabelEdited += value; }
 
-  internal void mAddRootLabelEdited(NodeLabelEditEventHandler value) { this.rootLabelEdited += value; }
+  internal void AddRootLabelEdited(NodeLabelEditEventHandler value) { this.rootLabelEdited += value; }
 
-  internal void mSetAllowLabelEdit(bool value) { this.tree.LabelEdit = value; }
+  internal void SetAllowLabelEdit(bool value) { this.tree.LabelEdit = value; }
 
-  internal void mSetAllowNodeDrag(bool value)
+  internal void SetAllowNodeDrag(bool value)
   {
     this.allowDrag = value;
     this.tree.AllowDrop = value;
@@ -223,7 +223,7 @@ internal sealed class CategoryTree2 : UserControl
   /// A new page after the selected page, or below the selected root or category. False when nothing
   /// is selected.
   /// </summary>
-  internal bool mInsertSectionTextNode()
+  internal bool InsertPage()
   {
     TreeNode selected = this.tree.SelectedNode;
     if (selected == null)
@@ -242,7 +242,7 @@ internal sealed class CategoryTree2 : UserControl
   }
 
   /// <summary>Opens the selected node's text in the program the system gives .txt files.</summary>
-  internal void mOpenOutEditor()
+  internal void OpenInTextEditor()
   {
     string path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".txt");
     File.WriteAllText(path, NodeTagHelper.GetText(this.tree.SelectedNode.Tag), Encoding.GetEncoding(932));
@@ -250,7 +250,7 @@ internal sealed class CategoryTree2 : UserControl
   }
 
   /// <summary>Removes the selected node with its children; the root stays.</summary>
-  internal void mDeleteNode()
+  internal void DeleteNode()
   {
     TreeNode selected = this.tree.SelectedNode;
     if (selected != null && selected != this.root)
@@ -272,12 +272,12 @@ internal sealed class CategoryTree2 : UserControl
     {
       return false;
     }
-    this.mDeleteNode();
+    this.DeleteNode();
     return true;
   }
 
   /// <summary>Swaps the selected node with the sibling above it.</summary>
-  internal void mMoveUpNode()
+  internal void MoveNodeUp()
   {
     TreeNode selected = this.tree.SelectedNode;
     if (selected == null || selected == this.root || selected.Index == 0)
@@ -308,7 +308,7 @@ internal sealed class CategoryTree2 : UserControl
   internal void CollapseActions() { this.tree.SelectedNode.Collapse(false); }
 
   /// <summary>Selects the first node whose row value in field equals key; subtree limits the search to the selected node's descendants.</summary>
-  internal void mSelectNode(bool subtree, string field, string key)
+  internal void SelectNode(bool subtree, string field, string key)
   {
     DataTable rows = this.GetDataTable();
     if (rows == null || !rows.Columns.Contains(field))
@@ -329,7 +329,7 @@ internal sealed class CategoryTree2 : UserControl
   }
 
   /// <summary>Adds a copy (title and text, new serial) of each node whose serial is listed, as a page below the root; the selection stays.</summary>
-  internal void mImportPaths(string[] paths)
+  internal void ImportPaths(string[] paths)
   {
     TreeNode selected = this.tree.SelectedNode;
     foreach (TreeNode node in this.Descendants(this.root))

@@ -4,10 +4,10 @@ using System.Windows.Forms;
 /// <summary>
 /// About box: the program's name and version, as the splash shows them.
 /// </summary>
-internal sealed class AboutDialog2 : DialogForm {
+internal sealed class AboutDialog : DialogForm {
   private readonly Label nameLabel = new Label();
 
-  public AboutDialog2() {
+  public AboutDialog() {
     this.nameLabel.SetBounds(8, 8, 276, 206);
     this.nameLabel.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
     this.nameLabel.TextAlign = ContentAlignment.MiddleCenter;
