@@ -327,7 +327,7 @@ public sealed class CategoryPageEditor : UserControl {
 
 		// コントロールに設定する。
 		if (modBooleanCatalogExpanded) {
-			// Expand and Collapse act on the node from mGetNode, which must not be null.
+			// Expand and Collapse act on the node from GetRootNode, which must not be null.
 			this.GetRootNode().Expand();
 			return;
 		}
@@ -633,7 +633,7 @@ public sealed class CategoryPageEditor : UserControl {
 	/// <param name="sender">送信者</param>
 	/// <param name="e">イベント引数</param>
 	private void modTextBoxTreeCaption_TextChanged(object sender, EventArgs e) {
-		// Every edit in the tree caption box renames the node from mGetNode at once.
+		// Every edit in the tree caption box renames the node from GetRootNode at once.
 		modStructureEditorTree.GetRootNode().Text = modTextBoxTreeCaption.Text;
 	}
 
@@ -645,7 +645,7 @@ public sealed class CategoryPageEditor : UserControl {
 	private void modTextBoxEditorCaption_TextChanged(object sender, EventArgs e) {
 		TreeNode nodeSelected = modStructureEditorTree.GetActiveNode();
 		// Nothing is renamed without a selected node. When the selected node is the one from
-		// mGetNode, the tree caption box owns its text, so this box leaves it alone.
+		// GetRootNode, the tree caption box owns its text, so this box leaves it alone.
 		if (nodeSelected == null || this.GetRootNode() == nodeSelected) {
 			return;
 		}
@@ -910,7 +910,7 @@ public sealed class CategoryPageEditor : UserControl {
 	private void modifySetEditorColor(Man.Windows.Tools.CategoryColorStyle value) {
 		// バーの色を設定する。
 		Color color = CategoryColors.GetCategoryColor(value);
-		// Only the mouse-over colour follows the category; the header colours set in the
+		// Only the bars' outer colour follows the category; the inner colours set in the
 		// constructor stay.
 		modRolloverMenuStripToolBarEditor.SetOuterColor(color);
 		modRolloverMenuStripHeader.SetOuterColor(color);
@@ -1306,7 +1306,7 @@ public sealed class CategoryPageEditor : UserControl {
 		this.modRichTextBoxToolBarEditor.Location = new System.Drawing.Point(0, 50);
 		this.modRichTextBoxToolBarEditor.Name = "modRichTextBoxToolBarEditor";
 		this.modRichTextBoxToolBarEditor.RenderMode = System.Windows.Forms.ToolStripRenderMode.System;
-		this.modRichTextBoxToolBarEditor.SetRtfEditor((RtfEditor)null);
+		this.modRichTextBoxToolBarEditor.SetRtfEditor(null);
 		this.modRichTextBoxToolBarEditor.Size = new System.Drawing.Size(424, 29);
 		this.modRichTextBoxToolBarEditor.TabIndex = 4;
 		this.modRichTextBoxToolBarEditor.Text = "richTextBoxToolBar1";
@@ -1580,17 +1580,14 @@ public sealed class CategoryPageEditor : UserControl {
 		// modToolStripMenuItemContextMenuDeleteNode
 		// 
 		this.modToolStripMenuItemContextMenuDeleteNode.Name = "modToolStripMenuItemContextMenuDeleteNode";
-		this.modToolStripMenuItemContextMenuDeleteNode.ShortcutKeys = ((System.Windows.Forms.Keys)((((System.Windows.Forms.Keys.RButton | System.Windows.Forms.Keys.MButton) 
-        | System.Windows.Forms.Keys.Space) 
-        | System.Windows.Forms.Keys.Control)));
+		this.modToolStripMenuItemContextMenuDeleteNode.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.Up)));
 		this.modToolStripMenuItemContextMenuDeleteNode.Size = new System.Drawing.Size(191, 22);
 		this.modToolStripMenuItemContextMenuDeleteNode.Text = "削除する";
 		// 
 		// modToolStripMenuItemContextMenuMoveUpNode
 		// 
 		this.modToolStripMenuItemContextMenuMoveUpNode.Name = "modToolStripMenuItemContextMenuMoveUpNode";
-		this.modToolStripMenuItemContextMenuMoveUpNode.ShortcutKeys = ((System.Windows.Forms.Keys)(((System.Windows.Forms.Keys.Back | System.Windows.Forms.Keys.Space) 
-        | System.Windows.Forms.Keys.Control)));
+		this.modToolStripMenuItemContextMenuMoveUpNode.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.Down)));
 		this.modToolStripMenuItemContextMenuMoveUpNode.Size = new System.Drawing.Size(191, 22);
 		this.modToolStripMenuItemContextMenuMoveUpNode.Text = "上へ移動";
 		// 

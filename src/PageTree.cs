@@ -87,8 +87,8 @@ internal sealed class PageTree : UserControl
     string level = ResourceStrings.Get(1387433071), index = ResourceStrings.Get(1387433006);
     rows.Sort(delegate(DataRow a, DataRow b)
     {
-      int c = Convert.ToInt32(a[level]).CompareTo(Convert.ToInt32(b[level]));
-      return c != 0 ? c : Convert.ToInt32(a[index]).CompareTo(Convert.ToInt32(b[index]));
+      int order = Convert.ToInt32(a[level]).CompareTo(Convert.ToInt32(b[level]));
+      return order != 0 ? order : Convert.ToInt32(a[index]).CompareTo(Convert.ToInt32(b[index]));
     });
     Dictionary<string, TreeNode> byPath = new Dictionary<string, TreeNode>();
     List<TreeNode> expanded = new List<TreeNode>();
@@ -310,8 +310,8 @@ internal sealed class PageTree : UserControl
   /// <summary>Selects the first node whose row value in field equals key; subtree limits the search to the selected node's descendants.</summary>
   internal void SelectNode(bool subtree, string field, string key)
   {
-    DataTable rows = this.GetDataTable();
-    if (rows == null || !rows.Columns.Contains(field))
+    DataTable nodeTable = this.GetDataTable();
+    if (nodeTable == null || !nodeTable.Columns.Contains(field))
     {
       return;
     }
@@ -320,7 +320,7 @@ internal sealed class PageTree : UserControl
     List<TreeNode> scope = subtree && this.tree.SelectedNode != null ? this.Descendants(this.tree.SelectedNode) : nodes;
     for (int i = 0; i < nodes.Count; i++)
     {
-      if (rows.Rows[i][field].ToString() == key && scope.Contains(nodes[i]))
+      if (nodeTable.Rows[i][field].ToString() == key && scope.Contains(nodes[i]))
       {
         this.tree.SelectedNode = nodes[i];
         return;
