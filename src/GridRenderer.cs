@@ -990,7 +990,7 @@ internal sealed class GridRenderer {
     }
 
     /// <summary>
-    /// Lists every row of allRows, indented by its level. Only rows of kind PageTree.ob link
+    /// Lists every row of allRows, indented by its level. Only rows of kind PageTree.PageImageKey link
     /// to a page, since only those had a page written; the rest appear as plain titles.
     /// </summary>
     internal static string BuildHtmlGallery(string title, DataTable allRows, DataTable pages, string folderName, string indexFileName) {
@@ -1054,7 +1054,7 @@ internal sealed class GridRenderer {
     /// firstPage and secondPage are file names relative to the folder this page is written to.
     /// WriteReportFiles passes the table page and the gallery page.
     /// </summary>
-    internal static string BuildHtmlImagePage(string title, string firstPage, string secondPage) {
+    internal static string BuildHtmlFramePage(string title, string firstPage, string secondPage) {
         StringBuilder html = new StringBuilder(ResourceStrings.cld(1387443501));
         html.Append(ResourceStrings.cld(1387443422));
         html.Append(ResourceStrings.cld(1387443407));
@@ -1169,7 +1169,7 @@ internal sealed class GridRenderer {
             File.WriteAllText(galleryPath, galleryHtml, Encoding.GetEncoding(932));
             FileInfo galleryFile = new FileInfo(galleryPath);
             string galleryFileName = galleryFile.Name;
-            string frameHtml = BuildHtmlImagePage(title, tableFileName, galleryFileName);
+            string frameHtml = BuildHtmlFramePage(title, tableFileName, galleryFileName);
             string framePath = ErrorReporter.GetUnusedFilePath(folder, ResourceStrings.cld(1387450221), AppInfo.PageExtension);
             File.WriteAllText(framePath, frameHtml, Encoding.GetEncoding(932));
         } else {

@@ -37,7 +37,7 @@ internal sealed class PreviewForm : StatusForm
         this.ShowIcon = true;
         this.Text = "Preview";
         this.previewPanel.Dock = System.Windows.Forms.DockStyle.Fill;
-        // Applied after InitializeComponent so the tile view's compact mode, the minimum window
+        // Applied after InitializeComponent so the tile view's mirrored layout, the minimum window
         // size and the landscape flag read by the nav buttons are all set together.
         this.SetLandscape(true);
         this.firstButton.Click += new System.EventHandler(this.FirstButton_Click);
@@ -67,11 +67,11 @@ internal sealed class PreviewForm : StatusForm
     {
         // The tile view is the source of truth. The field is refreshed on read so the nav button
         // mapping follows it.
-        this.landscape = this.tilePreview.IsCompact();
+        this.landscape = this.tilePreview.IsMirrored();
         return this.landscape;
     }
     /// <summary>
-    /// Stores the flag and pushes it to the tile view as compact mode. Outside the designer it also
+    /// Stores the flag and pushes it to the tile view as its mirrored layout. Outside the designer it also
     /// sets the minimum window size: 600 by 450 in landscape, 480 by 600 in portrait.
     /// </summary>
     public void SetLandscape(bool value)
@@ -80,7 +80,7 @@ internal sealed class PreviewForm : StatusForm
         this.landscape = value;
 
         // qɂz[Wɔf (*_*)
-        this.tilePreview.SetCompact(this.landscape);
+        this.tilePreview.SetMirrored(this.landscape);
 
         // fUC 鎞͂͂Ȃ (*_*)
         if (false == this.DesignMode)
@@ -571,7 +571,7 @@ internal sealed class PreviewForm : StatusForm
         this.tilePreview.BackColor = System.Drawing.Color.White;
         this.tilePreview.Font = new System.Drawing.Font("MS Pゴシック", 10.5f);
         this.tilePreview.ForeColor = System.Drawing.Color.Green;
-        this.tilePreview.SetCompact(true);
+        this.tilePreview.SetMirrored(true);
         this.tilePreview.Location = new System.Drawing.Point(40, 4);
         this.tilePreview.Name = "y1";
         this.tilePreview.Size = new System.Drawing.Size(652, 456);

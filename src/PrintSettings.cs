@@ -332,7 +332,7 @@ internal sealed class PrintSettings : Component
 	/// </summary>
 	internal void ShowPreview()
 	{
-		this.ShowPrintPreview((IWin32Window)null);
+		this.ShowPrintPreview(null);
 	}
 	/// <summary>
 	/// A null owner shows the dialog without an owner. Text mode passes the text and font. Any

@@ -1,7 +1,7 @@
 sealed class StringBuffer
 {
     private int _nNum;
-    private string[] _sName;
+    private string[] _sItems;
     internal StringBuffer()
     {
         SetSize(0);
@@ -17,10 +17,10 @@ sealed class StringBuffer
     internal void SetSize(int value)
     {
         _nNum = value;
-        _sName = new string[_nNum];
+        _sItems = new string[_nNum];
     }
     internal string[] GetItems()
     {
-        return _sName;
+        return _sItems;
     }
 }

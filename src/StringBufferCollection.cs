@@ -55,8 +55,7 @@ internal sealed class StringBufferCollection : CollectionBase
     }
     internal void Insert(int index, StringBuffer value)
     {
-        StringBuffer elmt = value;
-        List.Insert(index, elmt);
+        List.Insert(index, value);
     }
     internal bool Contains(StringBuffer value)
     {

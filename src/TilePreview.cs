@@ -20,7 +20,7 @@ internal sealed class TilePreview : System.Windows.Forms.Panel
     /// <summary>
     /// Handlers added through AddIndexChanged; null while none are registered.
     /// </summary>
-    private EventHandler _modeChangedEvent = null;
+    private EventHandler _indexChangedEvent = null;
 
     public TilePreview()
     {
@@ -42,16 +42,16 @@ internal sealed class TilePreview : System.Windows.Forms.Panel
         this.Font = new Font(ResourceStrings.cld(1387450129), 10);
         this.BackColor = Color.White;
         this.ForeColor = Color.Green;
-        _uFrontFacing = false;
-        YBuildClipBackFace();
+        _uMirrored = false;
+        YBuildClipNormal();
 
-        _uLabelCategoryVariable = string.Empty;
-        _uSeries = new StringBuffer();
+        _uCaption = string.Empty;
+        _uCurrentTile = new StringBuffer();
 
         // Position 0 means nothing is selected yet; the first paint with a non-empty set moves it
         // to 1.
-        this.YCalculateCurrentPositions = 0;
-        this.YCalculateTotalCurrentPositions = 0;
+        this._uCurrentPosition = 0;
+        this._uItemCount = 0;
     }
 
     /// <summary>
@@ -88,9 +88,9 @@ internal sealed class TilePreview : System.Windows.Forms.Panel
         // concurrent subscriptions are not lost.
         for (;;)
         {
-            EventHandler original = _modeChangedEvent;
+            EventHandler original = _indexChangedEvent;
             EventHandler updated = (EventHandler)Delegate.Combine(original, value);
-            if (System.Threading.Interlocked.CompareExchange(ref _modeChangedEvent, updated, original) == original)
+            if (System.Threading.Interlocked.CompareExchange(ref _indexChangedEvent, updated, original) == original)
             {
                 break;
             }
@@ -103,9 +103,9 @@ internal sealed class TilePreview : System.Windows.Forms.Panel
         // unchanged.
         for (;;)
         {
-            EventHandler original = _modeChangedEvent;
+            EventHandler original = _indexChangedEvent;
             EventHandler updated = (EventHandler)Delegate.Remove(original, value);
-            if (System.Threading.Interlocked.CompareExchange(ref _modeChangedEvent, updated, original) == original)
+            if (System.Threading.Interlocked.CompareExchange(ref _indexChangedEvent, updated, original) == original)
             {
                 break;
             }
@@ -119,30 +119,30 @@ internal sealed class TilePreview : System.Windows.Forms.Panel
     /// <summary>
     /// Return whether the control draws in the mirrored layout.
     /// </summary>
-    public bool IsCompact()
+    public bool IsMirrored()
     {
-        return this._uFrontFacing;
+        return this._uMirrored;
     }
 
     /// <summary>
     /// Margins and border width depend on the layout, so the clip is rebuilt before the repaint.
     /// </summary>
-    public void SetCompact(bool frontFacing)
+    public void SetMirrored(bool mirrored)
     {
-        this._uFrontFacing = frontFacing;
+        this._uMirrored = mirrored;
         this.YBuildClip();
         this.Invalidate();
     }
 
     internal string GetCaption()
     {
-        return _uLabelCategoryVariable;
+        return _uCaption;
     }
 
     internal void SetCaption(string @value)
     {
-        this._uLabelCategoryVariable = @value;
-        this._uCategoryVariable = this._uLabelCategoryVariable;
+        this._uCaption = @value;
+        this._uCategoryVariable = this._uCaption;
         this.Invalidate();
     }
 
@@ -151,7 +151,7 @@ internal sealed class TilePreview : System.Windows.Forms.Panel
     /// </summary>
     internal BufferHolder GetTileSet()
     {
-        return _uSeriesGroup;
+        return _uTileSet;
     }
 
     /// <summary>
@@ -161,11 +161,11 @@ internal sealed class TilePreview : System.Windows.Forms.Panel
     {
         // A null set is accepted and the count keeps its old value until the next paint resets it
         // to 0.
-        this._uSeriesGroup = @value;
+        this._uTileSet = @value;
 
-        if (this._uSeriesGroup != null)
+        if (this._uTileSet != null)
         {
-            this.YCalculateTotalCurrentPositions = this._uSeriesGroup.GetList().Count;
+            this._uItemCount = this._uTileSet.GetList().Count;
         }
 
         this.Invalidate();
@@ -176,7 +176,7 @@ internal sealed class TilePreview : System.Windows.Forms.Panel
     /// </summary>
     internal int GetSelectedIndex()
     {
-        return this.YCalculateCurrentPositions;
+        return this._uCurrentPosition;
     }
 
     /// <summary>
@@ -186,12 +186,12 @@ internal sealed class TilePreview : System.Windows.Forms.Panel
     {
         // Handlers fire only on a real change, after the repaint is queued. Out-of-range values
         // are stored as given and clamped at the next paint.
-        if (@value != this.YCalculateCurrentPositions)
+        if (@value != this._uCurrentPosition)
         {
-            this.YCalculateCurrentPositions = @value;
+            this._uCurrentPosition = @value;
             this.Invalidate();
 
-            EventHandler handler = _modeChangedEvent;
+            EventHandler handler = _indexChangedEvent;
             if (handler != null)
             {
                 handler(this, new EventArgs());
@@ -201,19 +201,19 @@ internal sealed class TilePreview : System.Windows.Forms.Panel
 
     internal int GetItemCount()
     {
-        return YCalculateTotalCurrentPositions;
+        return _uItemCount;
     }
 
     /// <summary>
-    /// seriesGroup must not be null because its count is read. The index is set before the count,
+    /// tileSet must not be null because its count is read. The index is set before the count,
     /// so handlers raised by SetSelectedIndex still see the previous item count.
     /// </summary>
-    internal void SetTileSetAndIndex(BufferHolder seriesGroup, int currentPosition)
+    internal void SetTileSetAndIndex(BufferHolder tileSet, int currentPosition)
     {
-        _uSeriesGroup = seriesGroup;
+        _uTileSet = tileSet;
 
         this.SetSelectedIndex(currentPosition);
-        this.YCalculateTotalCurrentPositions = seriesGroup.GetList().Count;
+        this._uItemCount = tileSet.GetList().Count;
 
         this.Invalidate();
     }
@@ -261,62 +261,62 @@ internal sealed class TilePreview : System.Windows.Forms.Panel
     /// <param name="e"></param>
     private void YDrawPanel(PaintEventArgs e)
     {
-        Rectangle r = this.ClientRectangle;
+        Rectangle area = this.ClientRectangle;
         // A zero-size or minimized control has nothing to draw.
-        if ((r.Width <= 0) || (r.Height <= 0))
+        if ((area.Width <= 0) || (area.Height <= 0))
         {
             return;
         }
 
-        Graphics g = e.Graphics;
+        Graphics graphics = e.Graphics;
 
         // Update the current item?
-        if (this._uSeriesGroup == null)
+        if (this._uTileSet == null)
         {
-            _uSeries = null;
-            YCalculateTotalCurrentPositions = 0;
+            _uCurrentTile = null;
+            _uItemCount = 0;
         }
         else
         {
             // Be sure the
             // current position is good use.
-            int seriesCount = this._uSeriesGroup.GetList().Count;
-            if (seriesCount == 0)
+            int tileCount = this._uTileSet.GetList().Count;
+            if (tileCount == 0)
             {
-                _uSeries = null;
+                _uCurrentTile = null;
             }
             else
             {
                 // Clamp the position into 1..count, for example 0 becomes 1 and 5 becomes 3 when
                 // there are 3 entries. SetSelectedIndex raises the change handlers, so they can
                 // run from inside painting.
-                if (this.YCalculateCurrentPositions <= 0)
+                if (this._uCurrentPosition <= 0)
                 {
                     this.SetSelectedIndex(1);
                 }
-                if (seriesCount < this.YCalculateCurrentPositions)
+                if (tileCount < this._uCurrentPosition)
                 {
-                    this.SetSelectedIndex(seriesCount);
+                    this.SetSelectedIndex(tileCount);
                 }
 
-                int currentPositionIndex = this.YCalculateCurrentPositions - 1;
+                int currentPositionIndex = this._uCurrentPosition - 1;
                 // The stored position is one-based and the list is indexed from zero.
-                _uSeries = this._uSeriesGroup.GetList().GetItem(currentPositionIndex);
+                _uCurrentTile = this._uTileSet.GetList().GetItem(currentPositionIndex);
             }
 
             // The count is refreshed on every paint so GetItemCount follows changes made to the
             // list after SetTileSet.
-            YCalculateTotalCurrentPositions = seriesCount;
+            _uItemCount = tileCount;
         }
 
-        if (_uFrontFacing)
+        if (_uMirrored)
         {
-            // _uSeries is null here when there is no set or it is empty. Left and right margins
+            // _uCurrentTile is null here when there is no set or it is empty. Left and right margins
             // both use _uMarginX, top and bottom both use _uMarginY.
             GridRenderer.DrawMirroredCellGridWithMargins(
-                    r,
-                    g,
-                    _uSeries,
+                    area,
+                    graphics,
+                    _uCurrentTile,
                     _uMarginX,
                     _uMarginY,
                     _uMarginX,
@@ -328,9 +328,9 @@ internal sealed class TilePreview : System.Windows.Forms.Panel
         else
         {
             GridRenderer.DrawCellGridWithMargins(
-                    r,
-                    g,
-                    _uSeries,
+                    area,
+                    graphics,
+                    _uCurrentTile,
                     _uMarginX,
                     _uMarginY,
                     _uMarginX,
@@ -352,47 +352,47 @@ internal sealed class TilePreview : System.Windows.Forms.Panel
         _uMarginY = this.Height / 50;
 
         // Get border width.
-        if (_uFrontFacing)
+        if (_uMirrored)
         {
             // The border is 1% of the width in the mirrored layout and 1% of the height otherwise,
             // so 500 by 300 gives 5 or 3. Below 100 pixels the border is 0.
             _uBorderWidth = this.Width / 100;
-            this.YBuildClipFrontFace();
+            this.YBuildClipMirrored();
         }
         else
         {
             _uBorderWidth = this.Height / 100;
-            this.YBuildClipBackFace();
+            this.YBuildClipNormal();
         }
     }
 
-    private void YBuildClipFrontFace()
+    private void YBuildClipMirrored()
     {
-        Rectangle r = this.ClientRectangle;
+        Rectangle area = this.ClientRectangle;
 
         // Validate.
-        if ((r.Width <= 0) || (r.Height <= 0))
+        if ((area.Width <= 0) || (area.Height <= 0))
         {
             // With no client area the previous clip is kept.
             return;
         }
 
         // Create clip rectangles.
-        _uClip = GridRenderer.ComputeMirroredCellGridWithMargins(r, _uMarginX, _uMarginY, _uMarginX, _uMarginY, _uBorderWidth);
+        _uClip = GridRenderer.ComputeMirroredCellGridWithMargins(area, _uMarginX, _uMarginY, _uMarginX, _uMarginY, _uBorderWidth);
     }
 
-    private void YBuildClipBackFace()
+    private void YBuildClipNormal()
     {
-        Rectangle r = this.ClientRectangle;
+        Rectangle area = this.ClientRectangle;
 
         // Validate.
-        if ((r.Width <= 0) || (r.Height <= 0))
+        if ((area.Width <= 0) || (area.Height <= 0))
         {
             return;
         }
 
         // Create clip rectangles.
-        _uClip = GridRenderer.ComputeCellGridWithMargins(r, _uMarginX, _uMarginY, _uMarginX, _uMarginY, _uBorderWidth);
+        _uClip = GridRenderer.ComputeCellGridWithMargins(area, _uMarginX, _uMarginY, _uMarginX, _uMarginY, _uBorderWidth);
     }
     #endregion
 
@@ -400,19 +400,19 @@ internal sealed class TilePreview : System.Windows.Forms.Panel
 
     // The object on which all drawings are based.
     // Must be set before a graphic display is possible.
-    private BufferHolder _uSeriesGroup = null;
+    private BufferHolder _uTileSet = null;
 
     // One-based position of the displayed item.
-    private int YCalculateCurrentPositions;
+    private int _uCurrentPosition;
 
     // How many items are in the collection.
-    private int YCalculateTotalCurrentPositions;
+    private int _uItemCount;
 
     private string _uCategoryVariable = String.Empty;
-    private string _uLabelCategoryVariable;
+    private string _uCaption;
 
     // The item currently drawn.
-    private StringBuffer _uSeries = null;
+    private StringBuffer _uCurrentTile = null;
     /// <summary>
     /// Cell clip rectangles from the last build; null until a build runs with a non-empty client
     /// area.
@@ -428,6 +428,6 @@ internal sealed class TilePreview : System.Windows.Forms.Panel
     private int _uMarginY = 16;
 
     // Graph Preferences.
-    private bool _uFrontFacing = false;
+    private bool _uMirrored = false;
     #endregion
 }
