@@ -142,7 +142,7 @@ internal sealed class TilePreview : System.Windows.Forms.Panel
     internal void SetCaption(string @value)
     {
         this._uCaption = @value;
-        this._uCategoryVariable = this._uCaption;
+        this._uCaptionCopy = this._uCaption;
         this.Invalidate();
     }
 
@@ -408,7 +408,7 @@ internal sealed class TilePreview : System.Windows.Forms.Panel
     // How many items are in the collection.
     private int _uItemCount;
 
-    private string _uCategoryVariable = String.Empty;
+    private string _uCaptionCopy = String.Empty;
     private string _uCaption;
 
     // The item currently drawn.
