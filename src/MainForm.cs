@@ -120,7 +120,7 @@ internal sealed class MainForm : DataForm
     {
         this.commandsEnabled = true;
     
-        this.splash = (new SplashForm());
+        this.splash = new SplashForm();
         this.splash.Show();
         this.splash.Refresh();
         Application.DoEvents();
@@ -134,10 +134,10 @@ internal sealed class MainForm : DataForm
         this.document = null;
         this.savedDocument = null;
 
-        this.emptyPanel = (new Panel());
+        this.emptyPanel = new Panel();
         this.emptyPanel.BringToFront();
 
-        this.statusTimer = (new System.Windows.Forms.Timer());
+        this.statusTimer = new System.Windows.Forms.Timer();
 
         this.statusTimer.Tick += (new EventHandler(this.StatusTimer_Tick));
         this.statusTimer.Stop();
@@ -185,7 +185,7 @@ internal sealed class MainForm : DataForm
     private void InitializeView()
     {
         ToolStripManager.RenderMode = ToolStripManagerRenderMode.System;
-        this.emptyPanel = (new Panel());
+        this.emptyPanel = new Panel();
         this.emptyPanel.BackColor = SystemColors.AppWorkspace;
         this.emptyPanel.Dock = DockStyle.Fill;
         this.Controls.Add(this.emptyPanel);
@@ -194,7 +194,7 @@ internal sealed class MainForm : DataForm
         this.workPanel.Visible = false;
 
         this.Text = AppInfo.AppTitle;
-        this.MinimumSize = (new Size((int)600, (int)450));
+        this.MinimumSize = new Size(600, 450);
 
         this.AssignImages();
 
@@ -380,33 +380,33 @@ internal sealed class MainForm : DataForm
     /// </summary>
     private void AssignImages()
     {
-        this.newMenuItem.Image = (Image)(this.imageList.Images[ResourceStrings.Get(1387459822)]);
-        this.openMenuItem.Image = (Image)(this.imageList.Images[ResourceStrings.Get(1387446432)]);
-        this.saveMenuItem.Image = (Image)(this.imageList.Images[ResourceStrings.Get(1387442368)]);
-        this.saveAsMenuItem.Image = (Image)(this.imageList.Images[ResourceStrings.Get(1387459732)]);
-        this.exitMenuItem.Image = (Image)(this.imageList.Images[ResourceStrings.Get(1387431143)]);
-        this.previewMenuItem.Image = (Image)(this.imageList.Images[ResourceStrings.Get(1387459719)]);
-        this.editItemsMenuItem.Image = (Image)(this.imageList.Images[ResourceStrings.Get(1387459767)]);
-        this.printMenuItem.Image = (Image)(this.imageList.Images[ResourceStrings.Get(1387459772)]);
-        this.exportMenuItem.Image = (Image)(this.imageList.Images[ResourceStrings.Get(1387459755)]);
-        this.columnsMenuItem.Image = (Image)(this.imageList.Images[ResourceStrings.Get(1387459664)]);
-        this.preferencesMenuItem.Image = (Image)(this.imageList.Images[ResourceStrings.Get(1387459652)]);
-        this.leftHalfMenuItem.Image = (Image)(this.imageList.Images[ResourceStrings.Get(1387459703)]);
-        this.rightHalfMenuItem.Image = (Image)(this.imageList.Images[ResourceStrings.Get(1387459686)]);
-        this.topHalfMenuItem.Image = (Image)(this.imageList.Images[ResourceStrings.Get(1387459604)]);
-        this.bottomHalfMenuItem.Image = (Image)(this.imageList.Images[ResourceStrings.Get(1387459588)]);
-        this.fullScreenMenuItem.Image = (Image)(this.imageList.Images[ResourceStrings.Get(1387459633)]);
-        this.helpContentsMenuItem.Image = (Image)(this.imageList.Images[ResourceStrings.Get(1387459616)]);
+        this.newMenuItem.Image = this.imageList.Images[ResourceStrings.Get(1387459822)];
+        this.openMenuItem.Image = this.imageList.Images[ResourceStrings.Get(1387446432)];
+        this.saveMenuItem.Image = this.imageList.Images[ResourceStrings.Get(1387442368)];
+        this.saveAsMenuItem.Image = this.imageList.Images[ResourceStrings.Get(1387459732)];
+        this.exitMenuItem.Image = this.imageList.Images[ResourceStrings.Get(1387431143)];
+        this.previewMenuItem.Image = this.imageList.Images[ResourceStrings.Get(1387459719)];
+        this.editItemsMenuItem.Image = this.imageList.Images[ResourceStrings.Get(1387459767)];
+        this.printMenuItem.Image = this.imageList.Images[ResourceStrings.Get(1387459772)];
+        this.exportMenuItem.Image = this.imageList.Images[ResourceStrings.Get(1387459755)];
+        this.columnsMenuItem.Image = this.imageList.Images[ResourceStrings.Get(1387459664)];
+        this.preferencesMenuItem.Image = this.imageList.Images[ResourceStrings.Get(1387459652)];
+        this.leftHalfMenuItem.Image = this.imageList.Images[ResourceStrings.Get(1387459703)];
+        this.rightHalfMenuItem.Image = this.imageList.Images[ResourceStrings.Get(1387459686)];
+        this.topHalfMenuItem.Image = this.imageList.Images[ResourceStrings.Get(1387459604)];
+        this.bottomHalfMenuItem.Image = this.imageList.Images[ResourceStrings.Get(1387459588)];
+        this.fullScreenMenuItem.Image = this.imageList.Images[ResourceStrings.Get(1387459633)];
+        this.helpContentsMenuItem.Image = this.imageList.Images[ResourceStrings.Get(1387459616)];
         this.registerMenuItem.Image = (Image)(this.imageList.Images[ResourceStrings.Get(1387431594)]);
       
-        this.newButton.Image = (Image)(this.imageList.Images[ResourceStrings.Get(1387459822)]);
-        this.openButton.Image = (Image)(this.imageList.Images[ResourceStrings.Get(1387446432)]);
-        this.saveButton.Image = (Image)(this.imageList.Images[ResourceStrings.Get(1387442368)]);
-        this.previewButton.Image = (Image)(this.imageList.Images[ResourceStrings.Get(1387459719)]);
-        this.editItemsButton.Image = (Image)(this.imageList.Images[ResourceStrings.Get(1387459767)]);
-        this.printButton.Image = (Image)(this.imageList.Images[ResourceStrings.Get(1387459772)]);
-        this.exportButton.Image = (Image)(this.imageList.Images[ResourceStrings.Get(1387459755)]);
-        this.columnsButton.Image = (Image)(this.imageList.Images[ResourceStrings.Get(1387459664)]);
+        this.newButton.Image = this.imageList.Images[ResourceStrings.Get(1387459822)];
+        this.openButton.Image = this.imageList.Images[ResourceStrings.Get(1387446432)];
+        this.saveButton.Image = this.imageList.Images[ResourceStrings.Get(1387442368)];
+        this.previewButton.Image = this.imageList.Images[ResourceStrings.Get(1387459719)];
+        this.editItemsButton.Image = this.imageList.Images[ResourceStrings.Get(1387459767)];
+        this.printButton.Image = this.imageList.Images[ResourceStrings.Get(1387459772)];
+        this.exportButton.Image = this.imageList.Images[ResourceStrings.Get(1387459755)];
+        this.columnsButton.Image = this.imageList.Images[ResourceStrings.Get(1387459664)];
     }
 
     private void AttachHandlers()
@@ -599,7 +599,7 @@ internal sealed class MainForm : DataForm
     /// </summary>
     private bool ApplyWindowSettings()
     {
-        DataRow row = this.windowTable.Rows[((int)0)];
+        DataRow row = this.windowTable.Rows[0];
         int top = Convert.ToInt32(row[ResourceStrings.Get(1387460680)]);
         int left = Convert.ToInt32(row[ResourceStrings.Get(1387460675)]);
         int width = Convert.ToInt32(row[ResourceStrings.Get(1387460734)]);
@@ -617,8 +617,8 @@ internal sealed class MainForm : DataForm
         int previewWidth = Convert.ToInt32(row[ResourceStrings.Get(1387462492)]);
         int previewHeight = Convert.ToInt32(row[ResourceStrings.Get(1387462519)]);
         int previewState = Convert.ToInt32(row[ResourceStrings.Get(1387462497)]);
-        this.Location = (new Point(left, top));
-        this.Size = (new Size(width, height));
+        this.Location = new Point(left, top);
+        this.Size = new Size(width, height);
         this.WindowState = (FormWindowState)state;
 
         this.mainView.SetSidebarWidth(sidebarWidth);
@@ -628,8 +628,8 @@ internal sealed class MainForm : DataForm
         this.mainView.SetItemScale(itemScale);
 
         this.previewForm.StartPosition = FormStartPosition.Manual;
-        this.previewForm.Location = (new Point(previewLeft, previewTop));
-        this.previewForm.Size = (new Size(previewWidth, previewHeight));
+        this.previewForm.Location = new Point(previewLeft, previewTop);
+        this.previewForm.Size = new Size(previewWidth, previewHeight);
         this.previewForm.WindowState = (FormWindowState)previewState;
 
         this.workPanel.Visible = false;
@@ -662,7 +662,7 @@ internal sealed class MainForm : DataForm
         {
             if (File.Exists(lastPath) == true)
             {
-                DataRow optionsRow = this.optionsTable.Rows[((int)0)];
+                DataRow optionsRow = this.optionsTable.Rows[0];
                 bool skipPrompt = Convert.ToBoolean(optionsRow[ResourceStrings.Get(1387460694)]);
 
                 bool askUser = (skipPrompt == false);
@@ -673,7 +673,7 @@ internal sealed class MainForm : DataForm
                     message = (message + (ResourceStrings.Get(1387400149) + (lastName + ResourceStrings.Get(1387400138))));
                     message = (message + ResourceStrings.Get(1387400087));
                     message = (message + lastPath);
-                    ConfirmDialog confirmDialog = (new ConfirmDialog());
+                    ConfirmDialog confirmDialog = new ConfirmDialog();
                     confirmDialog.SetMessage(message);
                     confirmDialog.SetChecked(skipPrompt);
 
@@ -733,7 +733,7 @@ internal sealed class MainForm : DataForm
     /// </summary>
     private bool SaveWindowSettings()
     {
-        System.Data.DataRow row = this.windowTable.Rows[((int)0)];
+        System.Data.DataRow row = this.windowTable.Rows[0];
         // A minimized window is saved as Normal so the next start never comes up minimized. The
         // state is recorded before switching to Normal, and the bounds are read after it. A
         // maximized window is therefore remembered as maximized with its normal bounds.
@@ -868,7 +868,7 @@ internal sealed class MainForm : DataForm
         this.mainView.SetTagTable(this.tagTable);
         try
         {
-            DataRow row = this.textTable.Rows[((int)0)];
+            DataRow row = this.textTable.Rows[0];
             string caption = row[ResourceStrings.Get(1387458903)].ToString();
             string description = row[ResourceStrings.Get(1387458887)].ToString();
             string itemText = row[ResourceStrings.Get(1387458935)].ToString();
@@ -915,7 +915,7 @@ internal sealed class MainForm : DataForm
         string filterText = this.mainView.FilterText();
         bool itemVisible = this.mainView.ItemVisible();
         bool linkVisible = this.mainView.LinkVisible();
-        DataRow row = this.textTable.Rows[((int)0)];
+        DataRow row = this.textTable.Rows[0];
         row[ResourceStrings.Get(1387458903)] = caption;
         row[ResourceStrings.Get(1387458887)] = description;
         row[ResourceStrings.Get(1387458935)] = itemText;
@@ -980,7 +980,7 @@ internal sealed class MainForm : DataForm
         string fileName = name;
         if ((path == string.Empty))
         {
-            OpenFileDialog openDialog = (new OpenFileDialog());
+            OpenFileDialog openDialog = new OpenFileDialog();
             openDialog.Filter = AppInfo.FileFilter;
             openDialog.Title = AppInfo.OpenDialogTitle;
             if ((DialogResult.Cancel == openDialog.ShowDialog(this)))
@@ -1046,7 +1046,7 @@ internal sealed class MainForm : DataForm
         string fileName = string.Empty;
         if ((string.Empty == this.currentPath || saveAs == true))
         {
-            SaveFileDialog saveDialog = (new SaveFileDialog());
+            SaveFileDialog saveDialog = new SaveFileDialog();
             saveDialog.Filter = AppInfo.FileFilter;
             saveDialog.Title = AppInfo.SaveDialogTitle;
             
@@ -1108,8 +1108,8 @@ internal sealed class MainForm : DataForm
         try
         {
             this.statusStrip.UpdateStatus();
-            progressBar.Value = ((int)0);
-            progressBar.Maximum = ((int)9);
+            progressBar.Value = 0;
+            progressBar.Maximum = 9;
             progressBar.Visible = true;
             this.statusStrip.GetStatusLabel().Text = this.currentPath;
             progressBar.Value = progressBar.Value + 1;
@@ -1366,7 +1366,7 @@ internal sealed class MainForm : DataForm
             this.Cursor = Cursors.WaitCursor;
             this.LoadRecentFiles();
 
-            FileListDialog fileListDialog = (new FileListDialog());
+            FileListDialog fileListDialog = new FileListDialog();
             fileListDialog.SetTable(this.recentFiles);
             DialogResult result = fileListDialog.ShowDialog(this);
             this.recentFiles = fileListDialog.GetTable();
@@ -1466,7 +1466,7 @@ internal sealed class MainForm : DataForm
         try
         {
             this.Cursor = Cursors.WaitCursor;
-            ItemEditorForm editorForm = (new ItemEditorForm());
+            ItemEditorForm editorForm = new ItemEditorForm();
             try
             {
                 editorForm.SetTable(this.editorTable);
@@ -1524,7 +1524,7 @@ internal sealed class MainForm : DataForm
             this.Cursor = Cursors.WaitCursor;
             
             this.mainView.NodeTable();
-            ImportWizard wizard = (new ImportWizard());
+            ImportWizard wizard = new ImportWizard();
             try
             {
                 wizard.SetSourceTable(this.nodeTable);
@@ -1548,7 +1548,7 @@ internal sealed class MainForm : DataForm
             
                 baseFolder = (baseFolder + ResourceStrings.Get(1387399796));
                 string folder = baseFolder;
-                int counter = ((int)0);
+                int counter = 0;
                 while (true)
                 {
                     if (Directory.Exists(folder) == false)
@@ -1593,7 +1593,7 @@ internal sealed class MainForm : DataForm
 
             this.mainView.NodeTable();
 
-            ColumnPickerWizard wizard = (new ColumnPickerWizard());
+            ColumnPickerWizard wizard = new ColumnPickerWizard();
             try
             {
                 wizard.SetSourceData(this.nodeTable);
@@ -1809,7 +1809,7 @@ internal sealed class MainForm : DataForm
         {
             this.Cursor = Cursors.WaitCursor;
 
-            AboutDialog aboutDialog = (new AboutDialog());
+            AboutDialog aboutDialog = new AboutDialog();
             aboutDialog.ShowDialog(this);
             aboutDialog.Dispose();
         }
@@ -1835,7 +1835,7 @@ internal sealed class MainForm : DataForm
         bool nodeVisible = false;
         try
         {
-            DataRow row = this.documentInfoTable.Rows[((int)0)];
+            DataRow row = this.documentInfoTable.Rows[0];
             title = row[ResourceStrings.Get(1387450740)].ToString();
             searchText = row[ResourceStrings.Get(1387450723)].ToString();
             nodeVisible = Convert.ToBoolean(row[ResourceStrings.Get(1387450644)]);
@@ -1860,14 +1860,14 @@ internal sealed class MainForm : DataForm
     {
         try
         {
-            this.statusStrip.GetProgressBar().Value = ((int)(0));
-            this.statusStrip.GetProgressBar().Maximum = ((int)(8));
+            this.statusStrip.GetProgressBar().Value = 0;
+            this.statusStrip.GetProgressBar().Maximum = 8;
             this.statusStrip.GetProgressBar().Visible = true;
             if ((this.statusStrip.GetProgressBar().Value < this.statusStrip.GetProgressBar().Maximum))
             {
                 this.statusStrip.GetProgressBar().Value = (this.statusStrip.GetProgressBar().Value + 1);
             }
-            DataRow row = this.documentInfoTable.Rows[((int)0)];
+            DataRow row = this.documentInfoTable.Rows[0];
             this.nodeTable = this.mainView.NodeTable();
             string title = this.mainView.Title();
             string searchText = this.mainView.SearchText();
@@ -1888,7 +1888,7 @@ internal sealed class MainForm : DataForm
         finally
         {
             this.statusStrip.GetProgressBar().Visible = false;
-            this.statusStrip.GetProgressBar().Value = ((int)0);
+            this.statusStrip.GetProgressBar().Value = 0;
         }
     }
 
@@ -2083,7 +2083,7 @@ internal sealed class MainForm : DataForm
     /// </summary>
     private void ApplyOptions()
     {
-        DataRow row = this.GetDataTable().Rows[((int)0)];
+        DataRow row = this.GetDataTable().Rows[0];
         bool showPreview = Convert.ToBoolean(row[SettingNames.ShowPreview]);
         bool landscape = Convert.ToBoolean(row[SettingNames.Landscape]);
         string colorText = Convert.ToString(row[SettingNames.TextColor]);
@@ -2101,7 +2101,7 @@ internal sealed class MainForm : DataForm
         Convert.ToBoolean(row[SettingNames.ShowBlank]);
         ColorConverter colorConverter = new ColorConverter();
         Color textColor = (System.Drawing.Color)colorConverter.ConvertFromString(colorText);
-        FontConverter fontConverter = (new FontConverter());
+        FontConverter fontConverter = new FontConverter();
         // The same font object is given to both the preview and the main view.
         Font textFont = (System.Drawing.Font)fontConverter.ConvertFromString(fontText);
         CategoryColorStyle nodeStyle = (CategoryColorStyle)System.Enum.Parse(typeof(CategoryColorStyle), nodeStyleText);
@@ -2126,8 +2126,8 @@ internal sealed class MainForm : DataForm
     /// </summary>
     private void ShowPrintOptions()
     {
-        BufferHolder holder = (new BufferHolder());
-        StringBuffer buffer = (new StringBuffer());
+        BufferHolder holder = new BufferHolder();
+        StringBuffer buffer = new StringBuffer();
         buffer.SetSize(PreviewForm.PageRows);
         holder.GetList().Add(buffer);
 
@@ -2236,57 +2236,57 @@ internal sealed class MainForm : DataForm
 
         this.imageList.ImageStream = ((ImageListStreamer)(resources.GetObject(ResourceStrings.Get(1387432091))));
         this.imageList.TransparentColor = Color.Transparent;
-        this.imageList.Images.SetKeyName(((int)(0)), ResourceStrings.Get(1387432127));
-        this.imageList.Images.SetKeyName(((int)(1)), ResourceStrings.Get(1387459822));
-        this.imageList.Images.SetKeyName(((int)(2)), ResourceStrings.Get(1387431143));
-        this.imageList.Images.SetKeyName(((int)(3)), ResourceStrings.Get(1387446432));
+        this.imageList.Images.SetKeyName(0, ResourceStrings.Get(1387432127));
+        this.imageList.Images.SetKeyName(1, ResourceStrings.Get(1387459822));
+        this.imageList.Images.SetKeyName(2, ResourceStrings.Get(1387431143));
+        this.imageList.Images.SetKeyName(3, ResourceStrings.Get(1387446432));
 
-        this.imageList.Images.SetKeyName(((int)(4)), ResourceStrings.Get(1387431594));
-        this.imageList.Images.SetKeyName(((int)(5)), ResourceStrings.Get(1387459604));
-        this.imageList.Images.SetKeyName(((int)(6)), ResourceStrings.Get(1387459588));
-        this.imageList.Images.SetKeyName(((int)(7)), ResourceStrings.Get(1387459633));
-        this.imageList.Images.SetKeyName(((int)(8)), ResourceStrings.Get(1387459703));
-        this.imageList.Images.SetKeyName(((int)(9)), ResourceStrings.Get(1387459686));
-        this.imageList.Images.SetKeyName(((int)(10)), ResourceStrings.Get(1387445975));
-        this.imageList.Images.SetKeyName(((int)(11)), ResourceStrings.Get(1387433290));
-        this.imageList.Images.SetKeyName(((int)(12)), ResourceStrings.Get(1387430763));
-        this.imageList.Images.SetKeyName(((int)(13)), ResourceStrings.Get(1387432019));
-        this.imageList.Images.SetKeyName(((int)(14)), ResourceStrings.Get(1387399656));
-        this.imageList.Images.SetKeyName(((int)(15)), ResourceStrings.Get(1387399581));
-        this.imageList.Images.SetKeyName(((int)(16)), ResourceStrings.Get(1387430658));
-        this.imageList.Images.SetKeyName(((int)(17)), ResourceStrings.Get(1387430665));
-        this.imageList.Images.SetKeyName(((int)(18)), ResourceStrings.Get(1387459616));
-        this.imageList.Images.SetKeyName(((int)(19)), ResourceStrings.Get(1387399554));
-        this.imageList.Images.SetKeyName(((int)(20)), ResourceStrings.Get(1387399604));
-        this.imageList.Images.SetKeyName(((int)(21)), ResourceStrings.Get(1387399589));
-        this.imageList.Images.SetKeyName(((int)(22)), ResourceStrings.Get(1387459652));
-        this.imageList.Images.SetKeyName(((int)(23)), ResourceStrings.Get(1387436045));
-        this.imageList.Images.SetKeyName(((int)(24)), ResourceStrings.Get(1387445975));
-        this.imageList.Images.SetKeyName(((int)(25)), ResourceStrings.Get(1387442368));
-        this.imageList.Images.SetKeyName(((int)(26)), ResourceStrings.Get(1387459732));
-        this.imageList.Images.SetKeyName(((int)(27)), ResourceStrings.Get(1387433287));
-        this.imageList.Images.SetKeyName(((int)(28)), ResourceStrings.Get(1387459767));
-        this.imageList.Images.SetKeyName(((int)(29)), ResourceStrings.Get(1387459772));
+        this.imageList.Images.SetKeyName(4, ResourceStrings.Get(1387431594));
+        this.imageList.Images.SetKeyName(5, ResourceStrings.Get(1387459604));
+        this.imageList.Images.SetKeyName(6, ResourceStrings.Get(1387459588));
+        this.imageList.Images.SetKeyName(7, ResourceStrings.Get(1387459633));
+        this.imageList.Images.SetKeyName(8, ResourceStrings.Get(1387459703));
+        this.imageList.Images.SetKeyName(9, ResourceStrings.Get(1387459686));
+        this.imageList.Images.SetKeyName(10, ResourceStrings.Get(1387445975));
+        this.imageList.Images.SetKeyName(11, ResourceStrings.Get(1387433290));
+        this.imageList.Images.SetKeyName(12, ResourceStrings.Get(1387430763));
+        this.imageList.Images.SetKeyName(13, ResourceStrings.Get(1387432019));
+        this.imageList.Images.SetKeyName(14, ResourceStrings.Get(1387399656));
+        this.imageList.Images.SetKeyName(15, ResourceStrings.Get(1387399581));
+        this.imageList.Images.SetKeyName(16, ResourceStrings.Get(1387430658));
+        this.imageList.Images.SetKeyName(17, ResourceStrings.Get(1387430665));
+        this.imageList.Images.SetKeyName(18, ResourceStrings.Get(1387459616));
+        this.imageList.Images.SetKeyName(19, ResourceStrings.Get(1387399554));
+        this.imageList.Images.SetKeyName(20, ResourceStrings.Get(1387399604));
+        this.imageList.Images.SetKeyName(21, ResourceStrings.Get(1387399589));
+        this.imageList.Images.SetKeyName(22, ResourceStrings.Get(1387459652));
+        this.imageList.Images.SetKeyName(23, ResourceStrings.Get(1387436045));
+        this.imageList.Images.SetKeyName(24, ResourceStrings.Get(1387445975));
+        this.imageList.Images.SetKeyName(25, ResourceStrings.Get(1387442368));
+        this.imageList.Images.SetKeyName(26, ResourceStrings.Get(1387459732));
+        this.imageList.Images.SetKeyName(27, ResourceStrings.Get(1387433287));
+        this.imageList.Images.SetKeyName(28, ResourceStrings.Get(1387459767));
+        this.imageList.Images.SetKeyName(29, ResourceStrings.Get(1387459772));
 
-        this.imageList.Images.SetKeyName(((int)(30)), ResourceStrings.Get(1387459719));
-        this.imageList.Images.SetKeyName(((int)(31)), ResourceStrings.Get(1387459664));
-        this.imageList.Images.SetKeyName(((int)(32)), ResourceStrings.Get(1387459755));
+        this.imageList.Images.SetKeyName(30, ResourceStrings.Get(1387459719));
+        this.imageList.Images.SetKeyName(31, ResourceStrings.Get(1387459664));
+        this.imageList.Images.SetKeyName(32, ResourceStrings.Get(1387459755));
 
         this.workPanel.SetPanelColor(Color.LightSlateGray);
         this.workPanel.Controls.Add(this.mainView);
-        this.workPanel.Location = (new Point((int)4, (int)56));
+        this.workPanel.Location = new Point(4, 56);
         this.workPanel.Name = ResourceStrings.Get(1387450501);
-        this.workPanel.Size = (new Size((int)780, (int)480));
-        this.workPanel.TabIndex = ((int)0);
+        this.workPanel.Size = new Size(780, 480);
+        this.workPanel.TabIndex = 0;
         this.mainView.BackColor = Color.WhiteSmoke;
-        this.mainView.Location = (new Point((int)8, (int)8));
+        this.mainView.Location = new Point(8, 8);
         this.mainView.Name = ResourceStrings.Get(1387399508);
-        this.mainView.Size = (new Size((int)744, (int)456));
-        this.mainView.TabIndex = ((int)4);
-        this.statusStrip.Location = (new Point((int)0, (int)543));
+        this.mainView.Size = new Size(744, 456);
+        this.mainView.TabIndex = 4;
+        this.statusStrip.Location = new Point(0, 543);
         this.statusStrip.Name = ResourceStrings.Get(1387399492);
-        this.statusStrip.Size = (new Size((int)792, (int)23));
-        this.statusStrip.TabIndex = ((int)3);
+        this.statusStrip.Size = new Size(792, 23);
+        this.statusStrip.TabIndex = 3;
 
         //toolStrip: Barra degli strumenti
 
@@ -2306,69 +2306,69 @@ internal sealed class MainForm : DataForm
             this.exportButton,
             this.columnsButton});
 
-        this.toolStrip.Location = (new Point((int)0, (int)24));
+        this.toolStrip.Location = new Point(0, 24);
         this.toolStrip.Name = ResourceStrings.Get(1387450028);
         this.toolStrip.RenderMode = ToolStripRenderMode.System;
-        this.toolStrip.Size = (new Size((int)792, (int)25));
-        this.toolStrip.TabIndex = ((int)2);
+        this.toolStrip.Size = new Size(792, 25);
+        this.toolStrip.TabIndex = 2;
         this.toolStrip.Text = ResourceStrings.Get(1387431049);
         this.toolSeparator1.Name = ResourceStrings.Get(1387442728);
-        this.toolSeparator1.Size = (new Size((int)6, (int)25));
+        this.toolSeparator1.Size = new Size(6, 25);
         this.newButton.DisplayStyle = ToolStripItemDisplayStyle.Image;
         this.newButton.Image = ((System.Drawing.Image)(resources.GetObject(ResourceStrings.Get(1387399546))));
         this.newButton.ImageTransparentColor = Color.Magenta;
         this.newButton.Name = ResourceStrings.Get(1387399446);
-        this.newButton.Size = (new Size((int)23, (int)22));
+        this.newButton.Size = new Size(23, 22);
         this.newButton.Text = ResourceStrings.Get(1387399448);
         this.openButton.DisplayStyle = ToolStripItemDisplayStyle.Image;
         this.openButton.Image = ((System.Drawing.Image)(resources.GetObject(ResourceStrings.Get(1387453798))));
         this.openButton.ImageTransparentColor = Color.Magenta;
         this.openButton.Name = ResourceStrings.Get(1387453713);
-        this.openButton.Size = (new Size((int)23, (int)22));
+        this.openButton.Size = new Size(23, 22);
         this.openButton.Text = ResourceStrings.Get(1387453698);
         this.toolSeparator2.Name = ResourceStrings.Get(1387442936);
-        this.toolSeparator2.Size = (new Size((int)6, (int)25));
+        this.toolSeparator2.Size = new Size(6, 25);
         this.saveButton.DisplayStyle = ToolStripItemDisplayStyle.Image;
         this.saveButton.Image = ((System.Drawing.Image)(resources.GetObject(ResourceStrings.Get(1387399437))));
         this.saveButton.ImageTransparentColor = Color.Magenta;
         this.saveButton.Name = ResourceStrings.Get(1387399480);
-        this.saveButton.Size = (new Size((int)23, (int)22));
+        this.saveButton.Size = new Size(23, 22);
         this.saveButton.Text = ResourceStrings.Get(1387399465);
         this.toolSeparator3.Name = ResourceStrings.Get(1387430411);
-        this.toolSeparator3.Size = (new Size((int)6, (int)25));
+        this.toolSeparator3.Size = new Size(6, 25);
         this.previewButton.DisplayStyle = ToolStripItemDisplayStyle.Image;
         this.previewButton.Image = ((System.Drawing.Image)(resources.GetObject(ResourceStrings.Get(1387399390))));
         this.previewButton.ImageTransparentColor = Color.Magenta;
         this.previewButton.Name = ResourceStrings.Get(1387399423);
-        this.previewButton.Size = (new Size((int)23, (int)22));
+        this.previewButton.Size = new Size(23, 22);
         this.previewButton.Text = ResourceStrings.Get(1387450112);
         this.toolSeparator4.Name = ResourceStrings.Get(1387454093);
-        this.toolSeparator4.Size = (new Size((int)6, (int)25));
+        this.toolSeparator4.Size = new Size(6, 25);
         this.editItemsButton.DisplayStyle = ToolStripItemDisplayStyle.Image;
         this.editItemsButton.Image = ((System.Drawing.Image)(resources.GetObject(ResourceStrings.Get(1387399318))));
         this.editItemsButton.ImageTransparentColor = Color.Magenta;
         this.editItemsButton.Name = ResourceStrings.Get(1387399308);
-        this.editItemsButton.Size = (new Size((int)23, (int)22));
+        this.editItemsButton.Size = new Size(23, 22);
         this.editItemsButton.Text = ResourceStrings.Get(1387450591);
         this.toolSeparator5.Name = ResourceStrings.Get(1387453584);
-        this.toolSeparator5.Size = (new Size((int)6, (int)25));
+        this.toolSeparator5.Size = new Size(6, 25);
         this.printButton.DisplayStyle = ToolStripItemDisplayStyle.Image;
         this.printButton.Image = ((System.Drawing.Image)(resources.GetObject(ResourceStrings.Get(1387399352))));
         this.printButton.ImageTransparentColor = Color.Magenta;
         this.printButton.Name = ResourceStrings.Get(1387399256);
-        this.printButton.Size = (new Size((int)23, (int)22));
+        this.printButton.Size = new Size(23, 22);
         this.printButton.Text = ResourceStrings.Get(1387399294);
         this.exportButton.DisplayStyle = ToolStripItemDisplayStyle.Image;
         this.exportButton.Image = ((System.Drawing.Image)(resources.GetObject(ResourceStrings.Get(1387399275))));
         this.exportButton.ImageTransparentColor = Color.Magenta;
         this.exportButton.Name = ResourceStrings.Get(1387399168);
-        this.exportButton.Size = (new Size((int)23, (int)22));
+        this.exportButton.Size = new Size(23, 22);
         this.exportButton.Text = ResourceStrings.Get(1387399227);
         this.columnsButton.DisplayStyle = ToolStripItemDisplayStyle.Image;
         this.columnsButton.Image = ((System.Drawing.Image)(resources.GetObject(ResourceStrings.Get(1387401174))));
         this.columnsButton.ImageTransparentColor = Color.Magenta;
         this.columnsButton.Name = ResourceStrings.Get(1387401160);
-        this.columnsButton.Size = (new Size((int)23, (int)22));
+        this.columnsButton.Size = new Size(23, 22);
         this.columnsButton.Text = ResourceStrings.Get(1387401184);
         this.mainMenu.Items.AddRange(new ToolStripItem[] {
             this.fileMenu,
@@ -2376,11 +2376,11 @@ internal sealed class MainForm : DataForm
             this.toolsMenu,
             this.windowMenu,
             this.helpMenu});
-        this.mainMenu.Location = (new Point((int)0, (int)0));
+        this.mainMenu.Location = new Point(0, 0);
         this.mainMenu.Name = ResourceStrings.Get(1387401113);
         this.mainMenu.RenderMode = ToolStripRenderMode.System;
-        this.mainMenu.Size = (new Size((int)792, (int)24));
-        this.mainMenu.TabIndex = ((int)1);
+        this.mainMenu.Size = new Size(792, 24);
+        this.mainMenu.TabIndex = 1;
         this.mainMenu.Text = ResourceStrings.Get(1387401097);
         this.fileMenu.DropDownItems.AddRange(new ToolStripItem[] {
             this.newMenuItem,
@@ -2393,44 +2393,44 @@ internal sealed class MainForm : DataForm
             this.fileSeparator3,
             this.exitMenuItem});
         this.fileMenu.Name = ResourceStrings.Get(1387401144);
-        this.fileMenu.Size = (new Size((int)66, (int)20));
+        this.fileMenu.Size = new Size(66, 20);
         this.fileMenu.Text = ResourceStrings.Get(1387401129);
         this.newMenuItem.Name = ResourceStrings.Get(1387401026);
-        this.newMenuItem.Size = (new Size((int)256, (int)22));
+        this.newMenuItem.Size = new Size(256, 22);
         this.newMenuItem.Text = ResourceStrings.Get(1387401076);
         this.openMenuItem.Name = ResourceStrings.Get(1387453615);
-        this.openMenuItem.ShortcutKeys = ((Keys)((Keys.O | Keys.Control)));
-        this.openMenuItem.Size = (new Size((int)256, (int)22));
+        this.openMenuItem.ShortcutKeys = Keys.O | Keys.Control;
+        this.openMenuItem.Size = new Size(256, 22);
         this.openMenuItem.Text = ResourceStrings.Get(1387401069);
         this.fileSeparator1.Name = ResourceStrings.Get(1387400964);
-        this.fileSeparator1.Size = (new Size((int)253, (int)6));
+        this.fileSeparator1.Size = new Size(253, 6);
         this.saveMenuItem.Name = ResourceStrings.Get(1387400998);
-        this.saveMenuItem.ShortcutKeys = ((Keys)((Keys.S | Keys.Control)));
-        this.saveMenuItem.Size = (new Size((int)256, (int)22));
+        this.saveMenuItem.ShortcutKeys = Keys.S | Keys.Control;
+        this.saveMenuItem.Size = new Size(256, 22);
         this.saveMenuItem.Text = ResourceStrings.Get(1387400919);
         this.saveAsMenuItem.Name = ResourceStrings.Get(1387400900);
-        this.saveAsMenuItem.ShortcutKeys = ((Keys)(Keys.S | Keys.Shift | Keys.Control));
-        this.saveAsMenuItem.Size = (new Size((int)256, (int)22));
+        this.saveAsMenuItem.ShortcutKeys = Keys.S | Keys.Shift | Keys.Control;
+        this.saveAsMenuItem.Size = new Size(256, 22);
         this.saveAsMenuItem.Text = ResourceStrings.Get(1387400947);
         this.fileSeparator2.Name = ResourceStrings.Get(1387400862);
-        this.fileSeparator2.Size = (new Size((int)253, (int)6));
+        this.fileSeparator2.Size = new Size(253, 6);
         this.recentMenuItem.Name = ResourceStrings.Get(1387400880);
-        this.recentMenuItem.ShortcutKeys = ((Keys)(Keys.B | Keys.Shift | Keys.Control));
-        this.recentMenuItem.Size = (new Size((int)256, (int)22));
+        this.recentMenuItem.ShortcutKeys = Keys.B | Keys.Shift | Keys.Control;
+        this.recentMenuItem.Size = new Size(256, 22);
         this.recentMenuItem.Text = ResourceStrings.Get(1387400875);
         this.fileSeparator3.Name = ResourceStrings.Get(1387400818);
-        this.fileSeparator3.Size = (new Size((int)253, (int)6));
+        this.fileSeparator3.Size = new Size(253, 6);
         this.exitMenuItem.Name = ResourceStrings.Get(1387400809);
-        this.exitMenuItem.ShortcutKeys = ((Keys)((Keys.F4 | Keys.Alt)));
-        this.exitMenuItem.Size = (new Size((int)256, (int)22));
+        this.exitMenuItem.ShortcutKeys = Keys.F4 | Keys.Alt;
+        this.exitMenuItem.Size = new Size(256, 22);
         this.exitMenuItem.Text = ResourceStrings.Get(1387400730);
         this.viewMenu.DropDownItems.AddRange(new ToolStripItem[] {
             this.previewMenuItem});
         this.viewMenu.Name = ResourceStrings.Get(1387400759);
-        this.viewMenu.Size = (new Size((int)57, (int)20));
+        this.viewMenu.Size = new Size(57, 20);
         this.viewMenu.Text = ResourceStrings.Get(1387400760);
         this.previewMenuItem.Name = ResourceStrings.Get(1387400661);
-        this.previewMenuItem.Size = (new Size((int)170, (int)22));
+        this.previewMenuItem.Size = new Size(170, 22);
         this.previewMenuItem.Text = ResourceStrings.Get(1387400652);
         this.toolsMenu.DropDownItems.AddRange(new ToolStripItem[] {
             this.editItemsMenuItem,
@@ -2441,26 +2441,26 @@ internal sealed class MainForm : DataForm
             this.toolsSeparator2,
             this.preferencesMenuItem});
         this.toolsMenu.Name = ResourceStrings.Get(1387400599);
-        this.toolsMenu.Size = (new Size((int)61, (int)20));
+        this.toolsMenu.Size = new Size(61, 20);
         this.toolsMenu.Text = ResourceStrings.Get(1387400600);
         this.editItemsMenuItem.Name = ResourceStrings.Get(1387400627);
-        this.editItemsMenuItem.Size = (new Size((int)167, (int)22));
+        this.editItemsMenuItem.Size = new Size(167, 22);
         this.editItemsMenuItem.Text = ResourceStrings.Get(1387400623);
         this.toolsSeparator1.Name = ResourceStrings.Get(1387430287);
-        this.toolsSeparator1.Size = (new Size((int)164, (int)6));
+        this.toolsSeparator1.Size = new Size(164, 6);
         this.printMenuItem.Name = ResourceStrings.Get(1387400526);
-        this.printMenuItem.Size = (new Size((int)167, (int)22));
+        this.printMenuItem.Size = new Size(167, 22);
         this.printMenuItem.Text = ResourceStrings.Get(1387400548);
         this.exportMenuItem.Name = ResourceStrings.Get(1387400451);
-        this.exportMenuItem.Size = (new Size((int)167, (int)22));
+        this.exportMenuItem.Size = new Size(167, 22);
         this.exportMenuItem.Text = ResourceStrings.Get(1387400510);
         this.columnsMenuItem.Name = ResourceStrings.Get(1387400411);
-        this.columnsMenuItem.Size = (new Size((int)167, (int)22));
+        this.columnsMenuItem.Size = new Size(167, 22);
         this.columnsMenuItem.Text = ResourceStrings.Get(1387400435);
         this.toolsSeparator2.Name = ResourceStrings.Get(1387400350);
-        this.toolsSeparator2.Size = (new Size((int)164, (int)6));
+        this.toolsSeparator2.Size = new Size(164, 6);
         this.preferencesMenuItem.Name = ResourceStrings.Get(1387400378);
-        this.preferencesMenuItem.Size = (new Size((int)167, (int)22));
+        this.preferencesMenuItem.Size = new Size(167, 22);
         this.preferencesMenuItem.Text = ResourceStrings.Get(1387400361);
         this.windowMenu.DropDownItems.AddRange(new ToolStripItem[] {
             this.leftHalfMenuItem,
@@ -2469,22 +2469,22 @@ internal sealed class MainForm : DataForm
             this.bottomHalfMenuItem,
             this.fullScreenMenuItem});
         this.windowMenu.Name = ResourceStrings.Get(1387400266);
-        this.windowMenu.Size = (new Size((int)77, (int)20));
+        this.windowMenu.Size = new Size(77, 20);
         this.windowMenu.Text = ResourceStrings.Get(1387400313);
         this.leftHalfMenuItem.Name = ResourceStrings.Get(1387400208);
-        this.leftHalfMenuItem.Size = (new Size((int)159, (int)22));
+        this.leftHalfMenuItem.Size = new Size(159, 22);
         this.leftHalfMenuItem.Text = ResourceStrings.Get(1387400203);
         this.rightHalfMenuItem.Name = ResourceStrings.Get(1387400224);
-        this.rightHalfMenuItem.Size = (new Size((int)159, (int)22));
+        this.rightHalfMenuItem.Size = new Size(159, 22);
         this.rightHalfMenuItem.Text = ResourceStrings.Get(1387398106);
         this.topHalfMenuItem.Name = ResourceStrings.Get(1387398143);
-        this.topHalfMenuItem.Size = (new Size((int)159, (int)22));
+        this.topHalfMenuItem.Size = new Size(159, 22);
         this.topHalfMenuItem.Text = ResourceStrings.Get(1387398123);
         this.bottomHalfMenuItem.Name = ResourceStrings.Get(1387398016);
-        this.bottomHalfMenuItem.Size = (new Size((int)159, (int)22));
+        this.bottomHalfMenuItem.Size = new Size(159, 22);
         this.bottomHalfMenuItem.Text = ResourceStrings.Get(1387398073);
         this.fullScreenMenuItem.Name = ResourceStrings.Get(1387397982);
-        this.fullScreenMenuItem.Size = (new Size((int)159, (int)22));
+        this.fullScreenMenuItem.Size = new Size(159, 22);
         this.fullScreenMenuItem.Text = ResourceStrings.Get(1387397961);
         this.helpMenu.DropDownItems.AddRange(new ToolStripItem[] {
             this.helpContentsMenuItem,
@@ -2493,24 +2493,24 @@ internal sealed class MainForm : DataForm
             this.aboutMenuItem});
             
         this.helpMenu.Name = ResourceStrings.Get(1387397996);
-        this.helpMenu.Size = (new Size((int)62, (int)20));
+        this.helpMenu.Size = new Size(62, 20);
         this.helpMenu.Text = ResourceStrings.Get(1387397917);
         this.helpContentsMenuItem.Name = ResourceStrings.Get(1387397896);
-        this.helpContentsMenuItem.Size = (new Size((int)189, (int)22));
+        this.helpContentsMenuItem.Size = new Size(189, 22);
         this.helpContentsMenuItem.Text = ResourceStrings.Get(1387397925);
         this.registerMenuItem.Name = ResourceStrings.Get(1387397838);
         this.registerMenuItem.Size = (new Size((int)189, (int)22));
         this.registerMenuItem.Text = ResourceStrings.Get(1387397884);
         this.websiteMenuItem.Name = ResourceStrings.Get(1387397785);
-        this.websiteMenuItem.Size = (new Size((int)189, (int)22));
+        this.websiteMenuItem.Size = new Size(189, 22);
         this.websiteMenuItem.Text = ResourceStrings.Get(1387397768);
         this.aboutMenuItem.Name = ResourceStrings.Get(1387397719);
-        this.aboutMenuItem.Size = (new Size((int)189, (int)22));
+        this.aboutMenuItem.Size = new Size(189, 22);
         this.aboutMenuItem.Text = ResourceStrings.Get(1387397700);
 
-        this.AutoScaleDimensions = (new SizeF((float)(6f), (float)(12f)));
-        this.AutoScaleMode = (AutoScaleMode.Font);
-        this.ClientSize = (new Size((int)792, (int)566));
+        this.AutoScaleDimensions = new SizeF(6f, 12f);
+        this.AutoScaleMode = AutoScaleMode.Font;
+        this.ClientSize = new Size(792, 566);
         this.Controls.Add(this.workPanel);
         this.Controls.Add(this.statusStrip);
         this.Controls.Add(this.toolStrip);
