@@ -11,7 +11,7 @@ internal static class AppStarter
         instanceMutex = new Mutex(false, AppInfo.AppTitle);
         // With a zero timeout, a second copy finds the named mutex already held, reports it and
         // exits at once.
-        if (!(instanceMutex.WaitOne(0, false)))
+        if (!instanceMutex.WaitOne(0, false))
         {
             ErrorReporter.ShowWarning(AppInfo.AppTitle + ResourceStrings.cld(1387456566));
             return;

@@ -5,7 +5,7 @@ internal sealed class LocalizedResources
 
     private static global::System.Resources.ResourceManager _resMgr;
 
-    private static global::System.Globalization.CultureInfo _culture01;
+    private static global::System.Globalization.CultureInfo _resourceCulture;
 
     internal LocalizedResources()
     {
@@ -13,21 +13,20 @@ internal sealed class LocalizedResources
 
     internal static global::System.Resources.ResourceManager GetResourceManager()
     {
-        if ((object.ReferenceEquals(_resMgr, null)))
+        if (object.ReferenceEquals(_resMgr, null))
         {
-            global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(ResourceStrings.cld(1387458517), typeof(LocalizedResources).Assembly);
-            _resMgr = temp;
+            _resMgr = new global::System.Resources.ResourceManager(ResourceStrings.cld(1387458517), typeof(LocalizedResources).Assembly);
         }
         return _resMgr;
     }
 
     internal static global::System.Globalization.CultureInfo GetResourceCulture()
     {
-        return _culture01;
+        return _resourceCulture;
     }
     internal static void SetResourceCulture(global::System.Globalization.CultureInfo value)
     {
-        _culture01 = value;
+        _resourceCulture = value;
     }
 
     internal static string TEXT_GRID_VERSION

@@ -39,11 +39,11 @@ internal sealed class PathListStorage {
     /// The returned table is parsed back from the text just written, so ignored rows are gone and
     /// existence flags are rechecked. Any failure yields an empty table.
     /// </summary>
-    internal static DataTable SaveAndReload(DataTable oDataView) {
+    internal static DataTable SaveAndReload(DataTable oList) {
         try {
 
             //除外されていない行のパスをファイルに記録する
-            string sCsv = SerializeTable(oDataView);
+            string sCsv = SerializeTable(oList);
             string oFile = ErrorReporter.GetUserFolder() + AppInfo.SettingsFolder + AppInfo.RecentFileName;
             File.WriteAllText(oFile, sCsv);
             //要素を読み取り、DataTableを生成する
@@ -58,13 +58,13 @@ internal sealed class PathListStorage {
     /// <summary>
     /// Always works on a copy. A null, blank or already listed path returns that copy unchanged.
     /// </summary>
-    internal static DataTable WithPathAdded(DataTable oDataView, string textValue) {
-        DataTable oTable = oDataView.Copy();
+    internal static DataTable WithPathAdded(DataTable oList, string textValue) {
+        DataTable oTable = oList.Copy();
         if (textValue == null) return oTable;
         if (textValue.Trim().Length == 0) return oTable;
         // Single quotes are doubled so the path stays one literal inside the Select filter.
         String whereClause = _filter_Path_Prefix + textValue.Replace("'", "''") + _filter_Path_Suffix;
-        DataRow[] rows = oDataView.Select(whereClause);
+        DataRow[] rows = oList.Select(whereClause);
         if (0 < rows.Length) return oTable;
         //Text項目から行を追加
         DataRow row = oTable.NewRow();
@@ -76,7 +76,7 @@ internal sealed class PathListStorage {
     }
 
     internal static DataTable ParseListText(string sSetting) {
-        //Text項目からDataViewを作成
+        //Text項目からDataTableを作成
         DataTable oTable = new DataTable(AppInfo.RecentTableName);
         oTable.Columns.Add(_column_Ignore, typeof(bool));
         oTable.Columns.Add(_column_Path, typeof(string));
@@ -96,11 +96,11 @@ internal sealed class PathListStorage {
             if (0 == sRow_Path.Length) continue;
 
             // The flag reflects the disk at parse time, not when the path was saved.
-            bool sRow_Exists = File.Exists(sRow_Path);
+            bool bRow_Exists = File.Exists(sRow_Path);
             DataRow oRow = oTable.NewRow();
             oRow[_column_Ignore] = false;
             oRow[_column_Path] = sRow_Path;
-            oRow[_column_Exists] = sRow_Exists;
+            oRow[_column_Exists] = bRow_Exists;
             oTable.Rows.Add(oRow);
         }
         return oTable;

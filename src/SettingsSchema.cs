@@ -44,10 +44,10 @@ internal sealed class SettingsSchema
 		//--------------------------------------------------
 		// 行数チェック
 		//--------------------------------------------------
-		DataTable loM = loDataSet.Tables[AppInfo.InfoTableName];
+		DataTable loInfoTable = loDataSet.Tables[AppInfo.InfoTableName];
 		// The second table must be there and hold exactly one row. A missing table, zero rows or
 		// several rows make the data set fail the check before any table or column is compared.
-		if( loM == null || 1 != loM.Rows.Count ) {
+		if( loInfoTable == null || 1 != loInfoTable.Rows.Count ) {
 			return false;
 		}
 
@@ -170,7 +170,7 @@ internal sealed class SettingsSchema
 		DataTable loSettingsTable = loDataSet.Tables.Add( AppInfo.NodeTableName );
 		// SchemaMatches iterates these tables and columns, so any table or column added here
 		// becomes required in every data set that is checked.
-		DataTable loMTable = loDataSet.Tables.Add( AppInfo.InfoTableName );
+		DataTable loInfoTable = loDataSet.Tables.Add( AppInfo.InfoTableName );
 
 		//--------------------------------------------------
 		// カラム作成(設定テーブル)
@@ -193,20 +193,20 @@ internal sealed class SettingsSchema
 		//--------------------------------------------------
 		// カラム作成(第二テーブル)
 		//--------------------------------------------------
-		loMTable.Columns.Add( ResourceStrings.cld(1387450740), typeof( string ) );
-		loMTable.Columns.Add( ResourceStrings.cld(1387450723), typeof( string ) );
-		loMTable.Columns.Add( ResourceStrings.cld(1387450644), typeof( bool ) );
+		loInfoTable.Columns.Add( ResourceStrings.cld(1387450740), typeof( string ) );
+		loInfoTable.Columns.Add( ResourceStrings.cld(1387450723), typeof( string ) );
+		loInfoTable.Columns.Add( ResourceStrings.cld(1387450644), typeof( bool ) );
 
 		//--------------------------------------------------
 		// 第二テーブルフィールド情報設定
 		//--------------------------------------------------
-		DataRow loRow = loMTable.NewRow();
+		DataRow loRow = loInfoTable.NewRow();
 		// The second table is seeded with exactly one row, which is the row count SchemaMatches
 		// requires.
 		loRow[ResourceStrings.cld(1387450740)] = CategoryColors.PageRootText;
 		loRow[ResourceStrings.cld(1387450723)] = string.Empty;
 		loRow[ResourceStrings.cld(1387450644)] = false;
-		loMTable.Rows.Add( loRow );
+		loInfoTable.Rows.Add( loRow );
 
 		//--------------------------------------------------
 		// 戻り値設定

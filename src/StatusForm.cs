@@ -94,9 +94,9 @@ public class StatusForm : System.Windows.Forms.Form
     /// GetStatusText returns the last value set here, not the label's current text, which callers
     /// can change through GetStatusLabel.
     /// </summary>
-    internal void SetStatusText(string @value)
+    internal void SetStatusText(string value)
     {
-        _uStatusText = @value;
+        _uStatusText = value;
         StatusLabel.Text = _uStatusText;
     }
 
