@@ -139,7 +139,7 @@ internal sealed class MainForm : DataForm
 
         this.statusTimer = new System.Windows.Forms.Timer();
 
-        this.statusTimer.Tick += (new EventHandler(this.StatusTimer_Tick));
+        this.statusTimer.Tick += new EventHandler(this.StatusTimer_Tick);
         this.statusTimer.Stop();
         // View setup reads resources and settings objects that are not wanted under the designer.
         if ((!this.DesignMode))
@@ -149,10 +149,10 @@ internal sealed class MainForm : DataForm
 
         // Handlers are attached last. Load fires only when the form is shown, so the string
         // constructor sets startupFile in time.
-        Load += (new EventHandler(this.MainForm_Load));
-        Shown += (new EventHandler(this.MainForm_Shown));
-        FormClosing += (new FormClosingEventHandler(this.MainForm_FormClosing));
-        FormClosed += (new FormClosedEventHandler(this.MainForm_FormClosed));
+        Load += new EventHandler(this.MainForm_Load);
+        Shown += new EventHandler(this.MainForm_Shown);
+        FormClosing += new FormClosingEventHandler(this.MainForm_FormClosing);
+        FormClosed += new FormClosedEventHandler(this.MainForm_FormClosed);
     }
 
     /// <summary>
@@ -369,7 +369,7 @@ internal sealed class MainForm : DataForm
         // affects the next start only.
         if ((this.showPreviewOnStart == true))
         {
-            PreviewMenuItem_Click(this, (new EventArgs()));
+            PreviewMenuItem_Click(this, new EventArgs());
         }
     }
 
@@ -411,36 +411,36 @@ internal sealed class MainForm : DataForm
 
     private void AttachHandlers()
     {
-        this.newMenuItem.Click += (new EventHandler(this.NewMenuItem_Click));
-        this.openMenuItem.Click += (new EventHandler(this.OpenMenuItem_Click));
-        this.saveMenuItem.Click += (new EventHandler(this.SaveMenuItem_Click));
-        this.saveAsMenuItem.Click += (new EventHandler(this.SaveAsMenuItem_Click));
-        this.recentMenuItem.Click += (new EventHandler(this.RecentMenuItem_Click));
-        this.exitMenuItem.Click += (new EventHandler(this.ExitMenuItem_Click));
-        this.previewMenuItem.Click += (new EventHandler(this.PreviewMenuItem_Click));
-        this.editItemsMenuItem.Click += (new EventHandler(this.EditItemsMenuItem_Click));
-        this.printMenuItem.Click += (new EventHandler(this.PrintMenuItem_Click));
-        this.exportMenuItem.Click += (new EventHandler(this.ExportMenuItem_Click));
-        this.columnsMenuItem.Click += (new EventHandler(this.ColumnsMenuItem_Click));
-        this.preferencesMenuItem.Click += (new EventHandler(this.PreferencesMenuItem_Click));
-        this.leftHalfMenuItem.Click += (new EventHandler(this.LeftHalfMenuItem_Click));
-        this.rightHalfMenuItem.Click += (new EventHandler(this.RightHalfMenuItem_Click));
-        this.topHalfMenuItem.Click += (new EventHandler(this.TopHalfMenuItem_Click));
-        this.bottomHalfMenuItem.Click += (new EventHandler(this.BottomHalfMenuItem_Click));
-        this.fullScreenMenuItem.Click += (new EventHandler(this.FullScreenMenuItem_Click));
-        this.helpContentsMenuItem.Click += (new EventHandler(this.HelpContentsMenuItem_Click));
-        this.aboutMenuItem.Click += (new EventHandler(this.AboutMenuItem_Click));
+        this.newMenuItem.Click += new EventHandler(this.NewMenuItem_Click);
+        this.openMenuItem.Click += new EventHandler(this.OpenMenuItem_Click);
+        this.saveMenuItem.Click += new EventHandler(this.SaveMenuItem_Click);
+        this.saveAsMenuItem.Click += new EventHandler(this.SaveAsMenuItem_Click);
+        this.recentMenuItem.Click += new EventHandler(this.RecentMenuItem_Click);
+        this.exitMenuItem.Click += new EventHandler(this.ExitMenuItem_Click);
+        this.previewMenuItem.Click += new EventHandler(this.PreviewMenuItem_Click);
+        this.editItemsMenuItem.Click += new EventHandler(this.EditItemsMenuItem_Click);
+        this.printMenuItem.Click += new EventHandler(this.PrintMenuItem_Click);
+        this.exportMenuItem.Click += new EventHandler(this.ExportMenuItem_Click);
+        this.columnsMenuItem.Click += new EventHandler(this.ColumnsMenuItem_Click);
+        this.preferencesMenuItem.Click += new EventHandler(this.PreferencesMenuItem_Click);
+        this.leftHalfMenuItem.Click += new EventHandler(this.LeftHalfMenuItem_Click);
+        this.rightHalfMenuItem.Click += new EventHandler(this.RightHalfMenuItem_Click);
+        this.topHalfMenuItem.Click += new EventHandler(this.TopHalfMenuItem_Click);
+        this.bottomHalfMenuItem.Click += new EventHandler(this.BottomHalfMenuItem_Click);
+        this.fullScreenMenuItem.Click += new EventHandler(this.FullScreenMenuItem_Click);
+        this.helpContentsMenuItem.Click += new EventHandler(this.HelpContentsMenuItem_Click);
+        this.aboutMenuItem.Click += new EventHandler(this.AboutMenuItem_Click);
         this.registerMenuItem.Click += (new EventHandler(this.RegisterMenuItem_Click));
-        this.websiteMenuItem.Click += (new EventHandler(this.WebsiteMenuItem_Click));
+        this.websiteMenuItem.Click += new EventHandler(this.WebsiteMenuItem_Click);
      
-        this.newButton.Click += (new EventHandler(this.NewMenuItem_Click));
-        this.openButton.Click += (new EventHandler(this.OpenMenuItem_Click));
-        this.saveButton.Click += (new EventHandler(this.SaveMenuItem_Click));
-        this.previewButton.Click += (new EventHandler(this.PreviewMenuItem_Click));
-        this.editItemsButton.Click += (new EventHandler(this.EditItemsMenuItem_Click));
-        this.printButton.Click += (new EventHandler(this.PrintMenuItem_Click));
-        this.exportButton.Click += (new EventHandler(this.ExportMenuItem_Click));
-        this.columnsButton.Click += (new EventHandler(this.ColumnsMenuItem_Click));
+        this.newButton.Click += new EventHandler(this.NewMenuItem_Click);
+        this.openButton.Click += new EventHandler(this.OpenMenuItem_Click);
+        this.saveButton.Click += new EventHandler(this.SaveMenuItem_Click);
+        this.previewButton.Click += new EventHandler(this.PreviewMenuItem_Click);
+        this.editItemsButton.Click += new EventHandler(this.EditItemsMenuItem_Click);
+        this.printButton.Click += new EventHandler(this.PrintMenuItem_Click);
+        this.exportButton.Click += new EventHandler(this.ExportMenuItem_Click);
+        this.columnsButton.Click += new EventHandler(this.ColumnsMenuItem_Click);
       
     }
 
