@@ -7,7 +7,7 @@ using System.Windows.Forms;
 
 /// <summary>
 /// Panel listing the rows of a caller-supplied DataTable. Each list item's Tag holds the DataRow it
-/// shows. Update_Set, RemoveItem and Get_CurrentName cast that Tag without a check, so every added
+/// shows. Update_Set, RemoveItem and Get_CurrentCode cast that Tag without a check, so every added
 /// item must get its row.
 /// </summary>
 public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
@@ -28,7 +28,7 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 	private string gCurrent;
 	private System.Windows.Forms.ColumnHeader hNAME;
 	private System.Windows.Forms.ColumnHeader hSTATUS;
-	private System.Windows.Forms.Timer ms_t;
+	private System.Windows.Forms.Timer ms_timer;
 	private System.ComponentModel.IContainer components;
 	private ColorBarPanel tHEMA;
 	private System.Windows.Forms.ToolStrip mainToolbar;
@@ -52,8 +52,8 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 		gm_InitializeComponent();
 
 		lV.Dock = System.Windows.Forms.DockStyle.Fill;
-		tHEMA.SetInnerColor(System.Drawing.Color.FromArgb((int)(255), (int)(255), (int)(255)));
-		tHEMA.SetOuterColor(System.Drawing.Color.FromArgb((int)(255), (int)(255), (int)(192)));
+		tHEMA.SetInnerColor(System.Drawing.Color.FromArgb(255, 255, 255));
+		tHEMA.SetOuterColor(System.Drawing.Color.FromArgb(255, 255, 192));
 		tHEMA.SetInnerColor(CategoryColors.HighlightColor);
 		lV.ContextMenuStrip = this.ContextMenuStrip1;
 		tHEMA.SetInnerColor(CategoryColors.DefaultColor);
@@ -62,8 +62,8 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 		lV.SmallImageList = this.mainImageList;
 
 		this.Load += new System.EventHandler(Action_Form_Load);
-		lV.AddActivateHandler(new ItemHandler(Action_lV_FETCH_CELL));
-		lV.AddDeleteHandler(new ItemHandler(Action_lV_CELL_COMMITTING));
+		lV.AddActivateHandler(new ItemHandler(Action_lV_ItemActivate));
+		lV.AddDeleteHandler(new ItemHandler(Action_lV_DeleteRequested));
 		lV.SelectedIndexChanged += new System.EventHandler(Action_lV_SelectedIndexChanged);
 		this.sbNEW.Click += new System.EventHandler(Action_sbNEW_Click);
 		this.sbUPDATE.Click += new System.EventHandler(Action_sbUPDATE_Click);
@@ -105,7 +105,7 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 	/// </summary>
 	internal string GetSelectedKey()
 	{
-		this.gCurrent = Get_CurrentName();
+		this.gCurrent = Get_CurrentCode();
 		return this.gCurrent;
 	}
 	/// <summary>
@@ -114,7 +114,7 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 	internal void SetSelectedKey(string value_)
 	{
 		this.gCurrent = value_;
-		Set_CurrentName(this.gCurrent);
+		Set_CurrentCode(this.gCurrent);
 	}
 
 
@@ -153,7 +153,7 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 		string stdMonth;
 		string stdDay;
 
-		string arcNote;
+		string tDateText;
 
 		if (tYear.HasValue)
 		{
@@ -184,25 +184,25 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 		}
 
 
-		arcNote = stdYear + ResourceStrings.cld(1387435621) + stdMonth + ResourceStrings.cld(1387435621) + stdDay;
+		tDateText = stdYear + ResourceStrings.cld(1387435621) + stdMonth + ResourceStrings.cld(1387435621) + stdDay;
 		// Strips only trailing '/' characters, so empty trailing parts add nothing to the shown
 		// text. An empty middle part is not collapsed.
-		arcNote = arcNote.TrimEnd('/');
+		tDateText = tDateText.TrimEnd('/');
 
-		string tLabel = ErrorReporter.NextSerial(this.gRoot, ColumnNames.Code);
-		DataRow sDock = this.gRoot.NewRow();
-		sDock[ColumnNames.Code] = tLabel;
-		sDock[ColumnNames.Name] = tName_;
-		sDock[ResourceStrings.cld(1387454261)] = stdYear;
-		sDock[ResourceStrings.cld(1387454266)] = stdMonth;
-		sDock[ResourceStrings.cld(1387440516)] = stdDay;
-		this.gRoot.Rows.Add(sDock);
+		string tCode = ErrorReporter.NextSerial(this.gRoot, ColumnNames.Code);
+		DataRow tRow = this.gRoot.NewRow();
+		tRow[ColumnNames.Code] = tCode;
+		tRow[ColumnNames.Name] = tName_;
+		tRow[ResourceStrings.cld(1387454261)] = stdYear;
+		tRow[ResourceStrings.cld(1387454266)] = stdMonth;
+		tRow[ResourceStrings.cld(1387440516)] = stdDay;
+		this.gRoot.Rows.Add(tRow);
 
-		System.Windows.Forms.ListViewItem obliqueItem = this.lV.AddItem(true, new string[] { tName_, arcNote });
-		obliqueItem.ForeColor = g_MiddleColor;
+		System.Windows.Forms.ListViewItem tItem = this.lV.AddItem(true, new string[] { tName_, tDateText });
+		tItem.ForeColor = g_MiddleColor;
 		// Starts with the normal look. The next timer tick recolours it against today's date.
-		obliqueItem.ImageKey = gImageKey_Normal;
-		obliqueItem.Tag = sDock;
+		tItem.ImageKey = gImageKey_Normal;
+		tItem.Tag = tRow;
 
 		lV.AutoResizeColumns(ColumnHeaderAutoResizeStyle.ColumnContent);
 	}
@@ -214,12 +214,12 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 			return;
 		}
 
-		System.Windows.Forms.ListViewItem pdInfoItem = this.lV.SelectedItems[0];
-		System.Data.DataRow aDTableDrvFinderRow = (System.Data.DataRow)pdInfoItem.Tag;
-		string tName_ = aDTableDrvFinderRow[ColumnNames.Name].ToString();
-		string stdYear = aDTableDrvFinderRow[ResourceStrings.cld(1387454261)].ToString();
-		string stdMonth = aDTableDrvFinderRow[ResourceStrings.cld(1387454266)].ToString();
-		string stdDay = aDTableDrvFinderRow[ResourceStrings.cld(1387440516)].ToString();
+		System.Windows.Forms.ListViewItem tItem = this.lV.SelectedItems[0];
+		System.Data.DataRow tRow = (System.Data.DataRow)tItem.Tag;
+		string tName_ = tRow[ColumnNames.Name].ToString();
+		string stdYear = tRow[ResourceStrings.cld(1387454261)].ToString();
+		string stdMonth = tRow[ResourceStrings.cld(1387454266)].ToString();
+		string stdDay = tRow[ResourceStrings.cld(1387440516)].ToString();
 
 		int? tYear = null;
 		int? tMonth = null;
@@ -260,18 +260,18 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 			}
 		}
 
-		using (EntryDateDialog pdForm = new EntryDateDialog())
+		using (EntryDateDialog tForm = new EntryDateDialog())
 		{
-			pdForm.SetName(tName_);
-			pdForm.SetDate(tYear, tMonth, tDay);
-			if (System.Windows.Forms.DialogResult.Cancel == pdForm.ShowDialog(this))
+			tForm.SetName(tName_);
+			tForm.SetDate(tYear, tMonth, tDay);
+			if (System.Windows.Forms.DialogResult.Cancel == tForm.ShowDialog(this))
 			{
 				return;
 			}
-			tName_ = pdForm.GetName();
-			tYear = pdForm.GetYear();
-			tMonth = pdForm.GetMonth();
-			tDay = pdForm.GetDay();
+			tName_ = tForm.GetName();
+			tYear = tForm.GetYear();
+			tMonth = tForm.GetMonth();
+			tDay = tForm.GetDay();
 		}
 
 		stdYear = string.Empty;
@@ -295,19 +295,18 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 		}
 
 
-		string notef = stdYear + ResourceStrings.cld(1387435621) + stdMonth + ResourceStrings.cld(1387435621) + stdDay;
-		string arcNote = notef;
-		arcNote = arcNote.TrimEnd('/');
+		string tDateText = stdYear + ResourceStrings.cld(1387435621) + stdMonth + ResourceStrings.cld(1387435621) + stdDay;
+		tDateText = tDateText.TrimEnd('/');
 
 		// The row is changed in place, so the caller's table sees the edit without a re-add.
-		aDTableDrvFinderRow[ColumnNames.Name] = tName_;
-		aDTableDrvFinderRow[ResourceStrings.cld(1387454261)] = stdYear;
-		aDTableDrvFinderRow[ResourceStrings.cld(1387454266)] = stdMonth;
-		aDTableDrvFinderRow[ResourceStrings.cld(1387440516)] = stdDay;
-		this.lV.SetItemTexts(pdInfoItem, new string[] { tName_, arcNote });
-		pdInfoItem.ForeColor = g_MiddleColor;
-		pdInfoItem.ImageKey = gImageKey_Normal;
-		pdInfoItem.Tag = aDTableDrvFinderRow;
+		tRow[ColumnNames.Name] = tName_;
+		tRow[ResourceStrings.cld(1387454261)] = stdYear;
+		tRow[ResourceStrings.cld(1387454266)] = stdMonth;
+		tRow[ResourceStrings.cld(1387440516)] = stdDay;
+		this.lV.SetItemTexts(tItem, new string[] { tName_, tDateText });
+		tItem.ForeColor = g_MiddleColor;
+		tItem.ImageKey = gImageKey_Normal;
+		tItem.Tag = tRow;
 
 		lV.AutoResizeColumns(ColumnHeaderAutoResizeStyle.ColumnContent);
 
@@ -324,22 +323,22 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 			return false;
 		}
 
-		System.Windows.Forms.ListViewItem pdInfoItem = this.lV.SelectedItems[0];
-		if (null == pdInfoItem)
+		System.Windows.Forms.ListViewItem tItem = this.lV.SelectedItems[0];
+		if (null == tItem)
 		{
 			return false;
 		}
 
-		string sRIGHT7 = pdInfoItem.Text;
+		string tEntryName = tItem.Text;
 		string message = string.Empty;
-		message += ResourceStrings.cld(1387433224) + sRIGHT7 + ResourceStrings.cld(1387433264);
+		message += ResourceStrings.cld(1387433224) + tEntryName + ResourceStrings.cld(1387433264);
 		message += ResourceStrings.cld(1387433169);
 		if (System.Windows.Forms.DialogResult.Cancel == ErrorReporter.ConfirmDelete(this, message))
 		{
 			return false;
 		}
 
-		bool result = RemoveItem(pdInfoItem);
+		bool result = RemoveItem(tItem);
 		if (result)
 		{
 			lV.AutoResizeColumns(ColumnHeaderAutoResizeStyle.ColumnContent);
@@ -385,13 +384,13 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 	/// selected. For example, with 3 items and the last one (index 2) removed, index 1 is selected;
 	/// removing index 0 selects the new index 0.
 	/// </summary>
-	internal bool RemoveItem(System.Windows.Forms.ListViewItem itemCollection)
+	internal bool RemoveItem(System.Windows.Forms.ListViewItem pItem)
 	{
 
-		System.Data.DataRow aDTableDrvFinderRow = (System.Data.DataRow)itemCollection.Tag;
-		int intIndex = itemCollection.Index;
-		this.lV.Items.Remove(itemCollection);
-		this.gRoot.Rows.Remove(aDTableDrvFinderRow);
+		System.Data.DataRow tRow = (System.Data.DataRow)pItem.Tag;
+		int intIndex = pItem.Index;
+		this.lV.Items.Remove(pItem);
+		this.gRoot.Rows.Remove(tRow);
 
 		int intCount = this.lV.Items.Count;
 		if (0 < intCount)
@@ -419,9 +418,9 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 			return;
 		}
 
-		ms_t = new System.Windows.Forms.Timer(this.components);
-		ms_t.Tick += new System.EventHandler(On_TimerTick);
-		ms_t.Start();
+		ms_timer = new System.Windows.Forms.Timer(this.components);
+		ms_timer.Tick += new System.EventHandler(On_TimerTick);
+		ms_timer.Start();
 
 	}
 
@@ -432,8 +431,8 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 	private void On_TimerTick(object sender, System.EventArgs e)
 	{
 
-		System.DateTime tDate = System.DateTime.Now;
-		string strValue = tDate.ToString(ResourceStrings.cld(1387435971));
+		System.DateTime tNow = System.DateTime.Now;
+		string strToday = tNow.ToString(ResourceStrings.cld(1387435971));
 
 		for (int i = 0; i < lV.Items.Count; i++)
 		{
@@ -464,9 +463,9 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 				}
 
 				// The comparison is textual. It follows date order only while each part is padded
-				// the same way as strValue and joined with the same separator.
-				string sLEFT10 = stdYear + ResourceStrings.cld(1387435621) + stdMonth + ResourceStrings.cld(1387435621) + stdDay;
-				int intCompare = string.Compare(sLEFT10, strValue);
+				// the same way as strToday and joined with the same separator.
+				string strEntryDate = stdYear + ResourceStrings.cld(1387435621) + stdMonth + ResourceStrings.cld(1387435621) + stdDay;
+				int intCompare = string.Compare(strEntryDate, strToday);
 				if (0 > intCompare)
 				{
 					aItem.ForeColor = System.Drawing.Color.Red;
@@ -546,7 +545,7 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 	/// A list-view event opens the edit dialog. Errors go to ErrorReporter instead of being
 	/// dropped.
 	/// </summary>
-	private void Action_lV_FETCH_CELL(object sender, SelectedItemEventArgs e)
+	private void Action_lV_ItemActivate(object sender, SelectedItemEventArgs e)
 	{
 		try
 		{
@@ -566,7 +565,7 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 	/// <summary>
 	/// A list-view event runs the confirmed delete.
 	/// </summary>
-	private void Action_lV_CELL_COMMITTING(object sender, SelectedItemEventArgs e)
+	private void Action_lV_DeleteRequested(object sender, SelectedItemEventArgs e)
 	{
 		try
 		{
@@ -614,9 +613,9 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 		this.tsmDELETE.Image = this.mainToolbar_images.Images[ResourceStrings.cld(1387432019)];
 	}
 
-	private void Set_Theme(Man.Windows.Tools.CategoryColorStyle ThemeIndex)
+	private void Set_Theme(Man.Windows.Tools.CategoryColorStyle pStyle)
 	{
-		System.Drawing.Color tBackColor = CategoryColors.GetCategoryColor(ThemeIndex);
+		System.Drawing.Color tBackColor = CategoryColors.GetCategoryColor(pStyle);
 		tHEMA.SetOuterColor(tBackColor);
 		return;
 	}
@@ -662,11 +661,10 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 					stdDay = intDay.ToString(ResourceStrings.cld(1387435528));
 				}
 
-				string arcNote = stdYear + ResourceStrings.cld(1387435621) + stdMonth + ResourceStrings.cld(1387435621) + stdDay;
-				string notef = arcNote;
-				arcNote = notef.TrimEnd('/');
+				string tDateText = stdYear + ResourceStrings.cld(1387435621) + stdMonth + ResourceStrings.cld(1387435621) + stdDay;
+				tDateText = tDateText.TrimEnd('/');
 
-				System.Windows.Forms.ListViewItem aItem = this.lV.AddItem(false, new string[] { tName_, arcNote });
+				System.Windows.Forms.ListViewItem aItem = this.lV.AddItem(false, new string[] { tName_, tDateText });
 				aItem.ForeColor = g_MiddleColor;
 				aItem.ImageKey = gImageKey_Normal;
 				aItem.Tag = row;
@@ -681,7 +679,7 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 		}
 	}
 
-	private string Get_CurrentName()
+	private string Get_CurrentCode()
 	{
 		if (0 == this.lV.SelectedItems.Count)
 		{
@@ -689,20 +687,20 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 		}
 
 		System.Windows.Forms.ListViewItem sListViewItem = this.lV.SelectedItems[0];
-		System.Data.DataRow sDock = (System.Data.DataRow)sListViewItem.Tag;
-		string tTree = sDock[ColumnNames.Code].ToString();
+		System.Data.DataRow tRow = (System.Data.DataRow)sListViewItem.Tag;
+		string tCode = tRow[ColumnNames.Code].ToString();
 
-		return tTree;
+		return tCode;
 	}
 
-	private void Set_CurrentName(string pstrName)
+	private void Set_CurrentCode(string pstrCode)
 	{
 		for (int i = 0; i < this.lV.Items.Count; i++)
 		{
 			System.Windows.Forms.ListViewItem aItem = this.lV.Items[i];
-			System.Data.DataRow drv = (System.Data.DataRow)aItem.Tag;
-			string tName_ = drv[ColumnNames.Code].ToString();
-			if (pstrName == tName_)
+			System.Data.DataRow tRow = (System.Data.DataRow)aItem.Tag;
+			string tCode = tRow[ColumnNames.Code].ToString();
+			if (pstrCode == tCode)
 			{
 				this.SelectListViewItem(aItem);
 				return;
@@ -779,7 +777,7 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 			this.sbUPDATE,
 			this.ToolStripSeparator3,
 			this.sbDELETE });
-		this.mainToolbar.Location = new System.Drawing.Point((int)(0), (int)(24));
+		this.mainToolbar.Location = new System.Drawing.Point(0, 24);
 		this.mainToolbar.Name = ResourceStrings.cld(1387454151);
 		this.mainToolbar.RenderMode = System.Windows.Forms.ToolStripRenderMode.System;
 		this.mainToolbar.Size = new System.Drawing.Size(150, 25);
@@ -871,7 +869,7 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 		this.lV.FullRowSelect = true;
 		this.lV.HeaderStyle = System.Windows.Forms.ColumnHeaderStyle.Nonclickable;
 		this.lV.HideSelection = false;
-		this.lV.Location = new System.Drawing.Point((int)(4), (int)(56));
+		this.lV.Location = new System.Drawing.Point(4, 56);
 		this.lV.SetMinColumnWidth(70);
 		this.lV.MultiSelect = false;
 		this.lV.Name = ResourceStrings.cld(1387454115);
@@ -883,7 +881,7 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 		//tHEMA
 		//
 		this.tHEMA.Dock = System.Windows.Forms.DockStyle.Top;
-		this.tHEMA.Location = new System.Drawing.Point((int)(0), (int)(0));
+		this.tHEMA.Location = new System.Drawing.Point(0, 0);
 		this.tHEMA.Name = ResourceStrings.cld(1387454046);
 		this.tHEMA.Size = new System.Drawing.Size(150, 24);
 		this.tHEMA.TabIndex = 0;
@@ -899,7 +897,7 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 		//
 		//DatedEntryListControl
 		//
-		this.AutoScaleDimensions = new System.Drawing.SizeF((float)(6), (float)(12));
+		this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
 		this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
 		this.Controls.Add(this.lV);
 		this.Controls.Add(this.mainToolbar);
