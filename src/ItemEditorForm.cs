@@ -21,7 +21,7 @@ public sealed class ItemEditorForm : DialogForm
 	/// </summary>
 	private	DataTable			moStage;
 	/// <summary>
-	/// moLocked is set while GetKindControl and RefreshControl fill the edit controls.
+	/// moLocked is set while PutKindControl and RefreshControl fill the edit controls.
 	/// OnKindControlValidated ignores anything that happens during that time.
 	/// </summary>
 	private	bool				moLocked;
@@ -82,9 +82,9 @@ public sealed class ItemEditorForm : DialogForm
 		this.coKindView.Columns.Add( string.Empty );
 		this.coKindView.LabelEdit		= false;
 		this.coKindView.SelectedIndexChanged	+= new EventHandler(this.OnKindViewSelectedIndexChanged);
-		// Item activation is routed to the remove handler, so activating an entry acts on the
-		// selected entry exactly as the remove button does.
-		this.coKindView.AddDeleteHandler( new ItemHandler(this.OnKindViewItemActivate) );
+		// The Delete key is routed to the remove handler, so pressing it acts on the selected
+		// entry exactly as the remove button does.
+		this.coKindView.AddDeleteHandler( new ItemHandler(this.OnKindViewDeleteRequested) );
 		// All four edit controls share one handler, which writes all four values back to the row
 		// whichever control changed.
 		this.coKindTextBox.Validated	+= new EventHandler(this.OnKindControlValidated);
@@ -163,11 +163,11 @@ public sealed class ItemEditorForm : DialogForm
 		//--------------------------------------------------
 		// 既定グループ作成
 		//--------------------------------------------------
-		ListViewGroup lo = new ListViewGroup( string.Empty, string.Empty );
+		ListViewGroup loGroup = new ListViewGroup( string.Empty, string.Empty );
 		// The default group has an empty key and an empty header. Entries with no group, including
 		// newly added ones, are placed in it by the empty key.
 		this.coKindView.Groups.Clear();
-		this.coKindView.Groups.Add( lo );
+		this.coKindView.Groups.Add( loGroup );
 
 		//--------------------------------------------------
 		// 局所コントロールの更新
@@ -239,7 +239,7 @@ public sealed class ItemEditorForm : DialogForm
 			//--------------------------------------------------
 			// テキストボックス内容を最新値に更新
 			//--------------------------------------------------
-			GetKindControl( loRow );
+			PutKindControl( loRow );
 		} catch( Exception loException ) {
 			// The exception is passed to ErrorReporter.ShowError and not rethrown, so the dialog stays
 			// open. The finally block still restores the cursor.
@@ -250,12 +250,12 @@ public sealed class ItemEditorForm : DialogForm
 	}
 
 	//----------------------------------------------------------------
-	// 目的：項目アクティベート
+	// 目的：削除キー押下
 	// 引数：as  イベント発生オブジェクト
 	//       by  イベント引数
 	// 戻値：なし
 	//----------------------------------------------------------------
-	private void OnKindViewItemActivate( object poSource, SelectedItemEventArgs poEvent )
+	private void OnKindViewDeleteRequested( object poSource, SelectedItemEventArgs poEvent )
 	{
 		try {
 			//--------------------------------------------------
@@ -325,12 +325,12 @@ public sealed class ItemEditorForm : DialogForm
 			//--------------------------------------------------
 			// 発生元コントロールにより表示の更新
 			//--------------------------------------------------
-			if( (object)this.coKindTextBox == poSource ) {
+			if( this.coKindTextBox == poSource ) {
 				// Only a kind change alters the listed text, so only then are the columns resized.
 				// Only a group change calls RefreshControl to regroup the items.
 				this.coKindView.AutoResizeColumns( ColumnHeaderAutoResizeStyle.ColumnContent );
 			}
-			if( (object)this.coGroupControl == poSource ) {
+			if( this.coGroupControl == poSource ) {
 				RefreshControl();
 			}
 		} catch( Exception loException ) {
@@ -359,7 +359,7 @@ public sealed class ItemEditorForm : DialogForm
 			string lsCode		= ErrorReporter.NextSerial( moStage, ColumnNames.Code );
 			// The code is computed over the staged table before the new row is added, so it sees
 			// only the rows that already exist. Group, kana and kanji stay DBNull, which read as
-			// empty strings in GetKindControl.
+			// empty strings in PutKindControl.
 			string lsKind		= ResourceStrings.cld(1387450518);
 			DataRow loRow		= moStage.NewRow();
 			loRow[ColumnNames.Code]	= lsCode;
@@ -476,7 +476,7 @@ public sealed class ItemEditorForm : DialogForm
 	// 引数：as  DataRow 行
 	// 戻値：なし
 	//--------------------------------------------------------------------
-	private void GetKindControl( DataRow poRow )
+	private void PutKindControl( DataRow poRow )
 	{
 		//--------------------------------------------------
 		// テキストボックスに内容設定
@@ -524,13 +524,12 @@ public sealed class ItemEditorForm : DialogForm
 			for( int li = 0; li < loView.Count; ++li ) {
 				DataRowView loRowView = loView[li];
 				string lsGroup = loRowView[ResourceStrings.cld(1387450572)].ToString();
-				string lo = lsGroup;
 				// Groups are only ever added here; a group no longer used by any row stays in the
 				// list and in the combo box. The empty value is skipped because the default group
 				// from OnLoad already covers it.
 				if( lsGroup.Length != 0 && this.coKindView.Groups[lsGroup] == null ) {
-					ListViewGroup lo2 = new ListViewGroup( lsGroup, lo );
-					this.coKindView.Groups.Add( lo2 );
+					ListViewGroup loGroup = new ListViewGroup( lsGroup, lsGroup );
+					this.coKindView.Groups.Add( loGroup );
 				}
 			}
 
