@@ -89,7 +89,7 @@ internal sealed class PreferencesForm : DialogForm
 	
 	protected override void Dispose(bool disposing)
 	{
-		if ((disposing && components != null)) {
+		if (disposing && components != null) {
 			components.Dispose();
 		}
 		base.Dispose(disposing);
@@ -526,30 +526,30 @@ internal sealed class PreferencesForm : DialogForm
 		try {
 			try {
 				this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
-				System.Windows.Forms.SaveFileDialog sd = new System.Windows.Forms.SaveFileDialog();
+				System.Windows.Forms.SaveFileDialog saveDialog = new System.Windows.Forms.SaveFileDialog();
 				try {
-					sd.Title = AppInfo.AppTitle;
+					saveDialog.Title = AppInfo.AppTitle;
 					string fileName = outputFileTextBox.Text;
 					// If the text is not a usable path, FileInfo throws and the dialog opens
 					// without an initial directory.
 					try {
 						System.IO.FileInfo fileInfo = new System.IO.FileInfo(fileName);
 						string directoryName = fileInfo.DirectoryName;
-						sd.InitialDirectory = directoryName;
+						saveDialog.InitialDirectory = directoryName;
 					}
 					catch {
 					}
 					
 					// Only Cancel is tested; any other result writes the chosen name to the text
 					// box.
-					if ((System.Windows.Forms.DialogResult.Cancel == sd.ShowDialog(this))) {
+					if (System.Windows.Forms.DialogResult.Cancel == saveDialog.ShowDialog(this)) {
 						return;
 					}
 					
-					outputFileTextBox.Text = sd.FileName;
+					outputFileTextBox.Text = saveDialog.FileName;
 				}
 				finally {
-					sd.Dispose();
+					saveDialog.Dispose();
 				}
 				
 			}
@@ -569,7 +569,7 @@ internal sealed class PreferencesForm : DialogForm
 		// reports the error.
 		System.Data.DataRow row = GetDataTable().Rows[0];
 		bool addSpaceBarVisBoolean = System.Convert.ToBoolean(row[SettingNames.ShowPreview]);
-		bool spaceBarTypeBoolean = System.Convert.ToBoolean(row[SettingNames.Landscape]);
+		bool halfWidthBoolean = System.Convert.ToBoolean(row[SettingNames.Landscape]);
 		string headingTextColorString = System.Convert.ToString(row[SettingNames.TextColor]);
 		string spaceBarString = System.Convert.ToString(row[SettingNames.ShowMode]);
 		string headingFontString = System.Convert.ToString(row[SettingNames.TextFont]);
@@ -582,17 +582,17 @@ internal sealed class PreferencesForm : DialogForm
 		// Every value is converted before any control changes, so a bad value leaves all controls
 		// at their constructor defaults.
 		System.Drawing.ColorConverter colorConverter = new System.Drawing.ColorConverter();
-		System.Drawing.Color headingTextColor = ((System.Drawing.Color)(colorConverter.ConvertFromString(headingTextColorString)));
+		System.Drawing.Color headingTextColor = (System.Drawing.Color)colorConverter.ConvertFromString(headingTextColorString);
 		System.Drawing.FontConverter fontConverter = new System.Drawing.FontConverter();
-		System.Drawing.Font headingFont = ((System.Drawing.Font)(fontConverter.ConvertFromString(headingFontString)));
+		System.Drawing.Font headingFont = (System.Drawing.Font)fontConverter.ConvertFromString(headingFontString);
 		// Enum.Parse is case-sensitive and throws for a name the enum does not define.
-		Man.Windows.Tools.CategoryColorStyle rowShadingStyle = ((Man.Windows.Tools.CategoryColorStyle)(System.Enum.Parse(typeof(Man.Windows.Tools.CategoryColorStyle), rowShadingStyleString)));
-		Man.Windows.Tools.CategoryColorStyle rowShadingPatternStyle = ((Man.Windows.Tools.CategoryColorStyle)(System.Enum.Parse(typeof(Man.Windows.Tools.CategoryColorStyle), rowShadingPatternStyleString)));
-		Man.Windows.Tools.CategoryColorStyle cellShadingStyle = ((Man.Windows.Tools.CategoryColorStyle)(System.Enum.Parse(typeof(Man.Windows.Tools.CategoryColorStyle), cellShadingStyleString)));
-		Man.Windows.Tools.CategoryColorStyle cellShadingPatternStyle = ((Man.Windows.Tools.CategoryColorStyle)(System.Enum.Parse(typeof(Man.Windows.Tools.CategoryColorStyle), cellShadingPatternStyleString)));
+		Man.Windows.Tools.CategoryColorStyle rowShadingStyle = (Man.Windows.Tools.CategoryColorStyle)System.Enum.Parse(typeof(Man.Windows.Tools.CategoryColorStyle), rowShadingStyleString);
+		Man.Windows.Tools.CategoryColorStyle rowShadingPatternStyle = (Man.Windows.Tools.CategoryColorStyle)System.Enum.Parse(typeof(Man.Windows.Tools.CategoryColorStyle), rowShadingPatternStyleString);
+		Man.Windows.Tools.CategoryColorStyle cellShadingStyle = (Man.Windows.Tools.CategoryColorStyle)System.Enum.Parse(typeof(Man.Windows.Tools.CategoryColorStyle), cellShadingStyleString);
+		Man.Windows.Tools.CategoryColorStyle cellShadingPatternStyle = (Man.Windows.Tools.CategoryColorStyle)System.Enum.Parse(typeof(Man.Windows.Tools.CategoryColorStyle), cellShadingPatternStyleString);
 		addSpaceBarCheckBox.Checked = addSpaceBarVisBoolean;
-		// SpaceBarType sets the width buttons: true means half width, false means full width.
-		if (spaceBarTypeBoolean) {
+		// The Landscape setting sets the width buttons: true means half width, false means full width.
+		if (halfWidthBoolean) {
 			halfWidthRadioButton.Checked = true;
 		}
 		else {
@@ -603,7 +603,7 @@ internal sealed class PreferencesForm : DialogForm
 		spaceBarColorSelector.SetColor(headingTextColor);
 		// Any value other than this string selects the type-zero button. When saved, it is written
 		// back as the type-zero string.
-		if ((ResourceStrings.GetString(1387431147) == spaceBarString)) {
+		if (ResourceStrings.GetString(1387431147) == spaceBarString) {
 			spaceBarTypeOneRadioButton.Checked = true;
 		}
 		else {
@@ -627,9 +627,9 @@ internal sealed class PreferencesForm : DialogForm
 		bool addSpaceBarVisBoolean = addSpaceBarCheckBox.Checked;
 		// Starts at half width and only full width clears it, so a state with neither button
 		// checked is saved as half width.
-		bool spaceBarTypeBoolean = true;
+		bool halfWidthBoolean = true;
 		if (fullWidthRadioButton.Checked) {
-			spaceBarTypeBoolean = false;
+			halfWidthBoolean = false;
 		}
 		
 		System.Drawing.Color headingTextColor = spaceBarColorSelector.GetColor();
@@ -653,7 +653,7 @@ internal sealed class PreferencesForm : DialogForm
 		string outputFileString = outputFileTextBox.Text;
 		bool autoOpenBoolean = !suppressOpenCheckBox.Checked;
 		SetValue(SettingNames.ShowPreview, addSpaceBarVisBoolean);
-		SetValue(SettingNames.Landscape, spaceBarTypeBoolean);
+		SetValue(SettingNames.Landscape, halfWidthBoolean);
 		SetValue(SettingNames.TextColor, headingTextColorString);
 		SetValue(SettingNames.ShowMode, spaceBarString);
 		SetValue(SettingNames.TextFont, headingFontString);
@@ -671,7 +671,7 @@ internal sealed class PreferencesForm : DialogForm
 		rowShadingPatternComboBox.Items.Clear();
 		cellShadingStyleComboBox.Items.Clear();
 		cellShadingPatternComboBox.Items.Clear();
-		for (int index = 0; (index < styleDisplayNames.Length); index = (index + 1)) {
+		for (int index = 0; index < styleDisplayNames.Length; index = index + 1) {
 			string name = styleDisplayNames[index];
 			string key = styleKeys[index];
 			rowShadingStyleComboBox.Items.Add(new ComboItem(name, key));
@@ -681,7 +681,7 @@ internal sealed class PreferencesForm : DialogForm
 		}
 		
 		// Until LoadSettings runs, every combo box shows the last of the nine entries (index 8).
-		int lastIndex = (styleDisplayNames.Length - 1);
+		int lastIndex = styleDisplayNames.Length - 1;
 		rowShadingStyleComboBox.SelectedIndex = lastIndex;
 		rowShadingPatternComboBox.SelectedIndex = lastIndex;
 		cellShadingStyleComboBox.SelectedIndex = lastIndex;
@@ -690,11 +690,11 @@ internal sealed class PreferencesForm : DialogForm
 	
 	private void SelectStyle(Man.Windows.Tools.CategoryColorStyle value, ColorStyleComboBox comboBox)
 	{
-		string display = value.ToString();
+		string styleName = value.ToString();
 		int pos = 0;
-		for (int index = 0; (index < styleKeys.Length); index = (index + 1)) {
+		for (int index = 0; index < styleKeys.Length; index = index + 1) {
 			string key = styleKeys[index];
-			if ((display == key)) {
+			if (styleName == key) {
 				pos = index;
 				break;
 			}
@@ -710,7 +710,7 @@ internal sealed class PreferencesForm : DialogForm
 	{
 		// FillStyleComboBoxes adds only ComboItem objects, so the cast holds for any item that is
 		// selected.
-		ComboItem item = ((ComboItem)(comboBox.SelectedItem));
+		ComboItem item = (ComboItem)comboBox.SelectedItem;
 		string kind = item.GetKey();
 		return kind;
 	}
