@@ -67,15 +67,15 @@ internal sealed class ColorSelector : UserControl
     e.DrawBackground();
     if (0 <= e.Index)
     {
-      Color c = (Color)this.colorBox.Items[e.Index];
+      Color itemColor = (Color)this.colorBox.Items[e.Index];
       Rectangle swatch = new Rectangle(e.Bounds.Left + 2, e.Bounds.Top + 2, 24, e.Bounds.Height - 5);
-      using (SolidBrush brush = new SolidBrush(c))
+      using (SolidBrush brush = new SolidBrush(itemColor))
       {
         e.Graphics.FillRectangle(brush, swatch);
       }
       e.Graphics.DrawRectangle(SystemPens.WindowText, swatch);
       Rectangle text = new Rectangle(swatch.Right + 4, e.Bounds.Top, e.Bounds.Right - swatch.Right - 4, e.Bounds.Height);
-      TextRenderer.DrawText(e.Graphics, c.Name, e.Font, text, e.ForeColor, TextFormatFlags.Left | TextFormatFlags.VerticalCenter);
+      TextRenderer.DrawText(e.Graphics, itemColor.Name, e.Font, text, e.ForeColor, TextFormatFlags.Left | TextFormatFlags.VerticalCenter);
     }
     e.DrawFocusRectangle();
   }

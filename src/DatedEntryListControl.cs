@@ -24,10 +24,10 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 
 
 	private Man.Windows.Tools.CategoryColorStyle gTheme;
-	private DataTable gRoot;
+	private DataTable gEntries;
 	private string gCurrent;
 	private System.Windows.Forms.ColumnHeader hNAME;
-	private System.Windows.Forms.ColumnHeader hSTATUS;
+	private System.Windows.Forms.ColumnHeader hDATE;
 	private System.Windows.Forms.Timer ms_timer;
 	private System.ComponentModel.IContainer components;
 	private ColorBarPanel tHEMA;
@@ -58,7 +58,7 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 		lV.ContextMenuStrip = this.ContextMenuStrip1;
 		tHEMA.SetInnerColor(CategoryColors.DefaultColor);
 		this.hNAME = lV.Columns.Add(ResourceStrings.cld(1387433017), ResourceStrings.cld(1387454334));
-		this.hSTATUS = lV.Columns.Add(ResourceStrings.cld(1387442356), ResourceStrings.cld(1387454307));
+		this.hDATE = lV.Columns.Add(ResourceStrings.cld(1387442356), ResourceStrings.cld(1387454307));
 		lV.SmallImageList = this.mainImageList;
 
 		this.Load += new System.EventHandler(Action_Form_Load);
@@ -88,7 +88,7 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 	}
 	internal System.Data.DataTable GetEntries()
 	{
-		return this.gRoot;
+		return this.gEntries;
 	}
 	/// <summary>
 	/// The table is kept by reference, so adding, editing and deleting change the caller's table
@@ -96,7 +96,7 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 	/// </summary>
 	internal void SetEntries(System.Data.DataTable value_)
 	{
-		this.gRoot = value_;
+		this.gEntries = value_;
 		RefreshView();
 	}
 	/// <summary>
@@ -189,14 +189,14 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 		// text. An empty middle part is not collapsed.
 		tDateText = tDateText.TrimEnd('/');
 
-		string tCode = ErrorReporter.NextSerial(this.gRoot, ColumnNames.Code);
-		DataRow tRow = this.gRoot.NewRow();
+		string tCode = ErrorReporter.NextSerial(this.gEntries, ColumnNames.Code);
+		DataRow tRow = this.gEntries.NewRow();
 		tRow[ColumnNames.Code] = tCode;
 		tRow[ColumnNames.Name] = tName_;
 		tRow[ResourceStrings.cld(1387454261)] = stdYear;
 		tRow[ResourceStrings.cld(1387454266)] = stdMonth;
 		tRow[ResourceStrings.cld(1387440516)] = stdDay;
-		this.gRoot.Rows.Add(tRow);
+		this.gEntries.Rows.Add(tRow);
 
 		System.Windows.Forms.ListViewItem tItem = this.lV.AddItem(true, new string[] { tName_, tDateText });
 		tItem.ForeColor = g_MiddleColor;
@@ -390,7 +390,7 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 		System.Data.DataRow tRow = (System.Data.DataRow)pItem.Tag;
 		int intIndex = pItem.Index;
 		this.lV.Items.Remove(pItem);
-		this.gRoot.Rows.Remove(tRow);
+		this.gEntries.Rows.Remove(tRow);
 
 		int intCount = this.lV.Items.Count;
 		if (0 < intCount)
@@ -630,12 +630,12 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 		{
 			lV.BeginUpdate();
 			lV.Items.Clear();
-			if (null == this.gRoot)
+			if (null == this.gEntries)
 			{
 				return;
 			}
 			// Rows are listed in the order of the sort expression, not table order.
-			foreach (System.Data.DataRow row in this.gRoot.Select(string.Empty, ResourceStrings.cld(1387454254)))
+			foreach (System.Data.DataRow row in this.gEntries.Select(string.Empty, ResourceStrings.cld(1387454254)))
 			{
 				string tName_ = row[ResourceStrings.cld(1387433017)].ToString();
 				string stdYear = row[ResourceStrings.cld(1387454261)].ToString();
