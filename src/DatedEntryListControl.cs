@@ -28,7 +28,7 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 	private string gCurrent;
 	private System.Windows.Forms.ColumnHeader hNAME;
 	private System.Windows.Forms.ColumnHeader hDATE;
-	private System.Windows.Forms.Timer ms_timer;
+	private System.Windows.Forms.Timer gTimer;
 	private System.ComponentModel.IContainer components;
 	private ColorBarPanel tHEMA;
 	private System.Windows.Forms.ToolStrip mainToolbar;
@@ -418,9 +418,9 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 			return;
 		}
 
-		ms_timer = new System.Windows.Forms.Timer(this.components);
-		ms_timer.Tick += new System.EventHandler(On_TimerTick);
-		ms_timer.Start();
+		gTimer = new System.Windows.Forms.Timer(this.components);
+		gTimer.Tick += new System.EventHandler(On_TimerTick);
+		gTimer.Start();
 
 	}
 

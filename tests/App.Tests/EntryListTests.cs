@@ -105,7 +105,7 @@ public class EntryListTests
       host.Show();
       list.SetEntries(tags);
       EntryListView view = Field<EntryListView>(list, "lV");
-      timer = Field<Timer>(list, "ms_timer");
+      timer = Field<Timer>(list, "gTimer");
 
       WithDialog(() => Call(list, "Action_sbNEW_Click", null, EventArgs.Empty),
         d => { Fill(d, "alpha", "2026", "2", "28"); ClickOk(d); });
@@ -152,7 +152,7 @@ public class EntryListTests
       Field<EntryListView>(list, "lV").Items[0].Selected = true;
       // The row leaves the table behind the list's back; the recolouring timer is held so that
       // only the commands meet it.
-      Field<Timer>(list, "ms_timer").Stop();
+      Field<Timer>(list, "gTimer").Stop();
       tags.Rows.Clear();
       WithDialog(() => Call(list, "Action_sbUPDATE_Click", null, EventArgs.Empty), close);
       WithDialog(() => Call(list, "Action_sbDELETE_Click", null, EventArgs.Empty), close, close);
