@@ -46,7 +46,7 @@ public class DataForm : Form {
         InitializeComponent();
 
         // フォント・ヘルプ設定
-        this.Font = new System.Drawing.Font(this.Font.Name, (float)(9), FontStyle.Regular, GraphicsUnit.Point, ((byte)(128)));
+        this.Font = new System.Drawing.Font(this.Font.Name, 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128)));
         HelpManager.SetHelpNavigator(this, HelpNavigator.TableOfContents);
     }
 
@@ -91,9 +91,9 @@ public class DataForm : Form {
     /// ヘルプを表示します。
     /// </summary>
     protected void ShowHelp() {
-        String sSelectFilePass = ErrorReporter.GetProgramFolder();
-        sSelectFilePass += this.HelpManager.HelpNamespace;
-        Help.ShowHelp(_helpLabel, sSelectFilePass);
+        String helpFile = ErrorReporter.GetProgramFolder();
+        helpFile += this.HelpManager.HelpNamespace;
+        Help.ShowHelp(_helpLabel, helpFile);
     }
 
     #endregion

@@ -48,19 +48,19 @@ public sealed class FileListDialog : DialogForm {
 
     private ColumnHeader columnIgnore;
 
-    private Button buttonDel;
+    private Button buttonOpenFolder;
 
     private ColumnHeader columnPath;
 
     private ContextMenuStrip addDelContextMenu;
 
-    private ToolStripMenuItem delMenuItem;
+    private ToolStripMenuItem openFolderMenuItem;
 
     private ToolStripMenuItem addMenuItem;
 
-    private ListViewGroup listGroup_Header;
+    private ListViewGroup listGroup_Exists;
 
-    private ListViewGroup listGroup_NonHeader;
+    private ListViewGroup listGroup_Missing;
 
     /// <summary>
     /// このフォームで使用する DataTable
@@ -78,7 +78,7 @@ public sealed class FileListDialog : DialogForm {
     // <初期化/終了>
 
     /// <summary>
-    /// このフォームが読み込まれたときに呼ばれます。<br/>
+    /// このフォームを生成し、読み込み時とボタン・メニューのイベントを登録します。<br/>
     /// 読み込み前後に処理を追加してください。
     /// </summary>
     public FileListDialog() {
@@ -91,11 +91,11 @@ public sealed class FileListDialog : DialogForm {
         this.listViewDataView.ContextMenuStrip = this.addDelContextMenu;
 
         // ボタン有効無効時イベント埋め込み
-        buttonDel.EnabledChanged += new EventHandler(delMenuItemEnabledChangedOnEvent);
+        buttonOpenFolder.EnabledChanged += new EventHandler(openFolderMenuItemEnabledChangedOnEvent);
         buttonAdd.EnabledChanged += new EventHandler(addMenuItemEnabledChangedOnEvent);
 
         // メニュー操作時イベント埋め込み
-        this.delMenuItem.Click += new EventHandler(buttonDeleteOnClick);
+        this.openFolderMenuItem.Click += new EventHandler(buttonOpenFolderOnClick);
         this.addMenuItem.Click += new EventHandler(buttonAddOnClick);
     }
 
@@ -119,9 +119,9 @@ public sealed class FileListDialog : DialogForm {
         this.label_explanation = new Label();
         this.imageListDataView = new ImageList(this.components);
         this.buttonAdd = new Button();
-        this.buttonDel = new Button();
+        this.buttonOpenFolder = new Button();
         this.addDelContextMenu = new ContextMenuStrip(this.components);
-        this.delMenuItem = new ToolStripMenuItem();
+        this.openFolderMenuItem = new ToolStripMenuItem();
         this.addMenuItem = new ToolStripMenuItem();
         this.addDelContextMenu.SuspendLayout();
         this.SuspendLayout();
@@ -198,29 +198,29 @@ public sealed class FileListDialog : DialogForm {
         this.buttonAdd.UseVisualStyleBackColor = true;
         this.buttonAdd.Click += new EventHandler(buttonAddOnClick);
         // 
-        // buttonDel
+        // buttonOpenFolder
         // 
-        this.buttonDel.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-        this.buttonDel.Location = new Point(8, 288);
-        this.buttonDel.Name = ResourceStrings.cld(1387432041);
-        this.buttonDel.Size = new Size(124, 28);
-        this.buttonDel.TabIndex = 2;
-        this.buttonDel.Text = ResourceStrings.cld(1387431941);
-        this.buttonDel.UseVisualStyleBackColor = true;
-        this.buttonDel.Click += new EventHandler(buttonDeleteOnClick);
+        this.buttonOpenFolder.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
+        this.buttonOpenFolder.Location = new Point(8, 288);
+        this.buttonOpenFolder.Name = ResourceStrings.cld(1387432041);
+        this.buttonOpenFolder.Size = new Size(124, 28);
+        this.buttonOpenFolder.TabIndex = 2;
+        this.buttonOpenFolder.Text = ResourceStrings.cld(1387431941);
+        this.buttonOpenFolder.UseVisualStyleBackColor = true;
+        this.buttonOpenFolder.Click += new EventHandler(buttonOpenFolderOnClick);
         // 
         // addDelContextMenu
         // 
-        this.addDelContextMenu.Items.AddRange(new ToolStripItem[] { this.delMenuItem, this.addMenuItem });
+        this.addDelContextMenu.Items.AddRange(new ToolStripItem[] { this.openFolderMenuItem, this.addMenuItem });
         this.addDelContextMenu.Name = ResourceStrings.cld(1387431968);
         this.addDelContextMenu.Size = new Size(252, 48);
         // 
-        // delMenuItem
+        // openFolderMenuItem
         // 
-        this.delMenuItem.Name = ResourceStrings.cld(1387433945);
-        this.delMenuItem.ShortcutKeys = Keys.Control | Keys.F;
-        this.delMenuItem.Size = new Size(251, 22);
-        this.delMenuItem.Text = ResourceStrings.cld(1387433972);
+        this.openFolderMenuItem.Name = ResourceStrings.cld(1387433945);
+        this.openFolderMenuItem.ShortcutKeys = Keys.Control | Keys.F;
+        this.openFolderMenuItem.Size = new Size(251, 22);
+        this.openFolderMenuItem.Text = ResourceStrings.cld(1387433972);
         // 
         // addMenuItem
         // 
@@ -235,7 +235,7 @@ public sealed class FileListDialog : DialogForm {
         this.AutoScaleDimensions = new SizeF(6F, 12F);
         this.AutoScaleMode = AutoScaleMode.Font;
         this.ClientSize = new Size(394, 368);
-        this.Controls.Add(this.buttonDel);
+        this.Controls.Add(this.buttonOpenFolder);
         this.Controls.Add(this.buttonAdd);
         this.Controls.Add(this.listViewDataView);
         this.Controls.Add(this.label_explanation);
@@ -247,7 +247,7 @@ public sealed class FileListDialog : DialogForm {
         this.Controls.SetChildIndex(this.OkButton, 0);
         this.Controls.SetChildIndex(this.CancelBtn, 0);
         this.Controls.SetChildIndex(this.Divider, 0);
-        this.Controls.SetChildIndex(this.buttonDel, 0);
+        this.Controls.SetChildIndex(this.buttonOpenFolder, 0);
         this.addDelContextMenu.ResumeLayout(false);
         this.ResumeLayout(false);
     }
@@ -298,29 +298,29 @@ public sealed class FileListDialog : DialogForm {
         listViewDataView.Columns[1].Width = 310;
 
         // リスト表示グループ
-        listGroup_Header = new ListViewGroup(ResourceStrings.cld(1387433847));
-        listGroup_NonHeader = new ListViewGroup(ResourceStrings.cld(1387433838));
+        listGroup_Exists = new ListViewGroup(ResourceStrings.cld(1387433847));
+        listGroup_Missing = new ListViewGroup(ResourceStrings.cld(1387433838));
 
         // リストの表示
-        listAppendCheck();
+        fillList();
 
         // メニューの画像を設定
-        this.delMenuItem.Image = imageListDataView.Images[_image_Key_Open];
+        this.openFolderMenuItem.Image = imageListDataView.Images[_image_Key_Open];
         this.addMenuItem.Image = imageListDataView.Images[_image_Key_Add];
     }
 
-    private void listAppendCheck() {
+    private void fillList() {
 
         // ボタン系の利用不可
         this.buttonAdd.Enabled = false;
-        this.buttonDel.Enabled = false;
+        this.buttonOpenFolder.Enabled = false;
         this.OkButton.Enabled = false;
 
         // リスト初期化
         this.listViewDataView.Items.Clear();
 
         // リスト表示グループのリストに追加
-        this.listViewDataView.Groups.AddRange(new ListViewGroup[] { this.listGroup_Header, this.listGroup_NonHeader });
+        this.listViewDataView.Groups.AddRange(new ListViewGroup[] { this.listGroup_Exists, this.listGroup_Missing });
 
         for (int l = 0; l < this.GetTable().Rows.Count; l++) {
             DataRow row = this.GetTable().Rows[l];
@@ -337,9 +337,9 @@ public sealed class FileListDialog : DialogForm {
                 item.SubItems.Add(rowPath);
                 // ファイルが存在すればグループ1に入れる
                 if (rowExists) {
-                    item.Group = this.listGroup_Header;
+                    item.Group = this.listGroup_Exists;
                 } else {
-                    item.Group = this.listGroup_NonHeader;
+                    item.Group = this.listGroup_Missing;
                 }
                 // リストの画像をセット
                 item.ImageKey = _image_Key_Item;
@@ -352,7 +352,7 @@ public sealed class FileListDialog : DialogForm {
         }
     }
 
-    private void addListItem() {
+    private void storeListChecks() {
         // リストの全部に
         for (int l = 0; l < this.listViewDataView.Items.Count; l++) {
             ListViewItem item = this.listViewDataView.Items[l];
@@ -361,9 +361,9 @@ public sealed class FileListDialog : DialogForm {
                 rowChecked = true;
             }
             string rowPath = item.SubItems[1].Text;
-            bool rowHeaderOrNot = true;
-            if (item.Group == this.listGroup_NonHeader) {
-                rowHeaderOrNot = false;
+            bool rowExists = true;
+            if (item.Group == this.listGroup_Missing) {
+                rowExists = false;
             }
 
             String whereClause = _filter_Path_Prefix + rowPath.Replace("'", "''") + _filter_Path_Suffix;
@@ -376,7 +376,7 @@ public sealed class FileListDialog : DialogForm {
             DataRow row = rows[0];
             row[_column_Ignore] = rowChecked;
             row[_column_Path] = rowPath;
-            row[_column_Exists] = rowHeaderOrNot;
+            row[_column_Exists] = rowExists;
 
         }
     }
@@ -384,17 +384,17 @@ public sealed class FileListDialog : DialogForm {
     void listViewDataViewSelectedIndexChanged(object sender, EventArgs e) {
         // リストが何か選択されていなければ
         if (listViewDataView.SelectedItems.Count == 0) {
-            // 削除、確定ボタンを無効
-            this.buttonDel.Enabled = false;
+            // フォルダを開くボタンと確定ボタンを無効
+            this.buttonOpenFolder.Enabled = false;
             this.OkButton.Enabled = false;
             return;
         }
-        // 選択されていれば、削除ボタンを有効
-        this.buttonDel.Enabled = true;
+        // 選択されていれば、フォルダを開くボタンを有効
+        this.buttonOpenFolder.Enabled = true;
 
         // 選択項目がグループ1なら
         ListViewItem listViewItem = listViewDataView.SelectedItems[0];
-        if (listViewItem.Group == this.listGroup_Header) {
+        if (listViewItem.Group == this.listGroup_Exists) {
             // 確定ボタンの有効
             this.OkButton.Enabled = true;
             return;
@@ -423,12 +423,12 @@ public sealed class FileListDialog : DialogForm {
     /// </summary>
     /// <param name="sender"></param>
     /// <param name="eventArgs"></param>
-    void buttonDeleteOnClick(object sender, EventArgs eventArgs) {
+    void buttonOpenFolderOnClick(object sender, EventArgs eventArgs) {
         try {
             this.Cursor = Cursors.WaitCursor;
 
 
-            for (int ll = listViewDataView.SelectedItems.Count, i = 0; i < ll; i++) {
+            for (int count = listViewDataView.SelectedItems.Count, i = 0; i < count; i++) {
                 try {
                     // ListViewの指定行(選択行）を取得
                     ListViewItem item = listViewDataView.SelectedItems[i];
@@ -469,13 +469,13 @@ public sealed class FileListDialog : DialogForm {
             this.Cursor = Cursors.WaitCursor;
 
             // リストビューのチェック状態をデータテーブルに反映
-            this.addListItem();
+            this.storeListChecks();
 
             // データテーブルを保存して再読み込み
             _t_ignore_list = PathListStorage.SaveAndReload(_t_ignore_list);
 
             // リストビューの再表示
-            this.listAppendCheck();
+            this.fillList();
         } catch (Exception ex) {
             // 例外時はエラーメッセージを表示
             ErrorReporter.ShowError(this, ex);
@@ -484,8 +484,8 @@ public sealed class FileListDialog : DialogForm {
         }
     }
 
-    void delMenuItemEnabledChangedOnEvent(object sender, EventArgs eventArgs) {
-        this.delMenuItem.Enabled = this.buttonDel.Enabled;
+    void openFolderMenuItemEnabledChangedOnEvent(object sender, EventArgs eventArgs) {
+        this.openFolderMenuItem.Enabled = this.buttonOpenFolder.Enabled;
     }
 
     void addMenuItemEnabledChangedOnEvent(object sender, EventArgs eventArgs) {
@@ -513,7 +513,7 @@ public sealed class FileListDialog : DialogForm {
 
     protected override void OnClosing(CancelEventArgs e) {
 
-        bool isChecked = false;
+        bool needsSave = false;
 
         // 対象行の抽出条件
         String whereClause = String.Format(_filter_Closing_Format, _filter_Closing_Value, _filter_Closing_Value);
@@ -539,12 +539,12 @@ public sealed class FileListDialog : DialogForm {
                 }
 
                 // 保存フラグをオンに
-                isChecked = true;
+                needsSave = true;
             }
         }
 
 
-        if (isChecked) {
+        if (needsSave) {
             // 保存して再読み込み
             _t_ignore_list = PathListStorage.SaveAndReload(_t_ignore_list);
         }

@@ -16,14 +16,14 @@ internal sealed class HierarchyTreePanel : UserControl
 	private NodeLabelEditEventHandler fhdlGroupLabelEdited;
 
 	private DataTable fdtbCategory;
-	private bool fblnMultiSelect;
+	private bool fblnModified;
 	private bool fblnRootSelected;
 	private TreeNode fndeRootNode;
 	private string fstrGroupName;
 	private string fstrLinkageName;
 	private TreeNode m_ndeCurrent;
-	private bool fblnEdit;
-	private bool fblnReadonly;
+	private bool fblnCheckBoxes;
+	private bool fblnHideEntries;
 	private bool m_blnLockCheckEvent;
 
 	public HierarchyTreePanel()
@@ -41,9 +41,9 @@ internal sealed class HierarchyTreePanel : UserControl
 		tvwCategory.ImageList		= imgCategory;
 		tvwCategory.CheckBoxes		= true;
 	
-		fblnEdit		= true; 
-		fblnMultiSelect	= false;
-		fblnReadonly	= false;
+		fblnCheckBoxes		= true; 
+		fblnModified	= false;
+		fblnHideEntries	= false;
 		fstrGroupName	= ResourceStrings.GetString(1387433372);
 		fstrLinkageName	= ResourceStrings.GetString(1387431665);
 		// The root node always exists and carries an empty NodeData, so code reading
@@ -150,7 +150,8 @@ internal sealed class HierarchyTreePanel : UserControl
 	}
 
 	/// <summary>
-	/// Reassigning each key below rebinds the node images to the new list.
+	/// RefreshImageKeys reassigns the image keys of the top-level nodes only; their descendants are
+	/// left as they are.
 	/// </summary>
 	public void SetImageList( ImageList value )
 	{
@@ -175,17 +176,14 @@ internal sealed class HierarchyTreePanel : UserControl
 		this.SerializeNodesFromDataTable();
 	}
 
-	/// <summary>
-	/// The modified flag is kept in fblnMultiSelect.
-	/// </summary>
 	public bool IsModified()
 	{
-		return this.fblnMultiSelect;
+		return this.fblnModified;
 	}
 
 	public void SetModified( bool value )
 	{
-		this.fblnMultiSelect = value;
+		this.fblnModified = value;
 	}
 
 	/// <summary>
@@ -274,18 +272,18 @@ internal sealed class HierarchyTreePanel : UserControl
 
 	internal bool GetCheckBoxesEnabled()
 	{
-		return this.fblnEdit;
+		return this.fblnCheckBoxes;
 	}
 
 	internal void SetCheckBoxesEnabled( bool value )
 	{
-		this.fblnEdit = value;
-		this.tvwCategory.CheckBoxes = this.fblnEdit;
+		this.fblnCheckBoxes = value;
+		this.tvwCategory.CheckBoxes = this.fblnCheckBoxes;
 	}
 
 	internal bool IsEntriesHidden()
 	{
-		return this.fblnReadonly;
+		return this.fblnHideEntries;
 	}
 
 	/// <summary>
@@ -293,7 +291,7 @@ internal sealed class HierarchyTreePanel : UserControl
 	/// </summary>
 	internal void SetEntriesHidden( bool value )
 	{
-		this.fblnReadonly = value;
+		this.fblnHideEntries = value;
 	}
 
 	internal bool AddFolder()
@@ -301,7 +299,7 @@ internal sealed class HierarchyTreePanel : UserControl
 		return this.BeginAddNode( false );
 	}
 
-	internal bool BeginAddNode( bool blnIsReadOnlyLink )
+	internal bool BeginAddNode( bool blnIsEntry )
 	{
 		TreeNode tndParent		= this.tvwCategory.SelectedNode;
 		// Entries are leaves, so nothing can be added under one.
@@ -311,7 +309,7 @@ internal sealed class HierarchyTreePanel : UserControl
 		}
 
 		string strLinkName		= ResourceStrings.GetString(1387433328);
-		if(blnIsReadOnlyLink)
+		if(blnIsEntry)
 		{
 			strLinkName += this.fstrLinkageName; 
 		} 
@@ -334,7 +332,7 @@ internal sealed class HierarchyTreePanel : UserControl
 		ndeLink.Tag				= objCategory;
 
 		string strLinkImage		= FolderImageKey;
-		if(blnIsReadOnlyLink)
+		if(blnIsEntry)
 		{
 			strLinkImage = EntryImageKey;
 		}
@@ -815,7 +813,7 @@ internal sealed class HierarchyTreePanel : UserControl
 
 				// When entries are hidden, entry rows are skipped here. The next GetDataTable
 				// rebuilds the table from the nodes, so those rows are not written back.
-				if( this.fblnReadonly && EntryImageKey == strImgKey ) continue; 
+				if( this.fblnHideEntries && EntryImageKey == strImgKey ) continue; 
 
 				string strText   = drvwRow[ ResourceStrings.GetString(1387433017) ].ToString();
 		
@@ -1161,7 +1159,7 @@ internal sealed class HierarchyTreePanel : UserControl
 			// lets each ancestor see its already-updated subtree.
 			if( 0 < intChildren )
 			{
-				SerializeCheckBox( tndChanged, blnChecked );
+				SetCheckedBelow( tndChanged, blnChecked );
 			}
 
 			// Ascendants lists the nearest parent first and the top node last. Each parent is
@@ -1170,7 +1168,7 @@ internal sealed class HierarchyTreePanel : UserControl
 			for(int intIdx = 0; intIdx < alstAncestors.Count; intIdx++)
 			{
 				TreeNode tndParent = (TreeNode)alstAncestors[intIdx];
-				this.SerializeStateCheckBox(tndParent);
+				this.UpdateCheckFromBelow(tndParent);
 			}
 		}
 		catch( Exception se)
@@ -1259,10 +1257,10 @@ internal sealed class HierarchyTreePanel : UserControl
 	}
 
 	/// <summary>
-	/// When blnOnlyGroup is true, only checked entries are returned. Non-entry nodes are never
+	/// When blnOnlyChecked is true, only checked entries are returned. Non-entry nodes are never
 	/// returned; their subtrees are searched instead.
 	/// </summary>
-	internal ArrayList CollectEntries( TreeNode tndParent, bool blnOnlyGroup )
+	internal ArrayList CollectEntries( TreeNode tndParent, bool blnOnlyChecked )
 	{
 		ArrayList alstSelected				= new ArrayList();
 		TreeNodeCollection ndeChild			= tndParent.Nodes;
@@ -1271,7 +1269,7 @@ internal sealed class HierarchyTreePanel : UserControl
 		{
 			if( EntryImageKey == node.ImageKey )
 			{
-				if( blnOnlyGroup )
+				if( blnOnlyChecked )
 				{
 					if( node.Checked == true )
 					{
@@ -1285,7 +1283,7 @@ internal sealed class HierarchyTreePanel : UserControl
 			}
 			else if( 0 < tndParent.Nodes.Count )
 			{
-				alstSelected.AddRange( CollectEntries(node, blnOnlyGroup) );
+				alstSelected.AddRange( CollectEntries(node, blnOnlyChecked) );
 			}
 		}
 
@@ -1296,7 +1294,7 @@ internal sealed class HierarchyTreePanel : UserControl
 	/// Only checked nodes are descended into. Because checks cascade upward, an unchecked node
 	/// normally has nothing checked beneath it.
 	/// </summary>
-	internal ArrayList CollectCheckedNodes( TreeNode tndParent, bool blnOnlyGroup )
+	internal ArrayList CollectCheckedNodes( TreeNode tndParent, bool blnOnlyEntries )
 	{
 		ArrayList alstSelected				= new ArrayList();
 		TreeNodeCollection ndeChild			= tndParent.Nodes;
@@ -1305,7 +1303,7 @@ internal sealed class HierarchyTreePanel : UserControl
 		{
 			if( node.Checked )
 			{
-				if( blnOnlyGroup )
+				if( blnOnlyEntries )
 				{
 					if( EntryImageKey == node.ImageKey )
 					{
@@ -1319,7 +1317,7 @@ internal sealed class HierarchyTreePanel : UserControl
 
 				if( 0 < tndParent.Nodes.Count )
 				{
-					alstSelected.AddRange( CollectCheckedNodes(node, blnOnlyGroup) );
+					alstSelected.AddRange( CollectCheckedNodes(node, blnOnlyEntries) );
 				}
 			}
 		}
@@ -1342,7 +1340,7 @@ internal sealed class HierarchyTreePanel : UserControl
 		}
 		return alstNodes;
 	}
-	private void SerializeCheckBox( TreeNode tndParent, bool blnChecked )
+	private void SetCheckedBelow( TreeNode tndParent, bool blnChecked )
 	{
 		ArrayList alstChildren = CollectNodesRecursive(tndParent);
 		for(int intIdx = 0; intIdx < alstChildren.Count; intIdx++)
@@ -1357,7 +1355,7 @@ internal sealed class HierarchyTreePanel : UserControl
 	/// three entries, one of them checked, stays checked; unchecking that last entry unchecks the
 	/// folder and every ancestor with no other checked node.
 	/// </summary>
-	private void SerializeStateCheckBox( TreeNode tndParent )
+	private void UpdateCheckFromBelow( TreeNode tndParent )
 	{
 		ArrayList alstChildren = CollectNodesRecursive(tndParent);
 		bool blnChecked = false;

@@ -7,7 +7,7 @@ internal sealed class ImportWizard : WizardBase {
     private ChildConfig selectionMode;
     private System.Data.DataTable resultTable;
     private string selectedPath;
-    private bool includeFiles;
+    private bool openFolder;
     private System.Windows.Forms.Panel[] stepPanels;
     private System.Collections.ArrayList selectedEntries;
     private System.ComponentModel.IContainer components;
@@ -79,7 +79,7 @@ internal sealed class ImportWizard : WizardBase {
         return selectedPath;
     }
     internal bool GetIncludeFiles() {
-        return includeFiles;
+        return openFolder;
     }
     /// <summary>
     /// The inner catch reports errors; the outer finally restores the cursor even if reporting
@@ -184,7 +184,7 @@ internal sealed class ImportWizard : WizardBase {
                 resultTable = list;
                 string folder = folderTextBox.Text;
                 selectedPath = folder;
-                includeFiles = overwriteCheckBox.Checked;
+                openFolder = overwriteCheckBox.Checked;
             } catch (System.Exception ex) {
                 ErrorReporter.ShowError(this, ex);
             }

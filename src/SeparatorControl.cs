@@ -8,7 +8,7 @@ public sealed class SeparatorControl : System.Windows.Forms.UserControl
 	{
 
 		//この呼び出しは、Windows フォーム デザイナで必要です。
-		gmyLine_InitializeComponent();
+		InitializeComponent();
 
 		// 初期化を InitializeComponent() 呼び出しの後に追加します。
 		this.pLeft.Height = 1;
@@ -50,7 +50,7 @@ public sealed class SeparatorControl : System.Windows.Forms.UserControl
 	// コード エディタを使用して変更しないでください。
 	private System.Windows.Forms.Panel pLeft;
 	private System.Windows.Forms.Panel pRight;
-	private void gmyLine_InitializeComponent()
+	private void InitializeComponent()
 	{
 		this.pLeft = new System.Windows.Forms.Panel();
 		this.pRight = new System.Windows.Forms.Panel();
@@ -59,7 +59,7 @@ public sealed class SeparatorControl : System.Windows.Forms.UserControl
 		//pLeft
 		//
 		this.pLeft.Dock = System.Windows.Forms.DockStyle.Top;
-		this.pLeft.Location = new System.Drawing.Point((int)(0), (int)(0));
+		this.pLeft.Location = new System.Drawing.Point(0, 0);
 		this.pLeft.Name = ResourceStrings.cld(1387444550);
 		this.pLeft.Size = new System.Drawing.Size(150, 8);
 		this.pLeft.TabIndex = 0;
@@ -67,14 +67,14 @@ public sealed class SeparatorControl : System.Windows.Forms.UserControl
 		//pRight
 		//
 		this.pRight.Dock = System.Windows.Forms.DockStyle.Top;
-		this.pRight.Location = new System.Drawing.Point((int)(0), (int)(8));
+		this.pRight.Location = new System.Drawing.Point(0, 8);
 		this.pRight.Name = ResourceStrings.cld(1387444614);
 		this.pRight.Size = new System.Drawing.Size(150, 8);
 		this.pRight.TabIndex = 1;
 		//
 		//SeparatorControl
 		//
-		this.AutoScaleDimensions = new System.Drawing.SizeF((float)(6), (float)(12));
+		this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
 		this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
 		this.Controls.Add(this.pRight);
 		this.Controls.Add(this.pLeft);
