@@ -215,9 +215,9 @@ internal sealed class HierarchyTreePanel : UserControl
 	}
 
 	/// <summary>
-	/// Reading the name with nothing selected also selects the root as a side effect.
+	/// Reading the serial with nothing selected also selects the root as a side effect.
 	/// </summary>
-	internal string GetSelectedName()
+	internal string GetSelectedSerial()
 	{ 
 		string strCategory	= null;
 		if(this.tvwCategory.SelectedNode == null)
@@ -634,7 +634,7 @@ internal sealed class HierarchyTreePanel : UserControl
 	/// <summary>
 	/// An empty key selects the root. A key that matches nothing leaves the selection as it is.
 	/// </summary>
-	internal void SelectNodeByName( string strKey )
+	internal void SelectNodeBySerial( string strKey )
 	{
 		if( strKey.Length == 0 )
 		{
@@ -642,7 +642,7 @@ internal sealed class HierarchyTreePanel : UserControl
 			return;
 		}
 
-		TreeNode tndFound = FindNodeByName( strKey );
+		TreeNode tndFound = FindNodeBySerial( strKey );
 		if( tndFound != null ) tvwCategory.SelectedNode = tndFound;
 	}
 
@@ -650,7 +650,7 @@ internal sealed class HierarchyTreePanel : UserControl
 	/// Matches on the serial stored in the Tag, not on the text. The root itself is never matched.
 	/// Nodes are searched depth-first and the first match wins.
 	/// </summary>
-	internal TreeNode FindNodeByName( string strKey)
+	internal TreeNode FindNodeBySerial( string strKey)
 	{
 		ArrayList alstNodes = this.Descendants(fndeRootNode);
 
