@@ -1,13 +1,13 @@
 partial class NoteEditor
 {
     private System.ComponentModel.IContainer components;
-    private System.Windows.Forms.Splitter splitter_1;
+    private System.Windows.Forms.Splitter treeSplitter;
     private System.Windows.Forms.Panel panel_toc;
-    private ColorBarPanel colorBoxToolStrip_1;
+    private ColorBarPanel colorBar;
     private System.Windows.Forms.Panel panel_rtf;
-    private RtfEditor rtfBox_1;
-    private PageTree particularTreeView_1;
-    private System.Windows.Forms.ToolStrip toolStrip_1;
+    private RtfEditor rtfEditor;
+    private PageTree pageTree;
+    private System.Windows.Forms.ToolStrip treeToolStrip;
     private System.Windows.Forms.ToolStripSeparator toolStripSeparator5;
     private System.Windows.Forms.ToolStripButton ToolStripButton_NewParent;
     private System.Windows.Forms.ToolStripButton ToolStripButton_NewTop;
@@ -17,7 +17,7 @@ partial class NoteEditor
     private System.Windows.Forms.ToolStripButton ToolStripButton_Expand;
     private System.Windows.Forms.ToolStripButton ToolStripButton_Collapse;
     private System.Windows.Forms.ImageList imageList_NodeImage;
-    private System.Windows.Forms.ContextMenuStrip contextMenuStrip_2;
+    private System.Windows.Forms.ContextMenuStrip treeContextMenu;
     private System.Windows.Forms.ToolStripMenuItem ToolStripMenuItem_Sibling;
     private System.Windows.Forms.ToolStripMenuItem ToolStripMenuItem_Child;
     private System.Windows.Forms.ToolStripSeparator toolStripSeparator7;
@@ -45,10 +45,10 @@ partial class NoteEditor
     {
         this.components = new System.ComponentModel.Container();
         System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(NoteEditor));
-        this.splitter_1 = new System.Windows.Forms.Splitter();
+        this.treeSplitter = new System.Windows.Forms.Splitter();
         this.panel_toc = new System.Windows.Forms.Panel();
-        this.particularTreeView_1 = new PageTree();
-        this.toolStrip_1 = new System.Windows.Forms.ToolStrip();
+        this.pageTree = new PageTree();
+        this.treeToolStrip = new System.Windows.Forms.ToolStrip();
         this.toolStripSeparator5 = new System.Windows.Forms.ToolStripSeparator();
         this.ToolStripButton_NewParent = new System.Windows.Forms.ToolStripButton();
         this.ToolStripButton_NewTop = new System.Windows.Forms.ToolStripButton();
@@ -59,10 +59,10 @@ partial class NoteEditor
         this.ToolStripButton_Expand = new System.Windows.Forms.ToolStripButton();
         this.ToolStripButton_Collapse = new System.Windows.Forms.ToolStripButton();
         this.panel_rtf = new System.Windows.Forms.Panel();
-        this.rtfBox_1 = new RtfEditor();
+        this.rtfEditor = new RtfEditor();
         this.save_PrintPanel = new FormatToolStrip();
         this.imageList_NodeImage = new System.Windows.Forms.ImageList(this.components);
-        this.contextMenuStrip_2 = new System.Windows.Forms.ContextMenuStrip(this.components);
+        this.treeContextMenu = new System.Windows.Forms.ContextMenuStrip(this.components);
         this.ToolStripMenuItem_Sibling = new System.Windows.Forms.ToolStripMenuItem();
         this.ToolStripMenuItem_Child = new System.Windows.Forms.ToolStripMenuItem();
         this.ToolStripMenuItem_Copy = new System.Windows.Forms.ToolStripMenuItem();
@@ -73,26 +73,26 @@ partial class NoteEditor
         this.ToolStripMenuItem_Remove = new System.Windows.Forms.ToolStripMenuItem();
         this.toolStripSeparator8 = new System.Windows.Forms.ToolStripSeparator();
         this.ToolStripMenuItem_Print = new System.Windows.Forms.ToolStripMenuItem();
-        this.colorBoxToolStrip_1 = new ColorBarPanel();
+        this.colorBar = new ColorBarPanel();
         this.imageList_EtcImage = new System.Windows.Forms.ImageList(this.components);
         this.panel_toc.SuspendLayout();
-        this.toolStrip_1.SuspendLayout();
+        this.treeToolStrip.SuspendLayout();
         this.panel_rtf.SuspendLayout();
-        this.contextMenuStrip_2.SuspendLayout();
+        this.treeContextMenu.SuspendLayout();
         this.SuspendLayout();
         // 
         // splitter_1
         // 
-        this.splitter_1.Location = new System.Drawing.Point(184, 24);
-        this.splitter_1.Name = "splitter_1";
-        this.splitter_1.Size = new System.Drawing.Size(3, 317);
-        this.splitter_1.TabIndex = 3;
-        this.splitter_1.TabStop = false;
+        this.treeSplitter.Location = new System.Drawing.Point(184, 24);
+        this.treeSplitter.Name = "splitter_1";
+        this.treeSplitter.Size = new System.Drawing.Size(3, 317);
+        this.treeSplitter.TabIndex = 3;
+        this.treeSplitter.TabStop = false;
         // 
         // panel_toc
         // 
-        this.panel_toc.Controls.Add(this.particularTreeView_1);
-        this.panel_toc.Controls.Add(this.toolStrip_1);
+        this.panel_toc.Controls.Add(this.pageTree);
+        this.panel_toc.Controls.Add(this.treeToolStrip);
         this.panel_toc.Dock = System.Windows.Forms.DockStyle.Left;
         this.panel_toc.Location = new System.Drawing.Point(0, 24);
         this.panel_toc.Name = "panel_toc";
@@ -101,18 +101,18 @@ partial class NoteEditor
         // 
         // particularTreeView_1
         // 
-        this.particularTreeView_1.SetDataTable(null);
-        this.particularTreeView_1.SetFullRowSelect(false);
-        this.particularTreeView_1.SetHideSelection(false);
-        this.particularTreeView_1.Location = new System.Drawing.Point(20, 68);
-        this.particularTreeView_1.Name = "particularTreeView_1";
-        this.particularTreeView_1.Size = new System.Drawing.Size(104, 68);
-        this.particularTreeView_1.TabIndex = 1;
+        this.pageTree.SetDataTable(null);
+        this.pageTree.SetFullRowSelect(false);
+        this.pageTree.SetHideSelection(false);
+        this.pageTree.Location = new System.Drawing.Point(20, 68);
+        this.pageTree.Name = "particularTreeView_1";
+        this.pageTree.Size = new System.Drawing.Size(104, 68);
+        this.pageTree.TabIndex = 1;
         // 
         // toolStrip_1
         // 
-        this.toolStrip_1.GripStyle = System.Windows.Forms.ToolStripGripStyle.Hidden;
-        this.toolStrip_1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+        this.treeToolStrip.GripStyle = System.Windows.Forms.ToolStripGripStyle.Hidden;
+        this.treeToolStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
         this.toolStripSeparator5,
         this.ToolStripButton_NewParent,
         this.ToolStripButton_NewTop,
@@ -122,12 +122,12 @@ partial class NoteEditor
         this.toolStripSeparator_1,
         this.ToolStripButton_Expand,
         this.ToolStripButton_Collapse});
-        this.toolStrip_1.Location = new System.Drawing.Point(0, 0);
-        this.toolStrip_1.Name = "toolStrip_1";
-        this.toolStrip_1.RenderMode = System.Windows.Forms.ToolStripRenderMode.System;
-        this.toolStrip_1.Size = new System.Drawing.Size(184, 25);
-        this.toolStrip_1.TabIndex = 0;
-        this.toolStrip_1.Text = "hogeToolStrip";
+        this.treeToolStrip.Location = new System.Drawing.Point(0, 0);
+        this.treeToolStrip.Name = "toolStrip_1";
+        this.treeToolStrip.RenderMode = System.Windows.Forms.ToolStripRenderMode.System;
+        this.treeToolStrip.Size = new System.Drawing.Size(184, 25);
+        this.treeToolStrip.TabIndex = 0;
+        this.treeToolStrip.Text = "hogeToolStrip";
         // 
         // toolStripSeparator5
         // 
@@ -200,7 +200,7 @@ partial class NoteEditor
         // 
         // panel_rtf
         // 
-        this.panel_rtf.Controls.Add(this.rtfBox_1);
+        this.panel_rtf.Controls.Add(this.rtfEditor);
         this.panel_rtf.Controls.Add(this.save_PrintPanel);
         this.panel_rtf.Location = new System.Drawing.Point(192, 28);
         this.panel_rtf.Name = "panel_rtf";
@@ -209,18 +209,18 @@ partial class NoteEditor
         // 
         // rtfBox_1
         // 
-        this.rtfBox_1.BackColor = System.Drawing.SystemColors.Window;
-        this.rtfBox_1.SetActiveBorderColor(System.Drawing.Color.SlateGray);
-        this.rtfBox_1.SetBackgroundColor(System.Drawing.Color.SlateGray);
-        this.rtfBox_1.Location = new System.Drawing.Point(8, 32);
-        this.rtfBox_1.Name = "rtfBox_1";
-        this.rtfBox_1.Padding = new System.Windows.Forms.Padding(2);
-        this.rtfBox_1.SetShowSelectionMargin(false);
-        this.rtfBox_1.SetSpecialBorderColor(System.Drawing.Color.SlateGray);
-        this.rtfBox_1.SetUseCustomizedFocusedBorderColor(true);
-        this.rtfBox_1.Size = new System.Drawing.Size(84, 56);
-        this.rtfBox_1.TabIndex = 1;
-        this.rtfBox_1.SetTextPanelBackgroundColor(System.Drawing.Color.SlateGray);
+        this.rtfEditor.BackColor = System.Drawing.SystemColors.Window;
+        this.rtfEditor.SetActiveBorderColor(System.Drawing.Color.SlateGray);
+        this.rtfEditor.SetBackgroundColor(System.Drawing.Color.SlateGray);
+        this.rtfEditor.Location = new System.Drawing.Point(8, 32);
+        this.rtfEditor.Name = "rtfBox_1";
+        this.rtfEditor.Padding = new System.Windows.Forms.Padding(2);
+        this.rtfEditor.SetShowSelectionMargin(false);
+        this.rtfEditor.SetSpecialBorderColor(System.Drawing.Color.SlateGray);
+        this.rtfEditor.SetUseCustomizedFocusedBorderColor(true);
+        this.rtfEditor.Size = new System.Drawing.Size(84, 56);
+        this.rtfEditor.TabIndex = 1;
+        this.rtfEditor.SetTextPanelBackgroundColor(System.Drawing.Color.SlateGray);
         // 
         // save_PrintPanel
         // 
@@ -244,7 +244,7 @@ partial class NoteEditor
         // 
         // contextMenuStrip_2
         // 
-        this.contextMenuStrip_2.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+        this.treeContextMenu.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
         this.ToolStripMenuItem_Sibling,
         this.ToolStripMenuItem_Child,
         this.ToolStripMenuItem_Copy,
@@ -255,9 +255,9 @@ partial class NoteEditor
         this.ToolStripMenuItem_Remove,
         this.toolStripSeparator8,
         this.ToolStripMenuItem_Print});
-        this.contextMenuStrip_2.Name = "contextMenuStrip_2";
-        this.contextMenuStrip_2.RenderMode = System.Windows.Forms.ToolStripRenderMode.System;
-        this.contextMenuStrip_2.Size = new System.Drawing.Size(192, 176);
+        this.treeContextMenu.Name = "contextMenuStrip_2";
+        this.treeContextMenu.RenderMode = System.Windows.Forms.ToolStripRenderMode.System;
+        this.treeContextMenu.Size = new System.Drawing.Size(192, 176);
         // 
         // ToolStripMenuItem_Sibling
         // 
@@ -324,12 +324,12 @@ partial class NoteEditor
         // 
         // colorBoxToolStrip_1
         // 
-        this.colorBoxToolStrip_1.Dock = System.Windows.Forms.DockStyle.Top;
-        this.colorBoxToolStrip_1.Location = new System.Drawing.Point(0, 0);
-        this.colorBoxToolStrip_1.Name = "colorBoxToolStrip_1";
-        this.colorBoxToolStrip_1.Size = new System.Drawing.Size(782, 24);
-        this.colorBoxToolStrip_1.TabIndex = 0;
-        this.colorBoxToolStrip_1.SetCaption(string.Empty);
+        this.colorBar.Dock = System.Windows.Forms.DockStyle.Top;
+        this.colorBar.Location = new System.Drawing.Point(0, 0);
+        this.colorBar.Name = "colorBoxToolStrip_1";
+        this.colorBar.Size = new System.Drawing.Size(782, 24);
+        this.colorBar.TabIndex = 0;
+        this.colorBar.SetCaption(string.Empty);
         // 
         // imageList_EtcImage
         // 
@@ -348,18 +348,18 @@ partial class NoteEditor
         this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
         this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
         this.Controls.Add(this.panel_rtf);
-        this.Controls.Add(this.splitter_1);
+        this.Controls.Add(this.treeSplitter);
         this.Controls.Add(this.panel_toc);
-        this.Controls.Add(this.colorBoxToolStrip_1);
+        this.Controls.Add(this.colorBar);
         this.Name = "NoteEditor";
         this.Size = new System.Drawing.Size(782, 341);
         this.panel_toc.ResumeLayout(false);
         this.panel_toc.PerformLayout();
-        this.toolStrip_1.ResumeLayout(false);
-        this.toolStrip_1.PerformLayout();
+        this.treeToolStrip.ResumeLayout(false);
+        this.treeToolStrip.PerformLayout();
         this.panel_rtf.ResumeLayout(false);
         this.panel_rtf.PerformLayout();
-        this.contextMenuStrip_2.ResumeLayout(false);
+        this.treeContextMenu.ResumeLayout(false);
         this.ResumeLayout(false);
 
     }

@@ -8,7 +8,7 @@ using Man.Windows.Tools;
 public sealed partial class NoteEditor : UserControl
 {
     /// <summary>
-    /// Inner RichTextBox of rtfBox_1, cached in the constructor. Article RTF is read from it and
+    /// Inner RichTextBox of rtfEditor, cached in the constructor. Article RTF is read from it and
     /// written to it.
     /// </summary>
     private RichTextBox richTextBox_Edit;
@@ -37,14 +37,14 @@ public sealed partial class NoteEditor : UserControl
 
     internal TreeNode GetCategoryNode()
     {
-        return this.particularTreeView_1.GetRootNode();
+        return this.pageTree.GetRootNode();
     }
 
     internal DataTable GetCategoryTable()
     {
         // Refreshes the cache from the tree so edits made in the tree are returned, not the table
         // originally assigned.
-        _DataTable = this.particularTreeView_1.GetDataTable();
+        _DataTable = this.pageTree.GetDataTable();
         return _DataTable;
     }
 
@@ -55,29 +55,29 @@ public sealed partial class NoteEditor : UserControl
         {
             // EndUpdate runs in finally so the tree repaints again even if loading the table
             // throws.
-            this.particularTreeView_1.GetTreeView().BeginUpdate();
-            this.particularTreeView_1.SetDataTable(_DataTable);
+            this.pageTree.GetTreeView().BeginUpdate();
+            this.pageTree.SetDataTable(_DataTable);
             // Fills the tree relative to the node selected at the time of the call, which may be
             // null before any selection exists.
-            this.particularTreeView_1.SetTreeViewSourceData(this.GetCategoryNode(), _DataTable);
+            this.pageTree.SetTreeViewSourceData(this.GetCategoryNode(), _DataTable);
         }
         finally
         {
-            this.particularTreeView_1.GetTreeView().EndUpdate();
+            this.pageTree.GetTreeView().EndUpdate();
         }
     }
 
     internal string GetSelectedPath()
     {
-        _SelectedNodePath = this.particularTreeView_1.GetSelectedNodePath();
+        _SelectedNodePath = this.pageTree.GetSelectedNodePath();
         return _SelectedNodePath;
     }
 
     internal void SelectPath(string value)
     {
         _SelectedNodePath = value;
-        this.particularTreeView_1.SetSelectedNodePath(_SelectedNodePath);
-        TreeNode selNode = this.particularTreeView_1.GetActiveNode();
+        this.pageTree.SetSelectedNodePath(_SelectedNodePath);
+        TreeNode selNode = this.pageTree.GetActiveNode();
         // Assumes the path resolved to an active node; if GetActiveNode returns null,
         // EnsureVisible throws here.
         selNode.EnsureVisible();
@@ -130,41 +130,41 @@ public sealed partial class NoteEditor : UserControl
 
     internal Control GetTreeControl()
     {
-        return this.particularTreeView_1.GetTreeView();
+        return this.pageTree.GetTreeView();
     }
 
     public NoteEditor()
     {
         this.InitializeComponent();        
 
-        // Must follow InitializeComponent, because rtfBox_1 exists only after it runs.
-        this.richTextBox_Edit = this.rtfBox_1.GetTextBox();
+        // Must follow InitializeComponent, because rtfEditor exists only after it runs.
+        this.richTextBox_Edit = this.rtfEditor.GetTextBox();
         
         // パネルの最大化
         this.panel_rtf.Dock = DockStyle.Fill;
         // Fill docking replaces the fixed designer sizes so the editor takes the remaining space.
-        this.rtfBox_1.Dock = DockStyle.Fill;
+        this.rtfEditor.Dock = DockStyle.Fill;
 
         // treeviewのコンテキストメニュー
-        this.particularTreeView_1.ContextMenuStrip = this.contextMenuStrip_2;
+        this.pageTree.ContextMenuStrip = this.treeContextMenu;
         
         // 配色
-        this.colorBoxToolStrip_1.SetInnerColor(Color.FromArgb(255, 255, 255));
-        this.colorBoxToolStrip_1.SetOuterColor(Color.FromArgb(255, 192, 192));
-        this.colorBoxToolStrip_1.SetInnerColor(CategoryColors.HighlightColor);
+        this.colorBar.SetInnerColor(Color.FromArgb(255, 255, 255));
+        this.colorBar.SetOuterColor(Color.FromArgb(255, 192, 192));
+        this.colorBar.SetInnerColor(CategoryColors.HighlightColor);
 
         // パネルのDock設定
-        this.particularTreeView_1.Dock = DockStyle.Fill;
-        this.colorBoxToolStrip_1.SetInnerColor(CategoryColors.DefaultColor);
+        this.pageTree.Dock = DockStyle.Fill;
+        this.colorBar.SetInnerColor(CategoryColors.DefaultColor);
 
         // 画像に紐づけ
-        this.particularTreeView_1.SetRootImageKey("Icon2.ico");
-        this.particularTreeView_1.SetPageImageKey("TreeNode.GIF");
-        this.particularTreeView_1.SetImageList(this.imageList_NodeImage);
+        this.pageTree.SetRootImageKey("Icon2.ico");
+        this.pageTree.SetPageImageKey("TreeNode.GIF");
+        this.pageTree.SetImageList(this.imageList_NodeImage);
        
         // フォント
-        this.rtfBox_1.Font = new Font("MS UI Gothic", 9);
-        this.rtfBox_1.SetRtfFooterImage(16);
+        this.rtfEditor.Font = new Font("MS UI Gothic", 9);
+        this.rtfEditor.SetTabStopWidth(16);
 
         // イベント
         this.ToolStripButton_NewParent.Click += new EventHandler(ToolStripMenuItem_Sibling_Click);
@@ -183,13 +183,13 @@ public sealed partial class NoteEditor : UserControl
         this.ToolStripMenuItem_Print.Click += new EventHandler(SsEditorControll_ToolStripMenuItem_Print_Click);
 
         // 記事内容の変更を検知
-        this.rtfBox_1.GetTextBox().TextChanged += new EventHandler(roftBox_1_TextChanged);
+        this.rtfEditor.GetTextBox().TextChanged += new EventHandler(richTextBox_Edit_TextChanged);
 
         // 特殊action
-        this.particularTreeView_1.AddRootSelected(new TreeViewEventHandler(particularTreeView_1_Action));
-        this.particularTreeView_1.AddCategorySelected(new TreeViewEventHandler(particularTreeView_1_AfterAction));
-        this.particularTreeView_1.AddPageSelected(new TreeViewEventHandler(particularTreeView_1_BaseAction));
-        this.particularTreeView_1.AddSelectionCleared(new TreeViewEventHandler(particularTreeView_1_ExceptAction));
+        this.pageTree.AddRootSelected(new TreeViewEventHandler(pageTree_RootSelected));
+        this.pageTree.AddCategorySelected(new TreeViewEventHandler(pageTree_CategorySelected));
+        this.pageTree.AddPageSelected(new TreeViewEventHandler(pageTree_PageSelected));
+        this.pageTree.AddSelectionCleared(new TreeViewEventHandler(pageTree_SelectionCleared));
         
         this.Load += new EventHandler(SsEditorControll_Load);
 
@@ -197,12 +197,12 @@ public sealed partial class NoteEditor : UserControl
         // missing from the list yields a null image.
         this.convertImages();
 
-        this.rtfBox_1.SetToolStrip(this.save_PrintPanel);
+        this.rtfEditor.SetToolStrip(this.save_PrintPanel);
         
         this.printd_document = new PrintSettings();
-        // The preview request comes from rtfBox_1, so printd_document must be created before this
+        // The preview request comes from rtfEditor, so printd_document must be created before this
         // handler can fire.
-        this.rtfBox_1.SetPrintPreviewHandler(new EventHandler(rtfBox_1_PrintPreviewRequested));
+        this.rtfEditor.SetPrintPreviewHandler(new EventHandler(rtfEditor_PrintPreviewRequested));
 
     }
 
@@ -212,7 +212,7 @@ public sealed partial class NoteEditor : UserControl
         // table the tree keeps whatever it already shows.
         if (_DataTable != null)
         {
-            this.particularTreeView_1.SetTreeViewSourceData(this.GetCategoryNode(), _DataTable);
+            this.pageTree.SetTreeViewSourceData(this.GetCategoryNode(), _DataTable);
         }
     }
 
@@ -237,24 +237,24 @@ public sealed partial class NoteEditor : UserControl
     private void SetCategoryStyle(CategoryColorStyle categoryColorStyle)
     {
         // The category colour drives both the bar's outer colour and the tree's expand image.
-        Color cc = CategoryColors.GetCategoryColor(categoryColorStyle);
-        this.colorBoxToolStrip_1.SetOuterColor(cc);
+        Color categoryColor = CategoryColors.GetCategoryColor(categoryColorStyle);
+        this.colorBar.SetOuterColor(categoryColor);
         // Remove the old image before adding so the list holds one entry under ExpandImageKey. A
         // duplicate key would leave lookups finding the older image first. RemoveByKey does
         // nothing when the key is absent, so the first call is harmless.
-        this.particularTreeView_1.GetImageList().Images.RemoveByKey(PageTree.CategoryImageKey);
-        ImageLibrary ccb = new ImageLibrary();
-        Image img = ccb.GetCategoryColorImage(categoryColorStyle);
-        this.particularTreeView_1.GetImageList().Images.Add(PageTree.CategoryImageKey, img);
+        this.pageTree.GetImageList().Images.RemoveByKey(PageTree.CategoryImageKey);
+        ImageLibrary imageLibrary = new ImageLibrary();
+        Image img = imageLibrary.GetCategoryColorImage(categoryColorStyle);
+        this.pageTree.GetImageList().Images.Add(PageTree.CategoryImageKey, img);
         // Called after the image swap so the tree picks up the replaced image.
-        this.particularTreeView_1.RefreshImages();
+        this.pageTree.RefreshImages();
     }
 
     // ノードの種類に応じてボタンとメニューの有効状態を切り替える
     private void treeviewOperation(NodeKind kind)
     {
         // With no active node, all thirteen items are disabled and kind is ignored.
-        if (this.particularTreeView_1.GetActiveNode() == null)
+        if (this.pageTree.GetActiveNode() == null)
         {
             this.ToolStripButton_NewParent.Enabled = false;
             this.ToolStripButton_NewTop.Enabled = false;
@@ -323,12 +323,12 @@ public sealed partial class NoteEditor : UserControl
     }
 
     // 特殊メソッド用
-    private void particularTreeView_1_Action(object sender, TreeViewEventArgs e)
+    private void pageTree_RootSelected(object sender, TreeViewEventArgs e)
     {
         try
         {   
             this.Cursor = Cursors.WaitCursor;
-            // The Action event always marks the node as Root for button state, whatever node
+            // The root-selected event always marks the node as Root for button state, whatever node
             // raised it.
             this.treeviewOperation(NodeKind.Root);
         }
@@ -343,12 +343,12 @@ public sealed partial class NoteEditor : UserControl
     }
 
     // 特殊メソッド用
-    private void particularTreeView_1_AfterAction(object sender, TreeViewEventArgs e)
+    private void pageTree_CategorySelected(object sender, TreeViewEventArgs e)
     {
         try
         {
             this.Cursor = Cursors.WaitCursor;
-            // The AfterAction event always sets the Category button state.
+            // The category-selected event always sets the Category button state.
             this.treeviewOperation(NodeKind.Category);
         }
         catch (Exception ex)
@@ -362,12 +362,12 @@ public sealed partial class NoteEditor : UserControl
     }
 
     // 特殊メソッド用
-    private void particularTreeView_1_BaseAction(object sender, TreeViewEventArgs e)
+    private void pageTree_PageSelected(object sender, TreeViewEventArgs e)
     {
         try
         {
             this.Cursor = Cursors.WaitCursor;
-            // Assigning Rtf raises TextChanged, so roftBox_1_TextChanged writes this content back
+            // Assigning Rtf raises TextChanged, so richTextBox_Edit_TextChanged writes this content back
             // into whatever node GetActiveNode returns at that moment.
             this.richTextBox_Edit.Rtf = NodeTagHelper.GetText(e.Node.Tag);
             // The panel is enabled only after the RTF loads. If loading throws, the panel keeps
@@ -387,7 +387,7 @@ public sealed partial class NoteEditor : UserControl
     }
 
     // 特殊メソッド用
-    private void particularTreeView_1_ExceptAction(object sender, TreeViewEventArgs e)
+    private void pageTree_SelectionCleared(object sender, TreeViewEventArgs e)
     {
         try
         {
@@ -413,7 +413,7 @@ public sealed partial class NoteEditor : UserControl
         try
         {
             this.Cursor = Cursors.WaitCursor;
-            this.particularTreeView_1.AddCategory(false);
+            this.pageTree.AddCategory(false);
         }
         catch (Exception ex)
         {
@@ -431,7 +431,7 @@ public sealed partial class NoteEditor : UserControl
         try
         {
             this.Cursor = Cursors.WaitCursor;
-            this.particularTreeView_1.AddCategory(true);
+            this.pageTree.AddCategory(true);
         }
         catch (Exception ex)
         {
@@ -449,9 +449,9 @@ public sealed partial class NoteEditor : UserControl
         try
         {
             this.Cursor = Cursors.WaitCursor;
-            bool b = this.particularTreeView_1.DeleteCategory();
+            bool deleted = this.pageTree.DeleteCategory();
             // The return still runs the finally, so the cursor is restored on both outcomes.
-            if (!b)
+            if (!deleted)
             {
                 return;
             }
@@ -472,7 +472,7 @@ public sealed partial class NoteEditor : UserControl
         try
         {
             this.Cursor = Cursors.WaitCursor;
-            this.particularTreeView_1.CopySameLayerInstance();
+            this.pageTree.CopySameLayerInstance();
         }
         catch (Exception ex)
         {
@@ -490,7 +490,7 @@ public sealed partial class NoteEditor : UserControl
         try
         {
             this.Cursor = Cursors.WaitCursor;
-            this.particularTreeView_1.ExpandActions();
+            this.pageTree.ExpandActions();
         }
         catch (Exception ex)
         {
@@ -508,7 +508,7 @@ public sealed partial class NoteEditor : UserControl
         try
         {
             this.Cursor = Cursors.WaitCursor;
-            this.particularTreeView_1.CollapseActions();
+            this.pageTree.CollapseActions();
         }
         catch (Exception ex)
         {
@@ -542,7 +542,7 @@ public sealed partial class NoteEditor : UserControl
 
                 // RichTextBox.SaveFile(string) writes rich text format, whatever extension the
                 // chosen filter suggests.
-                this.rtfBox_1.GetTextBox().SaveFile(getPath);
+                this.rtfEditor.GetTextBox().SaveFile(getPath);
             }
             finally
             {
@@ -561,21 +561,21 @@ public sealed partial class NoteEditor : UserControl
     }
 
     // 記事内容の変更を選択中ノードに反映
-    private void roftBox_1_TextChanged(object sender, EventArgs e)
+    private void richTextBox_Edit_TextChanged(object sender, EventArgs e)
     {
         try
         {
             this.Cursor = Cursors.WaitCursor;
             // This runs on every text change, copying the whole RTF into the node tag. With no
             // active node the edit is not stored anywhere.
-            TreeNode selNode = this.particularTreeView_1.GetActiveNode();
+            TreeNode selNode = this.pageTree.GetActiveNode();
             if (selNode != null)
             {
-                NodeData tgo = NodeTagHelper.GetNodeData(selNode.Tag);
-                tgo.SetText(this.richTextBox_Edit.Rtf);
-                // The tag is reassigned so it holds the updated data even if ToNodeData returns a
+                NodeData nodeData = NodeTagHelper.GetNodeData(selNode.Tag);
+                nodeData.SetText(this.richTextBox_Edit.Rtf);
+                // The tag is reassigned so it holds the updated data even if GetNodeData returns a
                 // new object.
-                selNode.Tag = tgo;
+                selNode.Tag = nodeData;
             }
         }
         catch (Exception ex)
@@ -592,19 +592,19 @@ public sealed partial class NoteEditor : UserControl
     private PrintSettings printd_document;
 
     // プリビュー用処理
-    private void rtfBox_1_PrintPreviewRequested(object sender, EventArgs e)
+    private void rtfEditor_PrintPreviewRequested(object sender, EventArgs e)
     {
         try
         {
             this.Cursor = Cursors.WaitCursor;
             // With no active node the footer title stays empty, but the preview still runs.
             string title = string.Empty;
-            if (this.particularTreeView_1.GetActiveNode() != null)
+            if (this.pageTree.GetActiveNode() != null)
             {
-                title = this.particularTreeView_1.GetActiveNode().Text;
+                title = this.pageTree.GetActiveNode().Text;
             }
             // The RTF string itself is passed as print text, not plain text.
-            this.prepareRtfBoxPrinting(title, this.rtfBox_1.GetTextBox().Rtf, this.rtfBox_1.Font);
+            this.prepareRtfBoxPrinting(title, this.rtfEditor.GetTextBox().Rtf, this.rtfEditor.Font);
             this.printd_document.ShowPrintPreview(this);
         }
         catch (Exception ex)

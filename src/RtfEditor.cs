@@ -54,7 +54,7 @@ internal sealed class RtfEditor : UserControl
   internal void SetShowSelectionMargin(bool value) { this.textBox.ShowSelectionMargin = value; }
 
   /// <summary>Tab stop width in pixels for the text typed from now on.</summary>
-  internal void SetRtfFooterImage(int value)
+  internal void SetTabStopWidth(int value)
   {
     this.textBox.SelectionTabs = new int[] { value, value * 2, value * 3, value * 4, value * 5, value * 6, value * 7, value * 8 };
   }

@@ -138,7 +138,7 @@ public class EditorTests
       editor.SetCategoryTable(NodeTable(
         Row("1", "a", PageTree.PageImageKey, "", false, 0, 0),
         Row("2", "b", PageTree.PageImageKey, "", false, 0, 1)));
-      RichTextBox box = ((RtfEditor)Field(editor, "rtfBox_1")).GetTextBox();
+      RichTextBox box = ((RtfEditor)Field(editor, "rtfEditor")).GetTextBox();
       editor.SelectPath("1");
       box.Text = "note one";
       editor.SelectPath("2");
