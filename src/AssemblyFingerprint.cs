@@ -136,26 +136,26 @@ internal static class AssemblyFingerprint
       if (!AssemblyFingerprint.IsTrustedCaller())
         return 2918384L;
 
-      int[] v2 = new int[4];
-      v2[3] = -1265168597;
-      v2[1] = -1723923504;
-      v2[2] = -1114900720;
-      v2[0] = 1641749313;
-      int v3 = low;
-      int v4 = high;
-      int v5 = unchecked((int)0x9E3779B9);
-      int v6 = unchecked((int)0xC6EF3720);
-      for (int v7 = 0; v7 != 32; ++v7)
+      int[] key = new int[4];
+      key[3] = -1265168597;
+      key[1] = -1723923504;
+      key[2] = -1114900720;
+      key[0] = 1641749313;
+      int lo = low;
+      int hi = high;
+      int delta = unchecked((int)0x9E3779B9);
+      int sum = unchecked((int)0xC6EF3720);
+      for (int round = 0; round != 32; ++round)
       {
-        v4 = unchecked(v4 - ((v3 << 4 ^ v3 >> 5) + v3 ^ v6 + v2[v6 >> 11 & 3]));
-        v6 = unchecked(v6 - v5);
-        v3 = unchecked(v3 - ((v4 << 4 ^ v4 >> 5) + v4 ^ v6 + v2[v6 & 3]));
+        hi = unchecked(hi - ((lo << 4 ^ lo >> 5) + lo ^ sum + key[sum >> 11 & 3]));
+        sum = unchecked(sum - delta);
+        lo = unchecked(lo - ((hi << 4 ^ hi >> 5) + hi ^ sum + key[sum & 3]));
       }
 
-      for (int v8 = 0; v8 != 4; ++v8)
-        v2[v8] = 0;
+      for (int i = 0; i != 4; ++i)
+        key[i] = 0;
 
-      return unchecked((long)((ulong)v4 << 32 | (uint)v3));
+      return unchecked((long)((ulong)hi << 32 | (uint)lo));
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -167,27 +167,27 @@ internal static class AssemblyFingerprint
       if (!AssemblyFingerprint.IsTrustedCaller())
         return;
 
-      int[] v9 = new int[4];
-      v9[1] = -1723923504;
-      v9[0] = 1641749313;
-      v9[2] = -1114900720;
-      v9[3] = -1265168597;
-      int v10 = unchecked((int)0x9E3779B9);
-      int v12 = unchecked((int)value);
-      int v13 = unchecked((int)(value >> 32));
-      int k = 0;
-      for (int n = 0; n != 32; ++n)
+      int[] key = new int[4];
+      key[1] = -1723923504;
+      key[0] = 1641749313;
+      key[2] = -1114900720;
+      key[3] = -1265168597;
+      int delta = unchecked((int)0x9E3779B9);
+      int lo = unchecked((int)value);
+      int hi = unchecked((int)(value >> 32));
+      int sum = 0;
+      for (int round = 0; round != 32; ++round)
       {
-        v12 = unchecked(v12 + ((v13 << 4 ^ v13 >> 5) + v13 ^ k + v9[k & 3]));
-        k = unchecked(k + v10);
-        v13 = unchecked(v13 + ((v12 << 4 ^ v12 >> 5) + v12 ^ k + v9[k >> 11 & 3]));
+        lo = unchecked(lo + ((hi << 4 ^ hi >> 5) + hi ^ sum + key[sum & 3]));
+        sum = unchecked(sum + delta);
+        hi = unchecked(hi + ((lo << 4 ^ lo >> 5) + lo ^ sum + key[sum >> 11 & 3]));
       }
 
-      for (int v14 = 0; v14 != 4; ++v14)
-        v9[v14] = 0;
+      for (int i = 0; i != 4; ++i)
+        key[i] = 0;
 
-      low = v12;
-      high = v13;
+      low = lo;
+      high = hi;
     }
   }
 
@@ -252,9 +252,9 @@ internal static class AssemblyFingerprint
 
   private static class MixOps
   {
-    internal static int XorDifference(int v15, int v16) { return unchecked(v15 ^ (v16 + 1691376209)); }
-    internal static int SubtractXor(int v17, int v18) { return unchecked((v17 - 1198452910) ^ (v18 - 1398448929)); }
-    internal static int XorMix(int v19, int v20) { return unchecked(v19 ^ ((v20 + 1357797527) ^ (v19 - v20))); }
+    internal static int XorDifference(int a, int b) { return unchecked(a ^ (b + 1691376209)); }
+    internal static int SubtractXor(int a, int b) { return unchecked((a - 1198452910) ^ (b - 1398448929)); }
+    internal static int XorMix(int a, int b) { return unchecked(a ^ ((b + 1357797527) ^ (a - b))); }
   }
 
   private sealed class MetadataSeedF
