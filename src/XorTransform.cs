@@ -18,23 +18,23 @@ internal static class XorTransform
 		//--------------------------------------------------
 		// 鍵・長さ取得
 		//--------------------------------------------------
-		byte lb = @as[1];
+		byte lbKey = @as[1];
 		// The key must hold at least three bytes, and indexes 0 to 2 are read even for empty data.
 		// The data is changed in place and the same array is returned.
-		int li = by.Length;
+		int liLength = by.Length;
 
 		//--------------------------------------------------
 		// seedを元に乱数を生成し、各バイトに適用する
 		//--------------------------------------------------
-		byte lb3 = (byte)( li + 11 ^ lb + 7 );
-		// In lb3 above, + binds tighter than ^: a length of 5 with key byte 1 equal to 1 gives 16
+		byte lbPrev = (byte)( liLength + 11 ^ lbKey + 7 );
+		// In lbPrev above, + binds tighter than ^: a length of 5 with key byte 1 equal to 1 gives 16
 		// ^ 8 = 24.
-		uint luSeed = ( @as[0] | (uint)@as[2] << 8) + ( (uint)lb3 << 3 );
+		uint luSeed = ( @as[0] | (uint)@as[2] << 8) + ( (uint)lbPrev << 3 );
 		ushort luRandom = 0;
 		// Each generator step yields 16 bits, which serve two bytes: the low byte goes to an even
 		// index and the high byte to the next odd index.
-		for( int li2 = 0; li2 < li; ++li2 ) {
-			if( ( li2 & 0x1 ) == 0 ) {
+		for( int liIndex = 0; liIndex < liLength; ++liIndex ) {
+			if( ( liIndex & 0x1 ) == 0 ) {
 				luSeed = luSeed * 214013U + 2531011U;
 				luRandom = (ushort)( luSeed >> 16 );
 			}
@@ -44,11 +44,11 @@ internal static class XorTransform
 			//--------------------------------------------------
 			byte lbRand = (byte)luRandom;
 			luRandom >>= 8;
-			byte lc = by[li2];
-			by[li2] = (byte)( lc ^ lb ^ ( lb3 + 3 ) ^ lbRand );
+			byte lbInput = by[liIndex];
+			by[liIndex] = (byte)( lbInput ^ lbKey ^ ( lbPrev + 3 ) ^ lbRand );
 			// Chaining uses the input byte, not the output, so each result depends on the previous
 			// input byte.
-			lb3 = lc;
+			lbPrev = lbInput;
 		}
 
 		//--------------------------------------------------
