@@ -184,7 +184,7 @@ public sealed class DecimalTextBox : TextBox
 		//--------------------------------------------------
 		// decimal値を取得
 		//--------------------------------------------------
-		decimal lo = (decimal)moValue.Value;
+		decimal lo = moValue.Value;
 
 		//--------------------------------------------------
 		// 書式文字列を取得
@@ -306,7 +306,7 @@ public sealed class DecimalTextBox : TextBox
 	//       by  イベント引数
 	// 戻値：なし
 	//--------------------------------------------------------------------
-	private void OnControlLeave( object poSource, CancelEventArgs poEvent )
+	private void OnControlValidating( object poSource, CancelEventArgs poEvent )
 	{
 		//--------------------------------------------------
 		// 桁数制限を解除
@@ -322,12 +322,12 @@ public sealed class DecimalTextBox : TextBox
 		//--------------------------------------------------
 		// テキスト内容から値を取得
 		//--------------------------------------------------
-		decimal? lr = this.GetValue( lsString );
+		decimal? loParsed = this.GetValue( lsString );
 
 		//--------------------------------------------------
 		// 値が取得できない場合は空白
 		//--------------------------------------------------
-		if( !lr.HasValue )
+		if( !loParsed.HasValue )
 		{
 			// Blank or unparsable text is cleared rather than rejected. Cancel is never set, so
 			// focus always leaves the box.
@@ -338,7 +338,7 @@ public sealed class DecimalTextBox : TextBox
 		//--------------------------------------------------
 		// 表示用書式文字列取得
 		//--------------------------------------------------
-		decimal lr2 = (decimal)lr.Value;
+		decimal loValue = loParsed.Value;
 		// The clamped value is shown formatted: typing 123456 with the default range displays the
 		// maximum, 99999.
 		string lsFormat = this.GetFormatString();
@@ -346,7 +346,7 @@ public sealed class DecimalTextBox : TextBox
 		//--------------------------------------------------
 		// 書式に基づいて数値をコントロールに設定
 		//--------------------------------------------------
-		this.Text = lr2.ToString( lsFormat );
+		this.Text = loValue.ToString( lsFormat );
 	}
 
 	//====================================================================
@@ -472,16 +472,16 @@ public sealed class DecimalTextBox : TextBox
 	//--------------------------------------------------------------------
 	public void AddValueChanged( EventHandler value )
 	{
-		EventHandler lo;
-		EventHandler lo2 = moValueChanged;
+		EventHandler loOriginal;
+		EventHandler loCurrent = moValueChanged;
 
 		// The loop retries until no other thread has replaced the delegate between the read and
 		// the swap, so concurrent adds are not lost. Adding null leaves the list unchanged.
 		do {
-			lo = lo2;
-			EventHandler lo3 = (EventHandler)System.Delegate.Combine( lo, value );
-			lo2 = System.Threading.Interlocked.CompareExchange<EventHandler>( ref moValueChanged, lo3, lo );
-		} while( lo2 != lo );
+			loOriginal = loCurrent;
+			EventHandler loUpdated = (EventHandler)System.Delegate.Combine( loOriginal, value );
+			loCurrent = System.Threading.Interlocked.CompareExchange<EventHandler>( ref moValueChanged, loUpdated, loOriginal );
+		} while( loCurrent != loOriginal );
 	}
 
 	//--------------------------------------------------------------------
@@ -491,16 +491,16 @@ public sealed class DecimalTextBox : TextBox
 	//--------------------------------------------------------------------
 	public void RemoveValueChanged( EventHandler value )
 	{
-		EventHandler lo;
-		EventHandler lo2 = moValueChanged;
+		EventHandler loOriginal;
+		EventHandler loCurrent = moValueChanged;
 
 		// Removing a handler that was never added leaves the list unchanged. Removing the last one
 		// leaves null, which OnControlTextChanged checks for.
 		do {
-			lo = lo2;
-			EventHandler lo3 = (EventHandler)System.Delegate.Remove( lo, value );
-			lo2 = System.Threading.Interlocked.CompareExchange<EventHandler>( ref moValueChanged, lo3, lo );
-		} while( lo2 != lo );
+			loOriginal = loCurrent;
+			EventHandler loUpdated = (EventHandler)System.Delegate.Remove( loOriginal, value );
+			loCurrent = System.Threading.Interlocked.CompareExchange<EventHandler>( ref moValueChanged, loUpdated, loOriginal );
+		} while( loCurrent != loOriginal );
 	}
 
 	//====================================================================
@@ -544,7 +544,7 @@ public sealed class DecimalTextBox : TextBox
 		this.Enter				+= new EventHandler(this.OnControlEnter);
 		// Reformatting is tied to Validating, so it runs only when focus moves to a control whose
 		// CausesValidation is true.
-		this.Validating			+= new CancelEventHandler(this.OnControlLeave);
+		this.Validating			+= new CancelEventHandler(this.OnControlValidating);
 
 		//------------------------------------------------------
 		// コントロール初期化終了
