@@ -90,12 +90,12 @@ sealed class ChartContextMenu : Chart
             Cursor = Cursors.Default;
         }
     }
-    private void ShowChartProperties(Chart cht)
+    private void ShowChartProperties(Chart chart)
     {
         ChartPropertiesDialog dialog = new ChartPropertiesDialog();
         try
         {
-            dialog.SetChart(cht);
+            dialog.SetChart(chart);
             dialog.ShowDialog(FindForm());
         }
         finally

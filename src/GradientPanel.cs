@@ -279,12 +279,12 @@ public sealed class GradientPanel : System.Windows.Forms.Panel
         // its edges. A panel too small to leave any inside has nothing to fill.
         if ((r.Width > 0) && (r.Height > 0))
         {
-            LinearGradientBrush gf = new LinearGradientBrush(r, beginColor, endColor, mode);
-            gf.GammaCorrection = m_gammaCorrection;
+            LinearGradientBrush brush = new LinearGradientBrush(r, beginColor, endColor, mode);
+            brush.GammaCorrection = m_gammaCorrection;
 
-            g.FillRectangle(gf, r);
+            g.FillRectangle(brush, r);
 
-            gf.Dispose();
+            brush.Dispose();
         }
 
 

@@ -226,8 +226,8 @@ sealed class ImageLibrary : Component
         // the placeholder at 0.
         if (includePlaceholder)
         {
-            Image image2 = (Image)PlaceholderIcons.Images[0].Clone();
-            imageList.Images.Add(image2);
+            Image placeholder = (Image)PlaceholderIcons.Images[0].Clone();
+            imageList.Images.Add(placeholder);
         }
         for (int i = 0; i < BaseIcons.Images.Count; i++)
         {
@@ -260,8 +260,7 @@ sealed class ImageLibrary : Component
     internal Image GetKindImage(ImageKind kind)
     {
         Image image = null;
-        ImageKind imageKind = kind;
-        switch (imageKind)
+        switch (kind)
         {
         case ImageKind.Stopped:
             image = (Image)kindIcons.Images["bar_black.PNG"].Clone();
@@ -339,8 +338,7 @@ sealed class ImageLibrary : Component
     internal Image GetCategoryColorImage(CategoryColorStyle value)
     {
         Image image = null;
-        CategoryColorStyle categoryColorStyle = value;
-        switch (categoryColorStyle)
+        switch (value)
         {
         case CategoryColorStyle.Blue:
             image = (Image)categoryIcons.Images["property_03.png"].Clone();
