@@ -927,7 +927,7 @@ internal sealed class HierarchyTreePanel : UserControl
 			{
 				string strSerial		= String.Empty;
 				string strRelateSerial	= String.Empty;
-				NodeTagHelper.GetSerials( node.Tag, out strSerial, out strRelateSerial );
+				NodeTagHelper.GetSerialAndText( node.Tag, out strSerial, out strRelateSerial );
 				drwParam[ ResourceStrings.GetString(1387433315) ]		= strSerial;
 				drwParam[ ResourceStrings.GetString(1387431575) ]		= strRelateSerial;
 			}

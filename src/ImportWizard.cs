@@ -78,7 +78,7 @@ internal sealed class ImportWizard : WizardBase {
     internal string GetSelectedPath() {
         return selectedPath;
     }
-    internal bool GetIncludeFiles() {
+    internal bool GetOpenFolder() {
         return openFolder;
     }
     /// <summary>

@@ -1538,7 +1538,7 @@ internal sealed class MainForm : DataForm
                 DataTable resultTable = wizard.GetResultTable();
 
                 string selectedPath = wizard.GetSelectedPath();
-                bool openFolder = wizard.GetIncludeFiles();
+                bool openFolder = wizard.GetOpenFolder();
                 string baseFolder = selectedPath;
                 // A trailing separator is ensured before the fixed folder name is appended.
                 if ((baseFolder.EndsWith(ResourceStrings.Get(1387433484)) == false))

@@ -36,7 +36,7 @@ internal static class NodeTagHelper
     return GetNodeData(tag).GetText();
   }
 
-  internal static void GetSerials(object tag, out string serial, out string text)
+  internal static void GetSerialAndText(object tag, out string serial, out string text)
   {
     serial = GetSerial(tag);
     text = GetText(tag);

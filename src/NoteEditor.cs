@@ -449,7 +449,7 @@ public sealed partial class NoteEditor : UserControl
         try
         {
             this.Cursor = Cursors.WaitCursor;
-            bool deleted = this.pageTree.DeleteCategory();
+            bool deleted = this.pageTree.ConfirmDeleteNode();
             // The return still runs the finally, so the cursor is restored on both outcomes.
             if (!deleted)
             {
@@ -472,7 +472,7 @@ public sealed partial class NoteEditor : UserControl
         try
         {
             this.Cursor = Cursors.WaitCursor;
-            this.pageTree.CopySameLayerInstance();
+            this.pageTree.CopySelectedNode();
         }
         catch (Exception ex)
         {
@@ -490,7 +490,7 @@ public sealed partial class NoteEditor : UserControl
         try
         {
             this.Cursor = Cursors.WaitCursor;
-            this.pageTree.ExpandActions();
+            this.pageTree.ExpandSelectedNode();
         }
         catch (Exception ex)
         {
@@ -508,7 +508,7 @@ public sealed partial class NoteEditor : UserControl
         try
         {
             this.Cursor = Cursors.WaitCursor;
-            this.pageTree.CollapseActions();
+            this.pageTree.CollapseSelectedNode();
         }
         catch (Exception ex)
         {

@@ -260,7 +260,7 @@ internal sealed class PageTree : UserControl
   }
 
   /// <summary>Asks first, then deletes the selected node. False on cancel or for the root.</summary>
-  internal bool DeleteCategory()
+  internal bool ConfirmDeleteNode()
   {
     TreeNode selected = this.tree.SelectedNode;
     if (selected == null || selected == this.root)
@@ -292,7 +292,7 @@ internal sealed class PageTree : UserControl
   }
 
   /// <summary>A copy of the selected node (text, kind, content; new serial) right after it.</summary>
-  internal void CopySameLayerInstance()
+  internal void CopySelectedNode()
   {
     TreeNode selected = this.tree.SelectedNode;
     if (selected == null || selected == this.root)
@@ -303,9 +303,9 @@ internal sealed class PageTree : UserControl
     copy.Text = selected.Text;
   }
 
-  internal void ExpandActions() { this.tree.SelectedNode.ExpandAll(); }
+  internal void ExpandSelectedNode() { this.tree.SelectedNode.ExpandAll(); }
 
-  internal void CollapseActions() { this.tree.SelectedNode.Collapse(false); }
+  internal void CollapseSelectedNode() { this.tree.SelectedNode.Collapse(false); }
 
   /// <summary>Selects the first node whose row value in field equals key; subtree limits the search to the selected node's descendants.</summary>
   internal void SelectNode(bool subtree, string field, string key)
