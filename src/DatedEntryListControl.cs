@@ -30,7 +30,7 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 	private System.Windows.Forms.ColumnHeader hDATE;
 	private System.Windows.Forms.Timer gTimer;
 	private System.ComponentModel.IContainer components;
-	private ColorBarPanel tHEMA;
+	private ColorBarPanel gCaptionBar;
 	private System.Windows.Forms.ToolStrip mainToolbar;
 	private System.Windows.Forms.ToolStripSeparator ToolStripSeparator1;
 	private System.Windows.Forms.ToolStripButton sbNEW;
@@ -49,14 +49,14 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 	{
 
 		//この呼び出しは、Windows フォーム デザイナで必要です。
-		gm_InitializeComponent();
+		InitializeComponent();
 
 		lV.Dock = System.Windows.Forms.DockStyle.Fill;
-		tHEMA.SetInnerColor(System.Drawing.Color.FromArgb(255, 255, 255));
-		tHEMA.SetOuterColor(System.Drawing.Color.FromArgb(255, 255, 192));
-		tHEMA.SetInnerColor(CategoryColors.HighlightColor);
+		gCaptionBar.SetInnerColor(System.Drawing.Color.FromArgb(255, 255, 255));
+		gCaptionBar.SetOuterColor(System.Drawing.Color.FromArgb(255, 255, 192));
+		gCaptionBar.SetInnerColor(CategoryColors.HighlightColor);
 		lV.ContextMenuStrip = this.ContextMenuStrip1;
-		tHEMA.SetInnerColor(CategoryColors.DefaultColor);
+		gCaptionBar.SetInnerColor(CategoryColors.DefaultColor);
 		this.hNAME = lV.Columns.Add(ResourceStrings.cld(1387433017), ResourceStrings.cld(1387454334));
 		this.hDATE = lV.Columns.Add(ResourceStrings.cld(1387442356), ResourceStrings.cld(1387454307));
 		lV.SmallImageList = this.mainImageList;
@@ -616,7 +616,7 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 	private void Set_Theme(Man.Windows.Tools.CategoryColorStyle pStyle)
 	{
 		System.Drawing.Color tBackColor = CategoryColors.GetCategoryColor(pStyle);
-		tHEMA.SetOuterColor(tBackColor);
+		gCaptionBar.SetOuterColor(tBackColor);
 		return;
 	}
 
@@ -744,7 +744,7 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 	}
 
 
-	private void gm_InitializeComponent()
+	private void InitializeComponent()
 	{
 
 		components = new System.ComponentModel.Container();
@@ -762,7 +762,7 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 		this.ToolStripSeparator2 = new System.Windows.Forms.ToolStripSeparator();
 		this.tsmDELETE = new System.Windows.Forms.ToolStripMenuItem();
 		this.lV = new EntryListView();
-		this.tHEMA = new ColorBarPanel();
+		this.gCaptionBar = new ColorBarPanel();
 		this.mainToolbar_images = new System.Windows.Forms.ImageList(this.components);
 		this.mainToolbar.SuspendLayout();
 		this.ContextMenuStrip1.SuspendLayout();
@@ -878,14 +878,14 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 		this.lV.UseCompatibleStateImageBehavior = false;
 		this.lV.View = System.Windows.Forms.View.Details;
 		//
-		//tHEMA
+		//gCaptionBar
 		//
-		this.tHEMA.Dock = System.Windows.Forms.DockStyle.Top;
-		this.tHEMA.Location = new System.Drawing.Point(0, 0);
-		this.tHEMA.Name = ResourceStrings.cld(1387454046);
-		this.tHEMA.Size = new System.Drawing.Size(150, 24);
-		this.tHEMA.TabIndex = 0;
-		this.tHEMA.SetCaption(ResourceStrings.cld(1387446040));
+		this.gCaptionBar.Dock = System.Windows.Forms.DockStyle.Top;
+		this.gCaptionBar.Location = new System.Drawing.Point(0, 0);
+		this.gCaptionBar.Name = ResourceStrings.cld(1387454046);
+		this.gCaptionBar.Size = new System.Drawing.Size(150, 24);
+		this.gCaptionBar.TabIndex = 0;
+		this.gCaptionBar.SetCaption(ResourceStrings.cld(1387446040));
 		//
 		//mainToolbar_images
 		//
@@ -901,7 +901,7 @@ public sealed class DatedEntryListControl : System.Windows.Forms.UserControl
 		this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
 		this.Controls.Add(this.lV);
 		this.Controls.Add(this.mainToolbar);
-		this.Controls.Add(this.tHEMA);
+		this.Controls.Add(this.gCaptionBar);
 		this.Name = ResourceStrings.cld(1387454031);
 		this.mainToolbar.ResumeLayout(false);
 		this.mainToolbar.PerformLayout();

@@ -30,7 +30,7 @@ public sealed class GradientPanel : System.Windows.Forms.Panel
         this.SetStyle(ControlStyles.DoubleBuffer, true);
         this.SetStyle(ControlStyles.AllPaintingInWmPaint, true);
 
-        YInitializeComponent();
+        InitializeComponent();
 
         // These defaults are the same system colors that Color.Empty maps to in the setters.
         m_colorBegin = System.Drawing.SystemColors.ControlDark;
@@ -54,7 +54,7 @@ public sealed class GradientPanel : System.Windows.Forms.Panel
         base.Dispose(disposing);
     }
 
-    private void YInitializeComponent()
+    private void InitializeComponent()
     {
         this.components = new System.ComponentModel.Container();
     }
@@ -219,10 +219,10 @@ public sealed class GradientPanel : System.Windows.Forms.Panel
 
     protected override void OnPaint(PaintEventArgs e)
     {
-        YDrawGradientPanel(e);
+        DrawGradientPanel(e);
     }
 
-    private void YDrawGradientPanel(PaintEventArgs e)
+    private void DrawGradientPanel(PaintEventArgs e)
     {
         Graphics g = e.Graphics;
 

@@ -22,7 +22,7 @@ public sealed partial class NoteEditor : UserControl
     private string _SelectedNodePath;
     private bool _SelectedNodeIsExpanded;
     private string _SelectedNodeText;
-    private int _EditorDivision;
+    private int _TreeWidth;
 
     internal CategoryColorStyle GetColorStyle()
     {
@@ -118,14 +118,14 @@ public sealed partial class NoteEditor : UserControl
     {
         // panel_toc is docked left beside the splitter, so its width is the split position between
         // tree and editor.
-        _EditorDivision = this.panel_toc.Width;
-        return _EditorDivision;
+        _TreeWidth = this.panel_toc.Width;
+        return _TreeWidth;
     }
 
     internal void SetTreeWidth(int value)
     {
-        _EditorDivision = value;
-        this.panel_toc.Width = _EditorDivision;
+        _TreeWidth = value;
+        this.panel_toc.Width = _TreeWidth;
     }
 
     internal Control GetTreeControl()
@@ -180,7 +180,7 @@ public sealed partial class NoteEditor : UserControl
         this.ToolStripMenuItem_Expand.Click += new EventHandler(ToolStripButton_Copy_Click);
         this.ToolStripMenuItem_Collapse.Click += new EventHandler(ToolStripButton_Expand_Click);
         this.ToolStripMenuItem_Remove.Click += new EventHandler(ToolStripButton_Collapse_Click);
-        this.ToolStripMenuItem_Print.Click += new EventHandler(SsEditorControll_ToolStripMenuItem_Print_Click);
+        this.ToolStripMenuItem_Print.Click += new EventHandler(ToolStripMenuItem_Print_Click);
 
         // 記事内容の変更を検知
         this.rtfEditor.GetTextBox().TextChanged += new EventHandler(richTextBox_Edit_TextChanged);
@@ -191,7 +191,7 @@ public sealed partial class NoteEditor : UserControl
         this.pageTree.AddPageSelected(new TreeViewEventHandler(pageTree_PageSelected));
         this.pageTree.AddSelectionCleared(new TreeViewEventHandler(pageTree_SelectionCleared));
         
-        this.Load += new EventHandler(SsEditorControll_Load);
+        this.Load += new EventHandler(NoteEditor_Load);
 
         // Replaces the designer resource images with entries from imageList_EtcImage by key. A key
         // missing from the list yields a null image.
@@ -199,14 +199,14 @@ public sealed partial class NoteEditor : UserControl
 
         this.rtfEditor.SetToolStrip(this.save_PrintPanel);
         
-        this.printd_document = new PrintSettings();
-        // The preview request comes from rtfEditor, so printd_document must be created before this
+        this.printSettings = new PrintSettings();
+        // The preview request comes from rtfEditor, so printSettings must be created before this
         // handler can fire.
         this.rtfEditor.SetPrintPreviewHandler(new EventHandler(rtfEditor_PrintPreviewRequested));
 
     }
 
-    private void SsEditorControll_Load(object sender, EventArgs e)
+    private void NoteEditor_Load(object sender, EventArgs e)
     {
         // A table assigned before the control loads is fed to the tree again on Load. With a null
         // table the tree keeps whatever it already shows.
@@ -251,7 +251,7 @@ public sealed partial class NoteEditor : UserControl
     }
 
     // ノードの種類に応じてボタンとメニューの有効状態を切り替える
-    private void treeviewOperation(NodeKind kind)
+    private void EnableTreeCommands(NodeKind kind)
     {
         // With no active node, all thirteen items are disabled and kind is ignored.
         if (this.pageTree.GetActiveNode() == null)
@@ -330,7 +330,7 @@ public sealed partial class NoteEditor : UserControl
             this.Cursor = Cursors.WaitCursor;
             // The root-selected event always marks the node as Root for button state, whatever node
             // raised it.
-            this.treeviewOperation(NodeKind.Root);
+            this.EnableTreeCommands(NodeKind.Root);
         }
         catch (Exception ex)
         {   
@@ -349,7 +349,7 @@ public sealed partial class NoteEditor : UserControl
         {
             this.Cursor = Cursors.WaitCursor;
             // The category-selected event always sets the Category button state.
-            this.treeviewOperation(NodeKind.Category);
+            this.EnableTreeCommands(NodeKind.Category);
         }
         catch (Exception ex)
         {
@@ -374,7 +374,7 @@ public sealed partial class NoteEditor : UserControl
             // its previous state.
             this.panel_rtf.Enabled = true;
 
-            this.treeviewOperation(NodeKind.Page);
+            this.EnableTreeCommands(NodeKind.Page);
         }
         catch (Exception ex)
         {   
@@ -521,7 +521,7 @@ public sealed partial class NoteEditor : UserControl
     }
 
     // ドキュメントのエクスポートを契機
-    private void SsEditorControll_ToolStripMenuItem_Print_Click(object sender, EventArgs e)
+    private void ToolStripMenuItem_Print_Click(object sender, EventArgs e)
     {
         try
         {
@@ -589,7 +589,7 @@ public sealed partial class NoteEditor : UserControl
     }
 
     // 印刷用のクラス
-    private PrintSettings printd_document;
+    private PrintSettings printSettings;
 
     // プリビュー用処理
     private void rtfEditor_PrintPreviewRequested(object sender, EventArgs e)
@@ -605,7 +605,7 @@ public sealed partial class NoteEditor : UserControl
             }
             // The RTF string itself is passed as print text, not plain text.
             this.prepareRtfBoxPrinting(title, this.rtfEditor.GetTextBox().Rtf, this.rtfEditor.Font);
-            this.printd_document.ShowPrintPreview(this);
+            this.printSettings.ShowPrintPreview(this);
         }
         catch (Exception ex)
         {
@@ -622,25 +622,25 @@ public sealed partial class NoteEditor : UserControl
     {
         // The constructor already creates the settings. This guard keeps the method usable if the
         // field is ever cleared.
-        if (this.printd_document == null)
+        if (this.printSettings == null)
         {
-            this.printd_document = new PrintSettings();
+            this.printSettings = new PrintSettings();
         }
         // Every call resets all settings, so each preview reflects the current article, font and
         // title rather than earlier values.
-        this.printd_document.SetPrintMode(PrintAlignment.Left);
-        this.printd_document.SetPrintFont(font);
-        this.printd_document.SetPrintText(rtf);
-        this.printd_document.SetFooterText(title);
+        this.printSettings.SetPrintMode(PrintAlignment.Left);
+        this.printSettings.SetPrintFont(font);
+        this.printSettings.SetPrintText(rtf);
+        this.printSettings.SetFooterText(title);
         // The header is the same fixed string for every article.
-        this.printd_document.SetHeaderText("PrintTest Program");
-        this.printd_document.SetLayoutMode(LayoutMode.Document);
-        this.printd_document.SetRowSpacing(AppInfo.PrintSpacing);
-        this.printd_document.SetColumnSpacing(AppInfo.PrintSpacing);
-        this.printd_document.SetCellHeight(AppInfo.PrintSpacing);
-        this.printd_document.SetCellWidth(AppInfo.PrintSpacing);
-        this.printd_document.SetHeaderSpacing(AppInfo.PrintSpacing);
+        this.printSettings.SetHeaderText("PrintTest Program");
+        this.printSettings.SetLayoutMode(LayoutMode.Document);
+        this.printSettings.SetRowSpacing(AppInfo.PrintSpacing);
+        this.printSettings.SetColumnSpacing(AppInfo.PrintSpacing);
+        this.printSettings.SetCellHeight(AppInfo.PrintSpacing);
+        this.printSettings.SetCellWidth(AppInfo.PrintSpacing);
+        this.printSettings.SetHeaderSpacing(AppInfo.PrintSpacing);
         // The same margin is applied to all four sides. Margins takes left, right, top and bottom.
-        this.printd_document.SetMargins(new Margins(AppInfo.PrintMargin, AppInfo.PrintMargin, AppInfo.PrintMargin, AppInfo.PrintMargin));
+        this.printSettings.SetMargins(new Margins(AppInfo.PrintMargin, AppInfo.PrintMargin, AppInfo.PrintMargin, AppInfo.PrintMargin));
     }
 }

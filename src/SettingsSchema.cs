@@ -107,9 +107,9 @@ internal sealed class SettingsSchema
 		}
 
 		//--------------------------------------------------
-		// 設定テーブルコード情報修正
+		// ノードテーブルの空キー補充
 		//--------------------------------------------------
-		FixSettingsTableCode( loDataSet );
+		FillEmptyNodeKeys( loDataSet );
 
 		// Blank keys are filled only after every check has passed, so a data set that is rejected
 		// is left unchanged.
@@ -143,9 +143,9 @@ internal sealed class SettingsSchema
 		ErrorReporter.MergeDefaults( loDataDef, loDataSet );
 
 		//--------------------------------------------------
-		// 設定テーブルコード情報修正
+		// ノードテーブルの空キー補充
 		//--------------------------------------------------
-		FixSettingsTableCode( loDataSet );
+		FillEmptyNodeKeys( loDataSet );
 
 		// This returns the same instance the caller passed in, not a new data set. Its blank keys
 		// have been filled in place.
@@ -167,7 +167,7 @@ internal sealed class SettingsSchema
 		//--------------------------------------------------
 		// テーブル定義域創出
 		//--------------------------------------------------
-		DataTable loSettingsTable = loDataSet.Tables.Add( AppInfo.NodeTableName );
+		DataTable loNodeTable = loDataSet.Tables.Add( AppInfo.NodeTableName );
 		// SchemaMatches iterates these tables and columns, so any table or column added here
 		// becomes required in every data set that is checked.
 		DataTable loInfoTable = loDataSet.Tables.Add( AppInfo.InfoTableName );
@@ -175,20 +175,20 @@ internal sealed class SettingsSchema
 		//--------------------------------------------------
 		// カラム作成(設定テーブル)
 		//--------------------------------------------------
-		loSettingsTable.Columns.Add( ResourceStrings.cld(1387433315), typeof( string ) );
+		loNodeTable.Columns.Add( ResourceStrings.cld(1387433315), typeof( string ) );
 		// This id and the fourth column's id are the ones behind ValueColumnName and
 		// OrderColumnName. The eighth column's id is the one behind KeyColumnName, which
-		// FixSettingsTableCode fills.
-		loSettingsTable.Columns.Add( ResourceStrings.cld(1387433017), typeof( string ) );
-		loSettingsTable.Columns.Add( ResourceStrings.cld(1387433071), typeof( int ) );
-		loSettingsTable.Columns.Add( ResourceStrings.cld(1387433006), typeof( int ) );
-		loSettingsTable.Columns.Add( ResourceStrings.cld(1387430872), typeof( int ) );
-		loSettingsTable.Columns.Add( ResourceStrings.cld(1387430902), typeof( int ) );
-		loSettingsTable.Columns.Add( ResourceStrings.cld(1387430884), typeof( string ) );
-		loSettingsTable.Columns.Add( ResourceStrings.cld(1387430866), typeof( string ) );
-		loSettingsTable.Columns.Add( ResourceStrings.cld(1387430804), typeof( string ) );
-		loSettingsTable.Columns.Add( ResourceStrings.cld(1387433037), typeof( bool ) );
-		loSettingsTable.Columns.Add( ResourceStrings.cld(1387431575), typeof( string ) );
+		// FillEmptyNodeKeys fills.
+		loNodeTable.Columns.Add( ResourceStrings.cld(1387433017), typeof( string ) );
+		loNodeTable.Columns.Add( ResourceStrings.cld(1387433071), typeof( int ) );
+		loNodeTable.Columns.Add( ResourceStrings.cld(1387433006), typeof( int ) );
+		loNodeTable.Columns.Add( ResourceStrings.cld(1387430872), typeof( int ) );
+		loNodeTable.Columns.Add( ResourceStrings.cld(1387430902), typeof( int ) );
+		loNodeTable.Columns.Add( ResourceStrings.cld(1387430884), typeof( string ) );
+		loNodeTable.Columns.Add( ResourceStrings.cld(1387430866), typeof( string ) );
+		loNodeTable.Columns.Add( ResourceStrings.cld(1387430804), typeof( string ) );
+		loNodeTable.Columns.Add( ResourceStrings.cld(1387433037), typeof( bool ) );
+		loNodeTable.Columns.Add( ResourceStrings.cld(1387431575), typeof( string ) );
 
 		//--------------------------------------------------
 		// カラム作成(第二テーブル)
@@ -219,31 +219,31 @@ internal sealed class SettingsSchema
 	//====================================================================
 
 	//--------------------------------------------------------------------
-	// 目的：設定テーブルコード情報修正
+	// 目的：ノードテーブルの空キー補充
 	// 引数：as  DataSet データセット
 	// 戻値：なし
 	//--------------------------------------------------------------------
-	private static void FixSettingsTableCode( DataSet poDataSet )
+	private static void FillEmptyNodeKeys( DataSet poDataSet )
 	{
 		//--------------------------------------------------
-		// 設定テーブル取得
+		// ノードテーブル取得
 		//--------------------------------------------------
-		DataTable loSettingsTable = poDataSet.Tables[AppInfo.NodeTableName];
+		DataTable loNodeTable = poDataSet.Tables[AppInfo.NodeTableName];
 
 		//--------------------------------------------------
-		// 設定テーブルループ
+		// ノードテーブルループ
 		//--------------------------------------------------
-		if( 0 < loSettingsTable.Rows.Count ) {
+		if( 0 < loNodeTable.Rows.Count ) {
 			// A row whose key is empty gets its row index as the key, formatted with AppInfo.IndexFormat;
 			// the third row gets index 2. DBNull reads as empty through ToString, so a null key is
 			// filled as well. Keys that are already set are kept and are not compared with the
 			// generated ones.
-			for( int li = 0; li < loSettingsTable.Rows.Count; ++li ) {
+			for( int li = 0; li < loNodeTable.Rows.Count; ++li ) {
 				//--------------------------------------------------
 				// ローのコードが設定されていない場合
 				// 行順のコードを設定する
 				//--------------------------------------------------
-				DataRow loRow = loSettingsTable.Rows[li];
+				DataRow loRow = loNodeTable.Rows[li];
 				if( loRow[ResourceStrings.cld(1387430866)].ToString().Length == 0 ) {
 					loRow[ResourceStrings.cld(1387430866)] = li.ToString( AppInfo.IndexFormat );
 				}

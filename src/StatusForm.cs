@@ -15,7 +15,7 @@ public class StatusForm : System.Windows.Forms.Form
     public StatusForm()
     {
         //This call is required by the Windows Form Designer.
-        YInitializeComponent();
+        InitializeComponent();
 
         //Add any constructor code after InitializeComponent call
         StatusLabel.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -38,7 +38,7 @@ public class StatusForm : System.Windows.Forms.Form
         base.Dispose(disposing);
     }
 
-    private void YInitializeComponent()
+    private void InitializeComponent()
     {
         this.StatusBar = new System.Windows.Forms.StatusStrip();
         this.ProgressBar = new System.Windows.Forms.ToolStripProgressBar();

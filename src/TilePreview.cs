@@ -36,14 +36,14 @@ internal sealed class TilePreview : System.Windows.Forms.Panel
         this.SetStyle(ControlStyles.ResizeRedraw, true);
 
         // Initialize the control (includes InitializeComponent).
-        YInitializeComponent();
+        InitializeComponent();
 
         // Set defaults.
         this.Font = new Font(ResourceStrings.cld(1387450129), 10);
         this.BackColor = Color.White;
         this.ForeColor = Color.Green;
         _uMirrored = false;
-        YBuildClipNormal();
+        BuildClipNormal();
 
         _uCaption = string.Empty;
         _uCurrentTile = new StringBuffer();
@@ -73,7 +73,7 @@ internal sealed class TilePreview : System.Windows.Forms.Panel
     /// Required method for Designer support - do not modify
     /// the contents of this method with the code editor.
     /// </summary>
-    private void YInitializeComponent()
+    private void InitializeComponent()
     {
         this.components = new System.ComponentModel.Container();
     }
@@ -130,7 +130,7 @@ internal sealed class TilePreview : System.Windows.Forms.Panel
     public void SetMirrored(bool mirrored)
     {
         this._uMirrored = mirrored;
-        this.YBuildClip();
+        this.BuildClip();
         this.Invalidate();
     }
 
@@ -223,7 +223,7 @@ internal sealed class TilePreview : System.Windows.Forms.Panel
     #region Methods - Private. These provide the work of the class.
 
     /// <summary>
-    /// All drawing is handled within YDrawPanel.
+    /// All drawing is handled within DrawPanel.
     /// </summary>
     protected override void OnPaint(System.Windows.Forms.PaintEventArgs e)
     {
@@ -233,7 +233,7 @@ internal sealed class TilePreview : System.Windows.Forms.Panel
             return;
         }
 
-        this.YDrawPanel(e);
+        this.DrawPanel(e);
     }
 
     /// <summary>
@@ -242,7 +242,7 @@ internal sealed class TilePreview : System.Windows.Forms.Panel
     protected override void OnResize(System.EventArgs e)
     {
         base.OnResize(e);
-        this.YBuildClip();
+        this.BuildClip();
     }
 
     /// <summary>
@@ -259,7 +259,7 @@ internal sealed class TilePreview : System.Windows.Forms.Panel
     /// Do the painting.
     /// </summary>
     /// <param name="e"></param>
-    private void YDrawPanel(PaintEventArgs e)
+    private void DrawPanel(PaintEventArgs e)
     {
         Rectangle area = this.ClientRectangle;
         // A zero-size or minimized control has nothing to draw.
@@ -344,7 +344,7 @@ internal sealed class TilePreview : System.Windows.Forms.Panel
     /// <summary>
     /// Compute margins, border width and the clip rectangles.
     /// </summary>
-    private void YBuildClip()
+    private void BuildClip()
     {
         // Get margins from control dimensions.
         _uMarginX = this.Width / 50;
@@ -357,16 +357,16 @@ internal sealed class TilePreview : System.Windows.Forms.Panel
             // The border is 1% of the width in the mirrored layout and 1% of the height otherwise,
             // so 500 by 300 gives 5 or 3. Below 100 pixels the border is 0.
             _uBorderWidth = this.Width / 100;
-            this.YBuildClipMirrored();
+            this.BuildClipMirrored();
         }
         else
         {
             _uBorderWidth = this.Height / 100;
-            this.YBuildClipNormal();
+            this.BuildClipNormal();
         }
     }
 
-    private void YBuildClipMirrored()
+    private void BuildClipMirrored()
     {
         Rectangle area = this.ClientRectangle;
 
@@ -381,7 +381,7 @@ internal sealed class TilePreview : System.Windows.Forms.Panel
         _uClip = GridRenderer.ComputeMirroredCellGridWithMargins(area, _uMarginX, _uMarginY, _uMarginX, _uMarginY, _uBorderWidth);
     }
 
-    private void YBuildClipNormal()
+    private void BuildClipNormal()
     {
         Rectangle area = this.ClientRectangle;
 
