@@ -1430,7 +1430,7 @@ public sealed class CategoryPageEditor : UserControl {
 		this.modToolStripButtonToolBarOpenOutEditor.ImageTransparentColor = System.Drawing.Color.Magenta;
 		this.modToolStripButtonToolBarOpenOutEditor.Name = "modToolStripButtonToolBarOpenOutEditor";
 		this.modToolStripButtonToolBarOpenOutEditor.Size = new System.Drawing.Size(23, 22);
-		this.modToolStripButtonToolBarOpenOutEditor.Text = "外部エディタでファイルを開きます";
+		this.modToolStripButtonToolBarOpenOutEditor.Text = "セクションを挿入する。";
 		// 
 		// modToolStripSeparator2
 		// 
@@ -1444,7 +1444,7 @@ public sealed class CategoryPageEditor : UserControl {
 		this.modToolStripButtonToolBarCatalogSectionTextNodeInsertion.ImageTransparentColor = System.Drawing.Color.Magenta;
 		this.modToolStripButtonToolBarCatalogSectionTextNodeInsertion.Name = "modToolStripButtonToolBarCatalogSectionTextNodeInsertion";
 		this.modToolStripButtonToolBarCatalogSectionTextNodeInsertion.Size = new System.Drawing.Size(23, 22);
-		this.modToolStripButtonToolBarCatalogSectionTextNodeInsertion.Text = "セクションを挿入する。";
+		this.modToolStripButtonToolBarCatalogSectionTextNodeInsertion.Text = "外部エディタでファイルを開きます";
 		// 
 		// modToolStripSeparator4
 		// 
@@ -1458,7 +1458,7 @@ public sealed class CategoryPageEditor : UserControl {
 		this.modToolStripButtonToolBarCatalogTitleNodeInsertion.ImageTransparentColor = System.Drawing.Color.Magenta;
 		this.modToolStripButtonToolBarCatalogTitleNodeInsertion.Name = "modToolStripButtonToolBarCatalogTitleNodeInsertion";
 		this.modToolStripButtonToolBarCatalogTitleNodeInsertion.Size = new System.Drawing.Size(23, 22);
-		this.modToolStripButtonToolBarCatalogTitleNodeInsertion.Text = "タイトルを挿入する。";
+		this.modToolStripButtonToolBarCatalogTitleNodeInsertion.Text = "削除する";
 		// 
 		// modToolStripButtonToolBarCatalogSubtitleNodeInsertion
 		// 
@@ -1467,7 +1467,7 @@ public sealed class CategoryPageEditor : UserControl {
 		this.modToolStripButtonToolBarCatalogSubtitleNodeInsertion.ImageTransparentColor = System.Drawing.Color.Magenta;
 		this.modToolStripButtonToolBarCatalogSubtitleNodeInsertion.Name = "modToolStripButtonToolBarCatalogSubtitleNodeInsertion";
 		this.modToolStripButtonToolBarCatalogSubtitleNodeInsertion.Size = new System.Drawing.Size(23, 22);
-		this.modToolStripButtonToolBarCatalogSubtitleNodeInsertion.Text = "サブタイトルを挿入する";
+		this.modToolStripButtonToolBarCatalogSubtitleNodeInsertion.Text = "上へ移動";
 		// 
 		// modRolloverMenuStripHeader
 		// 

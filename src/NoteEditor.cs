@@ -169,17 +169,17 @@ public sealed partial class NoteEditor : UserControl
         // イベント
         this.ToolStripButton_NewParent.Click += new EventHandler(ToolStripMenuItem_Sibling_Click);
         this.ToolStripButton_NewTop.Click += new EventHandler(ToolStripMenuItem_NewTop_Click);
-        this.ToolStripButton_Copy.Click += new EventHandler(ToolStripMenuItem_Remove_Click);
-        this.ToolStripButton_Delete.Click += new EventHandler(ToolStripButton_Copy_Click);
+        this.ToolStripButton_Copy.Click += new EventHandler(ToolStripButton_Copy_Click);
+        this.ToolStripButton_Delete.Click += new EventHandler(ToolStripMenuItem_Remove_Click);
         this.ToolStripButton_Expand.Click += new EventHandler(ToolStripButton_Expand_Click);
         this.ToolStripButton_Collapse.Click += new EventHandler(ToolStripButton_Collapse_Click);
 
         this.ToolStripMenuItem_Sibling.Click += new EventHandler(ToolStripMenuItem_Sibling_Click);
         this.ToolStripMenuItem_Child.Click += new EventHandler(ToolStripMenuItem_NewTop_Click);
-        this.ToolStripMenuItem_Copy.Click += new EventHandler(ToolStripMenuItem_Remove_Click);
-        this.ToolStripMenuItem_Expand.Click += new EventHandler(ToolStripButton_Copy_Click);
-        this.ToolStripMenuItem_Collapse.Click += new EventHandler(ToolStripButton_Expand_Click);
-        this.ToolStripMenuItem_Remove.Click += new EventHandler(ToolStripButton_Collapse_Click);
+        this.ToolStripMenuItem_Copy.Click += new EventHandler(ToolStripButton_Copy_Click);
+        this.ToolStripMenuItem_Expand.Click += new EventHandler(ToolStripButton_Expand_Click);
+        this.ToolStripMenuItem_Collapse.Click += new EventHandler(ToolStripButton_Collapse_Click);
+        this.ToolStripMenuItem_Remove.Click += new EventHandler(ToolStripMenuItem_Remove_Click);
         this.ToolStripMenuItem_Print.Click += new EventHandler(ToolStripMenuItem_Print_Click);
 
         // 記事内容の変更を検知

@@ -153,6 +153,23 @@ public class EditorTests
     }
   }
 
+  /// <summary>The note tree's context menu: each item runs the command its text names.</summary>
+  [Fact]
+  public void NoteTreeMenuCopiesAndDeletesTheSelectedNote()
+  {
+    using (NoteEditor editor = new NoteEditor())
+    {
+      editor.SetCategoryTable(NodeTable(Row("1", "a", PageTree.PageImageKey, "", false, 0, 0)));
+      editor.SelectPath("1");
+      ToolStripMenuItem copy = (ToolStripMenuItem)Field(editor, "ToolStripMenuItem_Copy");
+      ToolStripMenuItem remove = (ToolStripMenuItem)Field(editor, "ToolStripMenuItem_Remove");
+      EntryListTests.WithDialog(() => copy.PerformClick());
+      Assert.Equal(new[] { "a", "a" }, editor.GetCategoryTable().Rows.Cast<DataRow>().Select(r => (string)r[Text]));
+      EntryListTests.WithDialog(() => remove.PerformClick(), d => d.DialogResult = DialogResult.OK);
+      Assert.Single(editor.GetCategoryTable().Rows);
+    }
+  }
+
   [Fact]
   public void LinkTreeKeepsRootTextAndExpandedStateAcrossALoad()
   {
