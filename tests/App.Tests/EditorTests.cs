@@ -157,8 +157,11 @@ public class EditorTests
   [Fact]
   public void NoteTreeMenuCopiesAndDeletesTheSelectedNote()
   {
-    using (NoteEditor editor = new NoteEditor())
+    using (Form host = new Form())
     {
+      NoteEditor editor = new NoteEditor();
+      host.Controls.Add(editor);
+      host.Show();
       editor.SetCategoryTable(NodeTable(Row("1", "a", PageTree.PageImageKey, "", false, 0, 0)));
       editor.SelectPath("1");
       ToolStripMenuItem copy = (ToolStripMenuItem)Field(editor, "ToolStripMenuItem_Copy");
